@@ -1,0 +1,756 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+
+namespace evvotra
+{
+    public partial class EvvotraControl : UserControl
+    {
+        private void WriteTranslation(string translation)
+        {
+            var selection = global::A.C.A().yx.Selection;
+            var costForm = new CostForm();
+            string placement;
+            int wordCount;
+            string withoutSpaces = translation.Replace(ia.ic.ak(), ia.ic.e());
+            // One more than the length the Replace removed. A translation of length 11 that
+            // shrinks to 9 gives 3.
+            wordCount = translation.Length - withoutSpaces.Length + 1;
+            // Charges are made here, before the settings loop below may overwrite wordCount, so a
+            // count read from the settings never changes what is charged.
+            for (int word = 1; word <= wordCount; word++)
+            {
+                CostForm.FnAddWCost();
+            }
+            // DTDs are parsed, but with a null resolver no external DTD or entity is fetched.
+            var settings = new XmlReaderSettings();
+            settings.DtdProcessing = DtdProcessing.Parse;
+            settings.XmlResolver = null;
+            var reader = XmlReader.Create(nr, settings);
+                placement = ia.ic.e();
+            string trimSetting;
+            trimSetting = ia.ic.e();
+            string marker;
+            marker = ia.ic.e();
+            reader.MoveToContent();
+            while (reader.Read())
+            {
+                if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.Di())
+                {
+                    placement = reader.GetAttribute(0);
+                }
+                if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.DJ())
+                {
+                    trimSetting = reader.GetAttribute(0);
+                }
+                if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.aC())
+                {
+                    wordCount = int.Parse(reader.ReadElementString());
+                }
+                if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.cv())
+                {
+                    marker = reader.GetAttribute(0);
+                }
+            }
+            reader.Close();
+
+            if (trimSetting == ia.ic.H()) { translation = translation.Replace(ia.ic.ap(), ia.ic.e()); }
+
+            var range = selection.Range;
+            object nextUnit = 1;
+            object nextCount = 1;
+            // Next(1, 1) is the character after the selection, since unit 1 is wdCharacter. When
+            // that character is ia.ic.an() and the selection ends with the marker's last
+            // character, the selection is extended over it so the insert below replaces it too.
+            // Last() throws on an empty string, so both the selection text and the marker after
+            // its Replace must be non-empty.
+            if (range.Next(ref nextUnit, ref nextCount).Text == ia.ic.an() && selection.Text.Last().ToString() == marker.Replace(ia.ic.an(), ia.ic.e()).Last().ToString())
+            {
+                object skipUnit = 1;
+                object skipCount = 1;
+                object skipExtend = 1;
+                selection.MoveRight(ref skipUnit, ref skipCount, ref skipExtend);
+            }
+
+            // ac writes original, separator, translation, and H writes the translation alone. Any
+            // other value, including one never read, writes the translation first. After the
+            // joined forms the cursor moves one character without extending; the H form leaves the
+            // selection on the inserted text.
+            if (placement == ia.ic.ac())
+            {
+                selection.Text = rv.Text + ia.ic.ak() + translation;
+                object afterUnit = 1;
+                object afterCount = 1;
+                object afterExtend = 0; 
+                selection.MoveRight(ref afterUnit, ref afterCount, ref afterExtend);
+            }
+            else if (placement == ia.ic.H())
+            {
+                selection.Text = translation;
+            }
+            else
+            {
+                selection.Text = translation + ia.ic.ak() + rv.Text;
+                object endUnit = 1;
+                object endCount = 1;
+                object endExtend = 0;
+                selection.MoveRight(ref endUnit, ref endCount, ref endExtend);
+            }
+
+            // Cleared after every insertion so nothing carries into the next word.
+            nz = ia.ic.e();
+            ob = ia.ic.e();
+            oc = ia.ic.e();
+        }
+        private void ShowEnteredWord()
+        {
+            var selection = global::A.C.A().yx.Selection;
+            var settings = new XmlReaderSettings();
+            settings.DtdProcessing = DtdProcessing.Parse;
+            settings.XmlResolver = null;
+            var reader = XmlReader.Create(nr, settings);
+            string fillValue; fillValue = ia.ic.e();
+            string sourceFirst; sourceFirst = ia.ic.e();
+            string quoteMarks; quoteMarks = ia.ic.e();
+            reader.MoveToContent();
+            while (reader.Read())
+            {
+                if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.cv())
+                {
+                    // fillValue is the second attribute, so cv must carry at least two or
+                    // GetAttribute(1) throws.
+                    fillValue = reader.GetAttribute(1);
+                }
+                if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.cw())
+                {
+                    quoteMarks = reader.GetAttribute(0);
+                }
+                if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.cV())
+                {
+                    sourceFirst = reader.GetAttribute(0);
+                }
+            }
+            reader.Close();
+
+            rx.Text = ia.ic.e();
+            od = ry.Text;
+
+            int endInSource, endInTarget;
+            char[] sourceChars;
+            string sourceLine; sourceLine = ia.ic.e();
+            string spacedTarget; spacedTarget = ia.ic.e();
+            string targetLine; targetLine = ia.ic.e();
+            char[] entryChars;
+            int wordPosition, precedingSpaces, startInSource, startInTarget;
+            int matchCount = 0;
+
+            // ne is two-dimensional and Length counts every cell, so dividing by 4 gives the row
+            // count only while there are four columns. For example, 40 cells give rows 0 to 9.
+            for (int row = 0; row < global::A.B.ne.Length / 4; row++) //             PROCESO DE PALABRAS INTRODUCIDAS
+            {
+                precedingSpaces = 0;
+                startInTarget = 0;
+                startInSource = 0;
+                endInSource = 0;
+                endInTarget = 0;
+                // Substring match: the entered text may be part of a longer entry, and every row
+                // containing it is handled until `of` matches are reached.
+                if (global::A.B.ne[row, 0].Contains(od)) //                           - PALABRA INTRODUCIDA
+                {
+                    // MoveToEntry steps forward or back from this row.
+                    global::A.B.nd = row;
+                    og = ia.ic.e();
+                    og = og.Insert(0, global::A.B.ne[row, 0]);
+                    rv.Text = global::A.B.ne[row, 1];
+                    if (quoteMarks == ia.ic.H())
+                    {
+                        rv.Text = rv.Text.Replace(ia.ic.Dg(), ia.ic.e());
+                        rv.Text = rv.Text.Replace(ia.ic.DH(), ia.ic.aP());
+                        rv.Text = rv.Text.Insert(0, ia.ic.aq());
+                        rv.Text = rv.Text.Insert(rv.Text.Length, ia.ic.aQ());
+                    }
+                    rm.Text = global::A.B.ne[row, 2];
+                    targetLine = rm.Text;
+                    spacedTarget = rm.Text.Replace(ia.ic.aL(), ia.ic.ak());
+                    sourceLine = ia.ic.e();
+                    sourceLine = sourceLine.Insert(0, global::A.B.ne[row, 3]);
+                    sourceLine = sourceLine.Replace(ia.ic.DF(), fillValue);
+                    sourceChars = sourceLine.ToArray();
+                    // Never -1 here, since the row passed the Contains test on the same text.
+                    wordPosition = og.IndexOf(od);
+                    entryChars = og.ToArray();
+                    // Counts separators in the entry up to and including the match start, which
+                    // gives the number of words before the match.
+                    for (int index = 0; index <= wordPosition; index++)
+                    {
+                        if (entryChars[index].ToString() == ia.ic.ak()) { precedingSpaces++; }
+                    }
+                    if (precedingSpaces == 0)
+                    {
+                        startInSource = 0;
+                        startInTarget = 0;
+                    }
+                    else
+                    {
+                        // Walks to the n-th separator in both lines. Searching from start+1 means
+                        // a separator at index 0 is never found. With separators at 2 and 5 and
+                        // two preceding, both starts land on 5.
+                        for (int step = 1; step <= precedingSpaces; step++)
+                        {
+                            startInSource = sourceLine.IndexOf(ia.ic.ak(), startInSource + 1);
+                            // Positions are found in spacedTarget but applied to targetLine, so
+                            // the aL-to-ak Replace must leave the length unchanged for the spans
+                            // to line up.
+                            startInTarget = spacedTarget.IndexOf(ia.ic.ak(), startInTarget + 1);
+                        }
+                    }
+                    // The end is the oh-th separator past the start. IndexOf gives -1 when the
+                    // line runs out first, and the branches below take that as a span reaching the
+                    // end of the line.
+                    endInSource = startInSource + 1;
+                    endInTarget = startInTarget + 1;
+                    for (int step = 1; step <= oh; step++)
+                    {
+                        endInSource = sourceLine.IndexOf(ia.ic.ak(), endInSource + 1);
+                        endInTarget = spacedTarget.IndexOf(ia.ic.ak(), endInTarget + 1);
+                    }
+                    // Zero means the word opens the line. Setting -1 makes every start+1 below
+                    // equal 0, so Substring and Insert begin at the first character.
+                    if (startInSource == 0)
+                    {
+                        startInSource = -1;
+                        startInTarget = -1;
+                    }
+                    // With H, rx gets the source span and rn the target, and the source line is
+                    // marked; otherwise the roles and the marked line swap.
+                    if (sourceFirst == ia.ic.H())
+                    {
+                        if (endInSource == -1)
+                        {
+                            rx.Text = sourceLine.Substring(startInSource + 1, sourceLine.Length - startInSource - 1);
+                            rn.Text = targetLine.Substring(startInTarget + 1, targetLine.Length - startInTarget - 1);
+                            rs.Text = sourceLine.Insert(startInSource + 1, ia.ic.aO());
+                            rs.Text = rs.Text.Insert(sourceLine.Length + 1, ia.ic.aO());
+                            rs.Text = rs.Text + ia.ic.ap();
+                        }
+                        else
+                        {
+                            // rx stops before the separator at the end index, while rn's length of
+                            // end minus start includes it.
+                            rx.Text = sourceLine.Substring(startInSource + 1, endInSource - startInSource - 1);
+                            rn.Text = targetLine.Substring(startInTarget + 1, endInTarget - startInTarget);
+                            // aO goes before and after the span to mark the word inside the whole
+                            // line. The second position is taken after the first insert has
+                            // shifted the text.
+                            rs.Text = sourceLine.Insert(startInSource + 1, ia.ic.aO());
+                            rs.Text = rs.Text.Insert(endInSource + 1, ia.ic.aO());
+                            rs.Text = rs.Text + ia.ic.ap();
+                        }
+                    }
+                    else
+                    {
+                        if (endInSource == -1)
+                        {
+                            rn.Text = sourceLine.Substring(startInSource + 1, sourceLine.Length - startInSource - 1);
+                            rx.Text = targetLine.Substring(startInTarget + 1, targetLine.Length - startInTarget - 1);
+                            rs.Text = targetLine.Insert(startInTarget + 1, ia.ic.aO());
+                            rs.Text = rs.Text.Insert(targetLine.Length + 1, ia.ic.aO());
+                            rs.Text = rs.Text + ia.ic.ap();
+                        }
+                        else
+                        {
+                            // Same asymmetry with the roles swapped: rn keeps the end separator
+                            // and rx does not.
+                            rn.Text = sourceLine.Substring(startInSource + 1, endInSource - startInSource);
+                            rx.Text = targetLine.Substring(startInTarget + 1, endInTarget - startInTarget - 1);
+                            rs.Text = targetLine.Insert(startInTarget + 1, ia.ic.aO());
+                            rs.Text = rs.Text.Insert(endInTarget + 1, ia.ic.aO());
+                            rs.Text = rs.Text + ia.ic.ap();
+                        }
+                    }
+
+                    rm.Text = targetLine;
+
+                    object collapseUnit = 1;
+                    object collapseCount = 1;
+                    object collapseExtend = 0;
+                    // Unit 1 is wdCharacter and 2 is wdWord; extend 0 moves and 1 extends. These
+                    // steps leave the selection, step back oh words, then select oh words forward.
+                    selection.MoveRight(ref collapseUnit, ref collapseCount, ref collapseExtend);
+                    object leftUnit = 2;
+                    object leftCount = oh;
+                    object leftExtend = 0;
+                    selection.MoveLeft(ref leftUnit, ref leftCount, ref leftExtend);
+                    object rightUnit = 2;
+                    object rightCount = oh;
+                    object rightExtend = 1;
+                    selection.MoveRight(ref rightUnit, ref rightCount, ref rightExtend);
+
+                    // Trims a trailing separator off the selection, and then one trailing
+                    // ia.ic.an() before it.
+                    if (selection.Text.Last().ToString() == ia.ic.ak())
+                    {
+                        object trimUnit = 1;
+                        object trimCount = 1;
+                        object trimExtend = 1;
+                        selection.MoveLeft(ref trimUnit, ref trimCount, ref trimExtend);
+                        if (selection.Text.Last().ToString() == ia.ic.an())
+                        {
+                            object markUnit = 1;
+                            object markCount = 1;
+                            object markExtend = 1;
+                            selection.MoveLeft(ref markUnit, ref markCount, ref markExtend);
+                        }
+                    }
+
+                    // Counted before the test, so an `of` of zero or below never ends the loop
+                    // early. Every matching row is then processed, and the last one's values stay
+                    // in the boxes.
+                    matchCount += 1;
+                    if (matchCount == of) { return; }
+                }
+            }
+        }
+        private void MoveToEntry(bool forward)
+        {
+            var selection = global::A.C.A().yx.Selection;
+            var settings = new XmlReaderSettings();
+            settings.DtdProcessing = DtdProcessing.Parse;
+            settings.XmlResolver = null;
+            var reader = XmlReader.Create(nr, settings);
+            string quoteMarks; quoteMarks = ia.ic.e();
+            string sourceFirst; sourceFirst = ia.ic.e();
+            string prefix; prefix = ia.ic.e();
+            string suffix; suffix = ia.ic.e();
+            reader.MoveToContent();
+            while (reader.Read())
+            {
+                if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.cW())
+                {
+                    prefix = reader.GetAttribute(0);
+                    // cW must carry two attributes or GetAttribute(1) throws.
+                    suffix = reader.GetAttribute(1);
+                }
+                if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.cw())
+                {
+                    quoteMarks = reader.GetAttribute(0);
+                }
+                if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.cV())
+                {
+                    sourceFirst = reader.GetAttribute(0);
+                }
+            }
+            reader.Close();
+
+            var entryReader = XmlReader.Create(ny, settings);
+            entryReader.MoveToContent();
+
+            int index = 0;
+            // nd changes before the row is read. At the last row going forward, or row 0 going
+            // back, the array access below throws IndexOutOfRangeException after nd has already
+            // moved.
+            if (forward) { index = global::A.B.nd + 1; global::A.B.nd++; } else { index = global::A.B.nd - 1; global::A.B.nd--; }
+            if (sourceFirst == ia.ic.H()) { rs.Text = global::A.B.ne[index, 3] + ia.ic.ap(); } else { rs.Text = global::A.B.ne[index, 2] + ia.ic.ap(); }
+            // Only ia.ic.ac() keeps column 1 unchanged. Any other value, including one never read
+            // from the settings, applies the replacements.
+            if (quoteMarks == ia.ic.ac()) { rv.Text = prefix + global::A.B.ne[index, 1] + suffix; } else { rv.Text = prefix + global::A.B.ne[index, 1].Replace(ia.ic.Dg(), ia.ic.e()).Replace(ia.ic.DH(), ia.ic.Dh()) + suffix; }
+        }
+        private void LookUpSelection(bool forward = true, bool clear = true, bool original = true)
+        {
+            var selection = global::A.C.A().yx.Selection;
+            var settings = new XmlReaderSettings();
+            settings.DtdProcessing = DtdProcessing.Parse;
+            settings.XmlResolver = null;
+            XmlReader reader;
+            if (original) { reader = XmlReader.Create(ns, settings); } else { reader = XmlReader.Create(nt, settings); }
+
+            reader.MoveToContent();
+            string searchText = global::A.A.a(selection.Text);
+            // Taken before aO is removed, so the letter group is chosen by the raw first
+            // character. First() throws on an empty string, so the text returned for the selection
+            // must be non-empty.
+            char firstChar = searchText.First();
+            searchText = searchText.Replace(ia.ic.aO(), ia.ic.e());
+            if (clear)
+            {
+                op.Items.Clear(); //                                              LIMPIAR COSAS
+                ol.Items.Clear();
+            }
+            int letterIndex = 0;
+            int wordIndex = 0;
+            while (reader.Read())
+            {
+                if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.f())
+                {
+                    if (reader.GetAttribute(0) == firstChar.ToString())
+                    {
+                        // This inner loop is not bounded by the letter element and reads to the
+                        // end of the document. Entries under later letter elements are compared
+                        // too, and the outer loop ends after it.
+                        while (reader.Read())
+                        {
+                            if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.G())
+                            {
+                                if (reader.GetAttribute(0) == searchText)
+                                {
+                                    // A flagged entry is skipped: the reader closes, and a
+                                    // backward search first steps one character left so the same
+                                    // word is not found again. The lookup then restarts on the
+                                    // next word, adding one level of recursion per consecutive
+                                    // flagged word.
+                                    if (reader.GetAttribute(1) == ia.ic.H())
+                                    {
+                                        reader.Close();
+                                        if (!forward)
+                                        {
+                                            object backUnit = 1;
+                                            object backCount = 1;
+                                            object backExtend = 0;
+                                            selection.MoveLeft(ref backUnit, ref backCount, ref backExtend);
+                                        }
+                                        FindNextWord(forward);
+                                        // clear and original are reset to true for the next word,
+                                        // whatever was passed in.
+                                        LookUpSelection(forward, true, true);
+                                        return;
+                                    }
+                                    else
+                                    {
+                                        // Zero-based counts: the letter groups before the match,
+                                        // and the entries read before the matching one.
+                                        oo.TabIndex = letterIndex;
+                                        oq.TabIndex = wordIndex;
+                                        while (reader.Read())
+                                        {
+                                            if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.F())
+                                            {
+                                                string rendering;
+                                                rendering = ia.ic.e();
+                                                string category; category = reader.GetAttribute(0);
+                                                if (sk.Checked && reader.AttributeCount > 1 &&
+                                                    original)
+                                                {
+                                                    rendering = reader.GetAttribute(ia.ic.Dj());
+                                                }
+                                                else
+                                                {
+                                                    // ReadElementString moves the reader past the
+                                                    // element, so the Name test at the end of this loop
+                                                    // sees the node after it.
+                                                    rendering = ia.ic.e().Insert(0, reader.ReadElementString());
+                                                }
+                                                // For nt, every rendering is listed once with the
+                                                // ia.ic.DK() label and again when its category box
+                                                // is checked. op and ol always gain items in pairs,
+                                                // keeping their indexes aligned.
+                                                if (!original) { op.Items.Add(rendering); ol.Items.Add(ia.ic.DK()); }
+                                                if (category == ia.ic.H() && pg.Checked)
+                                                {
+                                                    op.Items.Add(rendering);
+                                                    ol.Items.Add(ia.ic.u());
+                                                }
+                                                else if (category == ia.ic.h() && ph.Checked)
+                                                {
+                                                    op.Items.Add(rendering);
+                                                    ol.Items.Add(ia.ic.t());
+                                                }
+                                                else if (category == ia.ic.I() && pi.Checked)
+                                                {
+                                                    op.Items.Add(rendering);
+                                                    ol.Items.Add(ia.ic.s());
+                                                }
+                                                else if (category == ia.ic.i() && pk.Checked)
+                                                {
+                                                    op.Items.Add(rendering);
+                                                    ol.Items.Add(ia.ic.r());
+                                                }
+                                                else if (category == ia.ic.J() && pl.Checked)
+                                                {
+                                                    op.Items.Add(rendering);
+                                                    ol.Items.Add(ia.ic.Dk());
+                                                }
+                                                else if (category == ia.ic.j() && pm.Checked)
+                                                {
+                                                    op.Items.Add(rendering);
+                                                    ol.Items.Add(ia.ic.p());
+                                                }
+                                                else if (category == ia.ic.k() && pj.Checked)
+                                                {
+                                                    op.Items.Add(rendering);
+                                                    ol.Items.Add(ia.ic.DL());
+                                                }
+                                                else if (category == ia.ic.L() && pj.Checked)
+                                                {
+                                                    op.Items.Add(rendering);
+                                                    ol.Items.Add(ia.ic.m());
+                                                }
+                                            }
+                                            // Breaks at the entry's closing tag or the next
+                                            // entry's start tag, whichever comes first, since both
+                                            // carry the name G.
+                                            if (reader.Name == ia.ic.G()) { break; }
+                                        }
+                                    }
+                                }
+                                wordIndex++;
+                            }
+                        }
+                    }
+                    letterIndex++;
+                }
+            }
+            reader.Close();
+
+            nw = false;
+            // This fallback runs only when nothing was listed and the selection differs from
+            // ia.ic.e(); nw records that it ran. The sk box picks which set of values goes to A.
+            if (op.Items.Count == 0 && selection.Text != ia.ic.e())
+            {
+                nw = true;
+                if (sk.Checked)
+                {
+                    A(ia.ic.cu(), original);
+                    A(ia.ic.cK(), original);
+                    A(ia.ic.Dl(), original);
+                    A(ia.ic.cM(), original);
+                    A(ia.ic.DM(), original);
+                    A(ia.ic.Dm(), original);
+                    A(ia.ic.DN(), original);
+                    A(ia.ic.Dn(), original);
+                    A(ia.ic.DO(), original);
+                    A(ia.ic.cQ(), original);
+                    A(ia.ic.Do(), original);
+                    A(ia.ic.DP(), original);
+                    A(ia.ic.cR(), original);
+                    A(ia.ic.Dp(), original);
+                    A(ia.ic.cT(), original);
+                    A(ia.ic.DQ(), original);
+                    A(ia.ic.Dq(), original);
+                }
+                else
+                {
+                    A(ia.ic.av(), original);
+                    A(ia.ic.ck(), original);
+                    A(ia.ic.cl(), original);
+                    A(ia.ic.aW(), original);
+                    A(ia.ic.DR(), original);
+                    A(ia.ic.aw(), original);
+                    A(ia.ic.Dr(), original);
+                    A(ia.ic.cO(), original);
+                    A(ia.ic.By(), original);
+                    A(ia.ic.Cs(), original);
+                    A(ia.ic.Bx(), original);
+                    A(ia.ic.cr(), original);
+                    A(ia.ic.bB(), original);
+                    A(ia.ic.ct(), original);
+                    A(ia.ic.bb(), original);
+                }
+            }
+
+            if (op.Items.Count == 0)
+            {
+                oq.Enabled = false;
+                om.Enabled = false;
+            }
+            else
+            {
+                oq.Enabled = true;
+                om.Enabled = true;
+            }
+            op.Select();
+            if (op.Items.Count > 0) { op.SetSelected(0, true); }
+
+            reader = XmlReader.Create(nr, settings);
+            reader.MoveToContent();
+            bool skipWhenEmpty = false;
+            bool acceptSingle = false;
+            while (reader.Read())
+            {
+                if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.DS()) { if (reader.GetAttribute(0) == ia.ic.H()) { skipWhenEmpty = true; } }
+                if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.Ds()) { if (reader.GetAttribute(0) == ia.ic.H()) { acceptSingle = true; } }
+            }
+            reader.Close();
+
+            // Both settings are re-read on every call, and each auto-advance recurses one level
+            // per word. The Count on the next line is read again after this call returns, so both
+            // lines can run in one call.
+            if (skipWhenEmpty && op.Items.Count == 0) { FindNextWord(true); LookUpSelection(true, true, true); }
+            // The single rendering replaces the selected word in the document before moving on.
+            if (acceptSingle && op.Items.Count == 1) { selection.Text = op.Items[0].ToString(); FindNextWord(true); LookUpSelection(true, true, true); }
+
+
+        }
+        private void FindNextWord(bool forward)
+        {
+            var selection = global::A.C.A().yx.Selection;
+            selection.Find.ClearFormatting();
+            selection.Find.Text = ia.ic.DT();
+            selection.Find.Forward = forward;
+            // wdFindAsk makes Word ask the user whether to continue from the other end when the
+            // search reaches the edge of the document.
+            selection.Find.Wrap = Microsoft.Office.Interop.Word.WdFindWrap.wdFindAsk;
+            selection.Find.MatchWildcards = true;
+
+            object startUnit = 1;
+            object startCount = 1;
+            object startExtend = 0;
+            // Steps one character past the current selection so the same word is not found again.
+            selection.MoveRight(ref startUnit, ref startCount, ref startExtend);
+
+            // Type.Missing for every argument makes Execute use the Find properties set above.
+            object findText; findText = System.Type.Missing;
+            object matchCase; matchCase = System.Type.Missing;
+            object matchWholeWord; matchWholeWord = System.Type.Missing;
+            object matchWildcards; matchWildcards = System.Type.Missing;
+            object matchSoundsLike; matchSoundsLike = System.Type.Missing;
+            object matchAllWordForms; matchAllWordForms = System.Type.Missing;
+            object searchForward; searchForward = System.Type.Missing;
+            object wrap; wrap = System.Type.Missing;
+            object format; format = System.Type.Missing;
+            object replaceWith; replaceWith = System.Type.Missing;
+            object replace; replace = System.Type.Missing;
+            object matchKashida; matchKashida = System.Type.Missing;
+            object matchDiacritics; matchDiacritics = System.Type.Missing;
+            object matchAlefHamza; matchAlefHamza = System.Type.Missing;
+            object matchControl; matchControl = System.Type.Missing;
+            selection.Find.Execute(ref findText, ref matchCase, ref matchWholeWord, ref matchWildcards, ref matchSoundsLike, ref matchAllWordForms, ref searchForward, ref wrap, ref format, ref replaceWith, ref replace, ref matchKashida, ref matchDiacritics, ref matchAlefHamza, ref matchControl);
+
+            // This writes into the document: a hit equal to ia.ic.aT() is replaced by ia.ic.aO().
+            if (selection.Text == ia.ic.aT()) { selection.Text = ia.ic.aO(); }
+
+            var found = selection.Text;
+
+            if (found == ia.ic.aO())
+            {
+                object nextUnit = 1;
+                object nextCount = 1;
+                object nextExtend = 1;
+                selection.MoveRight(ref nextUnit, ref nextCount, ref nextExtend);
+                // If the character after the hit is one of these, the hit is rejected and the
+                // search goes on. Going backward first steps two characters left so the search
+                // starts before this hit.
+                if (selection.Text.Last().ToString() == ia.ic.aP() || selection.Text.Last().ToString() == ia.ic.ao() || selection.Text.Last().ToString() == ia.ic.ak() || selection.Text.Last().ToString() == ia.ic.aq() || selection.Text.Last().ToString() == ia.ic.aQ())
+                {
+                    if (forward) { FindNextWord(forward); } else
+                    {
+                        object backUnit1 = 1;
+                        object backCount1 = 2;
+                        object backExtend1 = 0;
+                        selection.MoveLeft(ref backUnit1, ref backCount1, ref backExtend1);
+                        FindNextWord(forward);
+                    }
+                }
+                else
+                {
+                    object afterUnit = 1;
+                    object afterCount = 1;
+                    object afterExtend = 1;
+                    selection.MoveRight(ref afterUnit, ref afterCount, ref afterExtend);
+
+                    // Same rejection when the next character is in this set, which includes the
+                    // listed code points from U+05B0 to U+05C2.
+                    if (selection.Text.Last().ToString() == ia.ic.BX() || selection.Text.Last().ToString() == ia.ic.Bx() || selection.Text.Last().ToString() == ia.ic.BY() || selection.Text.Last().ToString() == ia.ic.By() || selection.Text.Last().ToString() == ia.ic.aw() || selection.Text.Last().ToString() == ia.ic.av() || selection.Text.Last().ToString() == ia.ic.BZ() ||
+                        selection.Text.Last().ToString() == ia.ic.aX() || selection.Text.Last().ToString() == ia.ic.Bz() || selection.Text.Last().ToString() == ia.ic.bA() || selection.Text.Last().ToString() == ia.ic.ba() || selection.Text.Last().ToString() == ia.ic.bB() || selection.Text.Last().ToString() == ia.ic.bb() || selection.Text.Last().ToString() == ia.ic.bC() || selection.Text.Last().ToString() == ia.ic.bc() || selection.Text.Last().ToString() == ia.ic.bD() || selection.Text.Last().ToString() == ia.ic.bd() ||
+                        selection.Text.Last().ToString() == ia.ic.bE() || selection.Text.Last().ToString() == ia.ic.be() || selection.Text.Last().ToString() == ia.ic.bF() || selection.Text.Last().ToString() == ia.ic.aW() || selection.Text.Last().ToString() == ia.ic.bf() || selection.Text.Last().ToString() == ia.ic.Dt() || selection.Text.Last().ToString() == ia.ic.DU() || selection.Text.Last().ToString() == ia.ic.Du() || selection.Text.Last().ToString() == ia.ic.DV() || selection.Text.Last().ToString() == ia.ic.ax() || selection.Text.Last() == '\u05B0' ||
+                        selection.Text.Last() == '\u05B1' || selection.Text.Last() == '\u05B1' || selection.Text.Last() == '\u05B2' || selection.Text.Last() == '\u05B3' || selection.Text.Last() == '\u05B4' || selection.Text.Last() == '\u05B5' || selection.Text.Last() == '\u05B6' || selection.Text.Last() == '\u05B7' || selection.Text.Last() == '\u05B8' || selection.Text.Last() == '\u05B9' ||
+                        selection.Text.Last() == '\u05BB' || selection.Text.Last() == '\u05BC' || selection.Text.Last() == '\u05C1' || selection.Text.Last() == '\u05C2'
+                        )
+                    {
+                        if (forward) { FindNextWord(forward); } else
+                        {
+                            object backUnit2 = 1;
+                            object backCount2 = 2;
+                            object backExtend2 = 0;
+                            selection.MoveLeft(ref backUnit2, ref backCount2, ref backExtend2);
+                            FindNextWord(forward);
+                        }
+                    }
+                    else
+                    {
+                        object collapseUnit = 1;
+                        object collapseCount = 1;
+                        object collapseExtend = 0;
+                        selection.MoveRight(ref collapseUnit, ref collapseCount, ref collapseExtend);
+
+                        // Selects three words back from one character before the hit; a separator
+                        // inside that text rejects the hit.
+                        object returnUnit = 1;
+                        object returnCount = 1;
+                        object returnExtend = 0;
+                        selection.MoveLeft(ref returnUnit, ref returnCount, ref returnExtend);
+                        object readUnit = 2;
+                        object readCount = 3;
+                        object readExtend = 1;
+                        selection.MoveLeft(ref readUnit, ref readCount, ref readExtend);
+                        string withoutSpaces = selection.Text.Replace(ia.ic.ak(), ia.ic.e());
+
+                        if (selection.Text != withoutSpaces)
+                        {
+                            if (forward) { FindNextWord(forward); } else
+                            {
+                                object backUnit3 = 1;
+                                object backCount3 = 2;
+                                object backExtend3 = 0;
+                                selection.MoveLeft(ref backUnit3, ref backCount3, ref backExtend3);
+                                FindNextWord(forward);
+                            }
+                        }
+                    }
+                }
+            }
+            else
+            {
+                object endUnit = 1;
+                object endCount = 1;
+                object endExtend = 0;
+                // Collapses to the end and selects one word back. A hit whose word is exactly
+                // ia.ic.an() is skipped.
+                selection.MoveRight(ref endUnit, ref endCount, ref endExtend);
+                object prevUnit = 2;
+                object prevCount = 1;
+                object prevExtend = 1;
+                selection.MoveLeft(ref prevUnit, ref prevCount, ref prevExtend);
+                if (selection.Text == ia.ic.an())
+                {
+                    if (forward) { FindNextWord(forward); } else
+                    {
+                        object backUnit4 = 1;
+                        object backCount4 = 1;
+                        object backExtend4 = 0;
+                        selection.MoveLeft(ref backUnit4, ref backCount4, ref backExtend4);
+                        FindNextWord(forward);
+                    }
+                }
+            }
+            // Every recursion level reaches here after its inner call returns, so the label is
+            // rewritten once per level from the same final selection.
+            var contextLabel = pd;
+            object wordUnit = 2;
+            object twoBack = -2;
+            object oneBack = -1;
+            object oneAhead = 1;
+            object twoAhead = 2;
+            // Unit 2 is wdWord. Negative counts take words before the selection and positive ones
+            // words after, joined with separators.
+            string[] context = new string[] {selection.Range.Next(ref wordUnit, ref twoBack).Text, ia.ic.ak(), selection.Range.Next(ref wordUnit, ref oneBack).Text, ia.ic.ak(), selection.Text, ia.ic.ak(), selection.Range.Next(ref wordUnit, ref oneAhead).Text, ia.ic.ak(), selection.Range.Next(ref wordUnit, ref twoAhead).Text};
+            contextLabel.Text = String.Concat(context);
+            pf.Text = selection.Text;
+        }
+        /// <summary>
+        /// ou is enabled only when every category box is checked.
+        /// </summary>
+        private void UpdateAllButton()
+        {
+            if (pg.Checked && ph.Checked && pi.Checked && pk.Checked && pl.Checked && pm.Checked && pj.Checked && pj.Checked) { ou.Enabled = true; }
+            else { ou.Enabled = false; }
+        }
+        private void RefreshLookup()
+        {
+            UpdateAllButton();
+            // Clears and rebuilds the list from ns after ou is updated.
+            LookUpSelection(true, true, true);
+        }
+    }
+}

@@ -1,0 +1,245 @@
+using System.ComponentModel;
+using System.IO;
+using System.Management;
+using System.Windows.Forms;
+using Microsoft.Office.Tools.Ribbon;
+using System.Xml;
+
+namespace evvotra
+{
+    public partial class EvvotraControl : UserControl
+    {
+        /// <summary>
+        /// These variables include generic and reusable values.
+        /// </summary>
+        static int debug;
+        private int ProtectionState = -1;
+        /// <summary>
+        /// There are 17 rows indexed 0 to 16, each holding two strings. The constructor fills all
+        /// 34 cells, so changing the row count needs matching assignments and the same bound
+        /// anywhere rows are looped.
+        /// </summary>
+        private string[,] Categories = new string[17, 2];
+        private IContainer components = null;
+
+        internal ListBox listBox1;
+        internal Button button1;
+        internal Button button2;
+        internal ListBox listBox2;
+        internal Button button3;
+        internal Button button4;
+        internal Label label1;
+        internal Button button5;
+        internal TextBox textBox1;
+        internal Button button6;
+        internal TabPage tabPage1;
+        internal CheckBox checkBox1;
+        internal TextBox textBox2;
+        internal Button button7;
+        internal Button button8;
+        internal Button button9;
+        internal Label label2;
+        internal Button button10;
+        internal Label label3;
+        internal CheckBox checkBox2;
+        internal CheckBox checkBox3;
+        internal CheckBox checkBox4;
+        internal CheckBox checkBox5;
+        internal CheckBox checkBox6;
+        internal CheckBox checkBox7;
+        internal CheckBox checkBox8;
+        internal Button button11;
+        internal Button button12;
+        internal Button button13;
+        internal Button button14;
+        internal Button button15;
+        internal Button button16;
+        internal Button button17;
+        internal Label label4;
+        internal ListBox listBox3;
+        internal Button button18;
+        internal Button button19;
+        internal Label label5;
+        public TabControl TabControl1;
+        internal TabPage tabPage2;
+        internal Button button20;
+        internal TabPage tabPage3;
+        internal Label label6;
+        internal Button button21;
+        internal Button button22;
+        internal ListBox listBox4;
+        internal Button button23;
+        internal Button button24;
+        internal Label label7;
+        internal Button button25;
+        internal Button button26;
+        internal Button button27;
+        internal Button button28;
+        internal Button button29;
+        internal Button button30;
+        internal Button button31;
+        internal Button button32;
+        internal Button button33;
+        internal Button button34;
+        internal Button button35;
+        internal Button button36;
+        internal Button button37;
+        internal Button button38;
+        internal Button button39;
+        internal Button button40;
+        internal Button button41;
+        internal Button button42;
+        internal Button button43;
+        internal ToolTip toolTip1;
+        private Button button44;
+        private ComboBox comboBox1;
+        private Button button45;
+        private Button button46;
+        internal Button button47;
+        internal GroupBox groupBox1;
+        internal Button button48;
+        internal Button button49;
+        internal Button button50;
+        internal Label label8;
+        internal Label label9;
+        internal Button button51;
+        internal Button button52;
+        internal Button button53;
+        internal Button button54;
+        internal TextBox textBox3;
+        internal Button button55;
+        internal Button button56;
+        internal TextBox textBox4;
+        internal Button button57;
+        internal Label label10;
+        internal Label label11;
+        internal Button button58;
+        internal TabPage tabPage4;
+        private Button button59;
+        private Button button60;
+        private Label label12;
+        private Button button61;
+        private Button button62;
+        private Label label13;
+        private Button button63;
+        private Button button64;
+        private Button button65;
+        private CheckBox checkBox9;
+        private Button button66;
+        private CheckBox checkBox10;
+        private Button button67;
+        internal Button button68;
+        internal Button button69;
+        internal Button button70;
+        internal Button button71;
+        internal Button button72;
+        internal Button button73;
+        internal Button button74;
+        internal Button button75;
+        internal Button button76;
+        internal Button button77;
+        internal Button button78;
+        internal Button button79;
+        internal Button button80;
+        internal Button button81;
+        private GroupBox groupBox2;
+        private TextBox textBox5;
+        public TabPage tabPage5;
+        public ComboBox comboBox2;
+        private CheckBox cb_showtray;
+        private Button button82;
+
+        private string roaming(string sXMLPathString)
+        {
+            // The four strings are joined with no separator inserted, so each piece must carry its
+            // own. For example, passing "x" gives the result of nq, then subfolder(), then "x",
+            // then extension(), end to end.
+            return nq + evvotra.Values.client_ext.subfolder() + sXMLPathString + evvotra.Values.mru.extension();
+        }
+
+        /// <summary>
+        /// Class constructor.
+        /// </summary>
+        public EvvotraControl()
+        {
+            // Initialize categories of author information.
+            Categories[0, 0] = evvotra.Values.client_enumerations.author();
+            // Column 0 and column 1 of each row are filled as a pair. Keep them together when
+            // inserting or reordering rows.
+            Categories[0, 1] = evvotra.Values.clientSettings.AUTHOR;
+            Categories[1, 0] = evvotra.Values.clientSettings.COMPANY;
+            Categories[1, 1] = evvotra.Values.clientSettings.COMPANY_2;
+            Categories[2, 0] = evvotra.Values.clientSettings.ADDRESS;
+            Categories[2, 1] = evvotra.Values.clientSettings.ADDRESS;
+            Categories[3, 0] = evvotra.Values.clientSettings.CITY;
+            Categories[3, 1] = evvotra.Values.clientSettings.CITY_2;
+            Categories[4, 0] = evvotra.Values.clientSettings.CITY;
+            Categories[4, 1] = evvotra.Values.clientSettings.STATE;
+            Categories[5, 0] = evvotra.Values.clientSettings.ZIP;
+            Categories[5, 1] = evvotra.Values.clientSettings.ZIP_2;
+            Categories[6, 0] = evvotra.Values.clientSettings.ATTENTION;
+            Categories[6, 1] = evvotra.Values.clientSettings.ATTENTION_2;
+            Categories[7, 0] = evvotra.Values.clientSettings.PHONE;
+            Categories[7, 1] = evvotra.Values.clientSettings.PHONE_2;
+            Categories[8, 0] = evvotra.Values.clientSettings.FAX;
+            Categories[8, 1] = evvotra.Values.clientSettings.FAX_2;
+            Categories[9, 0] = evvotra.Values.clientSettings.TOLL;
+            Categories[9, 1] = evvotra.Values.clientSettings.TOLL_FREE_2;
+            Categories[10, 0] = evvotra.Values.clientSettings.EMAIL;
+            Categories[10, 1] = evvotra.Values.clientSettings.EMAIL_2;
+            Categories[11, 0] = evvotra.Values.clientSettings.WEBSITE;
+            Categories[11, 1] = evvotra.Values.clientSettings.WEBSITE_2;
+            Categories[12, 0] = evvotra.Values.clientSettings.COPYRIGHT_1;
+            Categories[12, 1] = evvotra.Values.clientSettings.COPYRIGHT_2;
+            Categories[13, 0] = evvotra.Values.clientSettings.COMMENTS_1;
+            Categories[13, 1] = evvotra.Values.clientSettings.COMMENTS_2;
+            Categories[14, 0] = evvotra.Values.clientSettings.TITLE;
+            Categories[14, 1] = evvotra.Values.clientSettings.TITLE_2;
+            Categories[15, 0] = evvotra.Values.clientSettings.KEYWORDS;
+            Categories[15, 1] = evvotra.Values.clientSettings.KEYWORDS_2;
+            Categories[16, 0] = evvotra.Values.client_enumerations.author();
+            Categories[16, 1] = evvotra.Values.clientSettings.SUBJECT;
+
+            // Initialize the GUI.
+            InitializeComponent();
+
+            #region ZXMLPreferencesReader
+
+            // DtdProcessing.Parse lets a file that has a DOCTYPE load instead of throwing
+            // XmlException, which is what the default Prohibit setting does. With XmlResolver
+            // null, no external DTD or entity is fetched.
+            XmlReaderSettings settings_secXMLPreferencesReader = new XmlReaderSettings()
+            {
+                DtdProcessing = DtdProcessing.Parse,
+                XmlResolver = null
+            };
+            // The reader is built over nr with the settings above. The settings must exist first
+            // because XmlReader.Create copies them when the reader is created.
+            XmlReader xml_prefec = XmlReader.Create(nr, settings_secXMLPreferencesReader);
+            
+            // MoveToContent stops on the root element, and the first Read in the loop moves past
+            // it. So the root element's own name is never compared; only its descendants are.
+            xml_prefec.MoveToContent();
+            string pref_dec2 = evvotra.Values.client_ext.defaultValue();
+            // Every matching element overwrites pref_dec2, so the last showTrayElement in document
+            // order wins. If none is found, the default value stays.
+            while ((xml_prefec.Read()))
+            {
+                // GetAttribute(0) reads the first attribute whatever its name. An element with no
+                // attributes throws ArgumentOutOfRangeException.
+                if ((xml_prefec.NodeType == XmlNodeType.Element))
+                    if (xml_prefec.Name == evvotra.Values.client_ext.showTrayElement())
+                        pref_dec2 = xml_prefec.GetAttribute(0);
+            }
+            xml_prefec.Close();
+
+            #endregion
+
+            // The comparison is exact and case-sensitive. Any other string unchecks the box,
+            // including the default when it differs from yes(). This runs after
+            // InitializeComponent because cb_showtray has no initializer of its own.
+            if (pref_dec2 == evvotra.Values.client_enumerations.yes()) cb_showtray.Checked = true;
+            else cb_showtray.Checked = false;
+        }
+    }
+}
