@@ -349,7 +349,7 @@ namespace evvotra
                     XmlNode theobject; 
                     // The first node matching the path built from s1 by A.A.CB is the key element
                     // whose forms pv lists.
-                    theobject = doc.SelectNodes(C.V.badpath()+A.A.CB(s1) + C.V.subject())[0];
+                    theobject = doc.SelectNodes(C.V.badpath()+global::A.A.CB(s1) + C.V.subject())[0];
                     XmlNodeList szAttslist; 
                     szAttslist = theobject.ChildNodes;
                     // When pv shows a single form, the whole key element is removed instead of
@@ -606,7 +606,7 @@ namespace evvotra
             Selection theSelection;
             theSelection = Globals.ThisAddIn.Application.Selection;  
             
-            A.A.FillMisses(false, 0, true);
+            global::A.A.FillMisses(false, 0, true);
             qc.Text = theSelection.Text;
             // oe indexes the character of the selection text shown in qi, and move_back_Click
             // steps it back.
@@ -621,7 +621,7 @@ namespace evvotra
         {
             Selection theSelection;
             theSelection = Globals.ThisAddIn.Application.Selection;
-            A.A.FillParens(false, 0, true);
+            global::A.A.FillParens(false, 0, true);
             qc.Text = theSelection.Text;
             oe = 0;
             qf.Select();

@@ -22,7 +22,7 @@ namespace evvotra
             if (oe == selection.Text.LastIndexOf(selection.Text.Last()))
             {
                 selection.Text = selection.Text;
-                A.A.jo(false, 0, true);
+                global::A.A.jo(false, 0, true);
                 selection.Text = selection.Text;
                 oe = 0;
             }
@@ -91,7 +91,7 @@ namespace evvotra
             {
                 // At index 0 the word goes to A.A.a instead, and oe restarts at 0.
                 selection.Text = selection.Text;
-                A.A.a(false, 0, false);
+                global::A.A.a(false, 0, false);
                 selection.Text = selection.Text;
                 oe = 0;
             }
@@ -131,7 +131,7 @@ namespace evvotra
                 qm.Enabled = true;
                 qk.Enabled = true;
                 qh.Enabled = true;
-                A.A.jo(false, 0, true);
+                global::A.A.jo(false, 0, true);
                 qc.Text = selection.Text;
                 qi.Text = selection.Text.First().ToString();
                 qf.Select();
@@ -295,7 +295,7 @@ namespace evvotra
                         if (oe == selection.Text.LastIndexOf(selection.Text.Last()))
                         {
                             selection.Text = selection.Text;
-                            A.A.jo(false, 0, false);
+                            global::A.A.jo(false, 0, false);
                             selection.Text = selection.Text;
                             oe = 0;
                         }
@@ -353,7 +353,7 @@ namespace evvotra
                         else
                         {
                             selection.Text = selection.Text;
-                            A.A.a(false, 0, false);
+                            global::A.A.a(false, 0, false);
                             selection.Text = selection.Text;
                             oe = 0;
                         }
@@ -362,12 +362,12 @@ namespace evvotra
                     {
                         // Down and Space go to A.A.jo, and Up to A.A.a, without the checks above.
                         // oe restarts at 0 in each case.
-                        A.A.jo(false, 0, false);
+                        global::A.A.jo(false, 0, false);
                         oe = 0;
                     }
                     else if (e.KeyCode == (Keys.Up))
                     {
-                        A.A.a(false, 0, false);
+                        global::A.A.a(false, 0, false);
                         oe = 0;
                     }
             }
@@ -458,7 +458,7 @@ namespace evvotra
             XmlReader readerX = XmlReader.Create(ny, settings);
             // text must be non-empty, because Last() throws InvalidOperationException on an empty
             // string.
-            String text = A.A.B(selection.Text);
+            String text = global::A.A.B(selection.Text);
 
             String innerTest = ia.ic.e();
             // A trailing ak() is kept in innerTest so it can be appended to the inserted phrase.
@@ -623,8 +623,8 @@ namespace evvotra
             // the ac() or H() value just saved. nm values of -1 and 23199 leave rs as it is.
             if (nm != -1 && nm != 23199)
             {
-                if (te.Checked == true) rs.Text = A.B.ne[nm, 2];
-                else rs.Text = A.B.ne[nm, 3];
+                if (te.Checked == true) rs.Text = global::A.B.ne[nm, 2];
+                else rs.Text = global::A.B.ne[nm, 3];
             }
         }
 

@@ -146,9 +146,8 @@ namespace evvotra
             int wordPosition, precedingSpaces, startInSource, startInTarget;
             int matchCount = 0;
 
-            // ne is two-dimensional and Length counts every cell, so dividing by 4 gives the row
-            // count only while there are four columns. For example, 40 cells give rows 0 to 9.
-            for (int row = 0; row < global::A.B.ne.Length / 4; row++) //             PROCESO DE PALABRAS INTRODUCIDAS
+            // ne is two-dimensional, so the row count is its first dimension.
+            for (int row = 0; row < global::A.B.ne.GetLength(0); row++) //             PROCESO DE PALABRAS INTRODUCIDAS
             {
                 precedingSpaces = 0;
                 startInTarget = 0;

@@ -238,7 +238,7 @@ namespace evvotra
                 if (optionB == ia.ic.H())
                     b();
                 if (optionB == ia.ic.H() && optionD == ia.ic.H())
-                    this.C();
+                    this.E();
                 if (optionD == ia.ic.H())
                     this.D();
                 // The selection is widened by one character, and when nothing was found the lookup
@@ -514,7 +514,7 @@ namespace evvotra
             if (optionB == ia.ic.H())
                 b();
             if (optionB == ia.ic.H() && optionD == ia.ic.H())
-                this.C();
+                this.E();
             if (optionD == ia.ic.H())
                 this.D();
             // With no candidates and skipEmpty at 0, the word is skipped; the forward path calls

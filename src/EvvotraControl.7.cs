@@ -274,7 +274,7 @@ namespace evvotra
         /// selection. The prefix is cut off before the lookup and passed, with the second column,
         /// to the seven-argument A.
         /// </summary>
-        private void C()
+        private void E()
         {
             // nn is read as nn[row, 0] and nn[row, 1]. With two columns, Length / 2 is the number
             // of rows, so 8 elements give rows 0 to 3.

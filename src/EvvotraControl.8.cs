@@ -1099,7 +1099,7 @@ namespace evvotra
         {
             A(true, true, true);
         }
-        private void C(object sender, EventArgs e)
+        private void E(object sender, EventArgs e)
         {
             if (sm.Checked == true )
             {
