@@ -97,6 +97,8 @@ namespace evvotra
 
             // Tab 0: the dictionary words of the selection.
             pf = Box(f0, new Label()); pd = Box(f0, new Label());
+            // ReplaceAllButton_Click replaces the word the lookup stands on, which pf shows.
+            pf.TextChanged += (sender, e) => pb.Tag = pf.Text;
             op = List(f0, new ListBox(), 150); ol = List(f0, new ListBox(), 150);
             op.SelectedIndexChanged += a; ol.SelectedIndexChanged += B;
             op.KeyDown += SuggestionList_KeyDown; ol.KeyDown += List_KeyDown;

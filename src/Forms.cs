@@ -93,7 +93,8 @@ namespace evvotra
 
     /// <summary>
     /// Edits the suggestion that the words tab saved in the settings file just before: the
-    /// changed text replaces that suggestion under its word in the dictionary.
+    /// changed text replaces that suggestion under its word in the dictionary. The suggestion is
+    /// matched in the form the lookup lists it, ia.ic.e() with the text inserted in front.
     /// </summary>
     public class ChangeDictionaryForm : Form
     {
@@ -115,7 +116,7 @@ namespace evvotra
                 foreach (XmlNode entry in dictionary.GetElementsByTagName(ia.ic.G()))
                     if (entry.Attributes[0].Value == word)
                         foreach (XmlNode form in entry.ChildNodes)
-                            if (form.Name == ia.ic.F() && form.InnerText == old) form.InnerText = box.Text;
+                            if (form.Name == ia.ic.F() && ia.ic.e().Insert(0, form.InnerText) == old) form.InnerText = box.Text;
                 dictionary.Save(EvvotraControl.ns);
                 Close();
             };

@@ -24,10 +24,20 @@ namespace Evvotra.Tests
         public readonly EvvotraControl C;
         readonly Form form = new Form();
 
-        public Pane(string text)
+        /// <param name="edits">Replacements in the copied data files, as file, old text, new text.</param>
+        public Pane(string text, params string[] edits)
         {
             Data = Path.Combine(Path.GetTempPath(), "evvotra-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Data);
+            string shipped = Path.Combine(Path.GetDirectoryName(new Uri(typeof(Pane).Assembly.CodeBase).LocalPath), "data");
+            foreach (string file in Directory.GetFiles(shipped)) System.IO.File.Copy(file, Path.Combine(Data, Path.GetFileName(file)));
+            for (int i = 0; i < edits.Length; i += 3)
+            {
+                string path = Path.Combine(Data, edits[i]);
+                string old = System.IO.File.ReadAllText(path);
+                Assert.Contains(edits[i + 1], old);
+                System.IO.File.WriteAllText(path, old.Replace(edits[i + 1], edits[i + 2]));
+            }
             Environment.SetEnvironmentVariable("EVVOTRA_DATA", Data);
             System.IO.File.WriteAllText(Path.Combine(Data, "doc.txt"), text);
             Doc = Word.Documents.Open(Path.Combine(Data, "doc.txt"));
@@ -96,6 +106,15 @@ namespace Evvotra.Tests
                 if (fill != null) fill(dialog); else dialog.DialogResult = result;
             };
             timer.Start();
+        }
+
+        /// <summary>Types a value into the box of a settings form and saves it.</summary>
+        public static void Save(Form form, params string[] boxes)
+        {
+            Control panel = form.Controls[0];
+            for (int i = 0; i < boxes.Length; i += 2)
+                panel.Controls.OfType<TextBox>().Single(b => b.Name == boxes[i]).Text = boxes[i + 1];
+            panel.Controls.OfType<Button>().Single().PerformClick();
         }
 
         /// <summary>The settings form of the given type that the pane opened.</summary>

@@ -1,5 +1,5 @@
-using System.Windows.Forms;
 using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Evvotra.Tests
@@ -14,6 +14,22 @@ namespace Evvotra.Tests
                 Assert.True(p.AddIn.CustomTaskPanes.First().Visible);
                 Assert.Equal(5, p.C.TabControl1.TabPages.Count);
                 Assert.True(p.F<CheckBox>("cb_showtray").Checked);
+            }
+            using (Pane p = new Pane("שלום עולם", "settings.xml", "<showTrayElement v=\"yes\"", "<showTrayElement v=\"no\""))
+                Assert.False(p.F<CheckBox>("cb_showtray").Checked);
+        }
+
+        [Fact]
+        public void UndoButtonTakesBackTheLastChange()
+        {
+            using (Pane p = new Pane("שלום עולם"))
+            {
+                p.Select("עולם");
+                p.F<TextBox>("oz").Text = "X";
+                p.Click("ow");
+                Assert.Equal("שלום X", p.Text);
+                p.Click("sn");
+                Assert.Equal("שלום עולם", p.Text);
             }
         }
     }

@@ -1,0 +1,173 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Evvotra.Tests
+{
+    /// <summary>Tab 0: the dictionary words of the selection.</summary>
+    public class WordsTests
+    {
+        static string[] Items(Pane p, string list) => p.F<ListBox>(list).Items.Cast<object>().Select(o => o.ToString()).ToArray();
+
+        [Fact]
+        public void LookUpListsTheFormsWithTheirCategoriesAndTheOptionsFilterThem()
+        {
+            using (Pane p = new Pane("שלום עולם"))
+            {
+                p.Select("שלום");
+                p.Click("oo");
+                Assert.Equal(new[] { "שָׁלוֹםe", "שְׁלוֹםe" }, Items(p, "op"));
+                Assert.Equal(new[] { "u", "t" }, Items(p, "ol"));
+                Assert.True(p.F<Button>("ou").Enabled);
+                p.F<ListBox>("ol").SelectedIndex = 1;
+                Assert.Equal(1, p.F<ListBox>("op").SelectedIndex);
+                p.F<CheckBox>("ph").Checked = false;
+                Assert.Equal(new[] { "שָׁלוֹםe" }, Items(p, "op"));
+                Assert.False(p.F<Button>("ou").Enabled);
+            }
+        }
+
+        [Fact]
+        public void LookUpPassesOverAnIgnoredWord()
+        {
+            using (Pane p = new Pane("ברוך DT עולם"))
+            {
+                p.Select("ברוך");
+                p.Click("oo");
+                Assert.Equal("DT", p.Selected.Trim());
+                Assert.Equal(new[] { "DT1e" }, Items(p, "op"));
+            }
+        }
+
+        [Fact]
+        public void NextWordFindsTheNextMatchAndClearStepsBack()
+        {
+            using (Pane p = new Pane("שלום DT עולם DT ברוך"))
+            {
+                p.Select("שלום");
+                p.Click("tf");
+                Assert.Equal(5, p.Word.Selection.Start);
+                Assert.Equal("DT", p.T("pf").Trim());
+                p.Click("tf");
+                Assert.Equal(13, p.Word.Selection.Start);
+                p.Click("pb");
+                Assert.Equal(5, p.Word.Selection.Start);
+            }
+        }
+
+        [Fact]
+        public void ReplaceSelectionWritesTheSuggestionAndChargesIt()
+        {
+            using (Pane p = new Pane("שלום עולם"))
+            {
+                int words = evvotra.CostForm.words;
+                p.Select("שלום");
+                p.Click("oo");
+                p.Click("om");
+                Assert.StartsWith("שָׁלוֹםe", p.Text);
+                Assert.Equal(words + 1, evvotra.CostForm.words);
+            }
+        }
+
+        [Fact]
+        public void ReturnInAnEmptySuggestionListChangesNothing()
+        {
+            using (Pane p = new Pane("שמש עולם"))
+            {
+                p.Select("עולם");
+                p.Key("op", Keys.Return);
+                Assert.Equal("שמש עולם", p.Text);
+            }
+        }
+
+        [Fact]
+        public void ReplaceAllWritesTheSuggestionOverEveryLaterHit()
+        {
+            using (Pane p = new Pane("שלום DT עולם DT"))
+            {
+                p.Select("שלום");
+                p.Click("tf");
+                p.Click("ou");
+                Assert.Equal("שלום DT1e עולם DT1e", p.Text);
+            }
+        }
+
+        [Fact]
+        public void ReplaceInAModeActsOnlyWhenTheSettingHasThatMode()
+        {
+            using (Pane p = new Pane("שלום עולם"))
+            {
+                p.Select("שלום");
+                p.Click("oo");
+                p.Click("ps");
+                Assert.Equal("שלום עולם", p.Text);
+                p.Click("os");
+                Assert.StartsWith("שָׁלוֹםe", p.Text);
+            }
+        }
+
+        [Fact]
+        public void SaveEntryAddsTheFormWithItsCategoryAndIgnoreFlagsTheWord()
+        {
+            using (Pane p = new Pane("שלום DT עולם"))
+            {
+                p.Select("שלום");
+                p.Click("tf");
+                p.F<TextBox>("oz").Text = "DT2";
+                p.F<ComboBox>("re").SelectedIndex = 6;
+                p.Click("pq");
+                Assert.Equal("שלום DT2 עולם", p.Text);
+                Assert.Contains("<F g=\"8\">DT2</F>", p.File("words.xml"));
+            }
+            using (Pane p = new Pane("שלום DT עולם"))
+            {
+                p.Select("שלום");
+                p.Click("tf");
+                p.Click("pt");
+                Assert.Contains("<G aY=\"DT\" Bw=\"H\">", p.File("words.xml"));
+            }
+        }
+
+        [Fact]
+        public void DeleteSuggestionRemovesTheSelectedForm()
+        {
+            using (Pane p = new Pane("שלום עולם"))
+            {
+                p.Select("שלום");
+                p.Click("oo");
+                p.F<ListBox>("op").SelectedIndex = 1;
+                Pane.Answer(DialogResult.OK);
+                p.Click("oq");
+                Assert.DoesNotContain("שְׁלוֹם", p.File("words.xml"));
+                Assert.Equal(new[] { "שָׁלוֹםe" }, Items(p, "op"));
+            }
+        }
+
+        [Fact]
+        public void ChangeDictionaryRewritesTheSavedSuggestion()
+        {
+            using (Pane p = new Pane("שלום עולם"))
+            {
+                p.Select("שלום");
+                p.Click("oo");
+                p.Click("si");
+                Assert.Contains("<F aY=\"שלום\">שָׁלוֹםe</F>", p.File("settings.xml"));
+                Form form = Pane.Opened("ChangeDictionaryForm");
+                form.Controls.OfType<TextBox>().Single().Text = "שלוֹם";
+                form.Controls.OfType<Button>().Single().PerformClick();
+                Assert.Contains("<F g=\"H\">שלוֹם</F>", p.File("words.xml"));
+            }
+        }
+
+        [Fact]
+        public void GeneralSettingsFormSavesTheLookUpSettings()
+        {
+            using (Pane p = new Pane("שלום עולם"))
+            {
+                p.Click("px");
+                Pane.Save(Pane.Opened("SetingAForm"), "DS.v", "H");
+                Assert.Contains("<DS v=\"H\" />", p.File("settings.xml"));
+            }
+        }
+    }
+}
