@@ -1,0 +1,147 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Evvotra.Tests
+{
+    /// <summary>Tab 1: the pointed forms of the selected word.</summary>
+    public class CandidatesTests
+    {
+        static string[] Items(Pane p) => p.F<ListBox>("pv").Items.Cast<object>().Select(o => o.ToString()).ToArray();
+
+        static Pane OnTab1(string text, string word, params string[] edits)
+        {
+            Pane p = new Pane(text, edits);
+            p.Select(word);
+            p.Tab(1);
+            return p;
+        }
+
+        [Fact]
+        public void OpeningTheTabListsThePointedFormsOfTheWord()
+        {
+            using (Pane p = OnTab1("שמשe עולם", "שמשe"))
+            {
+                Assert.Equal("שמשe", p.T("py"));
+                Assert.Equal(new[] { "שֶׁמֶשׁe", "שִׁמֵּשׁe" }, Items(p));
+                Assert.Equal(0, p.F<ListBox>("pv").SelectedIndex);
+                Assert.True(p.F<Button>("pp").Enabled);
+                Pane.Answer(DialogResult.OK);
+                p.Click("rr");
+                Assert.Equal(new[] { "שֶׁמֶשׁe", "שִׁמֵּשׁe" }, Items(p));
+            }
+        }
+
+        [Fact]
+        public void RankedOrderSetInItsSettingsFormPutsTheMostChosenFormFirst()
+        {
+            using (Pane p = OnTab1("שמשe עולם", "שמשe"))
+            {
+                p.Click("rw");
+                Pane.Save(Pane.Opened("HerfDotSettings"), "bu.v", "1");
+                p.Select("שמשe");
+                Pane.Answer(DialogResult.OK);
+                p.Click("rr");
+                Assert.Equal(new[] { "שִׁמֵּשׁe", "שֶׁמֶשׁe" }, Items(p));
+            }
+        }
+
+        [Fact]
+        public void NextWordButtonListsTheFormsOfTheFollowingWord()
+        {
+            using (Pane p = OnTab1("שמשe שלוםe", "שמשe"))
+            {
+                p.Click("ro");
+                Assert.Equal("שלוםe", p.T("py"));
+                Assert.Equal(new[] { "שָׁלוֹםe", "שְׁלוֹםe" }, Items(p));
+                p.Click("rp");
+                Assert.Equal("שמשe", p.T("py"));
+            }
+        }
+
+        [Fact]
+        public void AnEmptyListMovesOnToTheNextWord()
+        {
+            using (Pane p = OnTab1("עולם שמשe", "עולם"))
+            {
+                Assert.Equal("שמשe", p.T("py"));
+                Assert.Equal(2, Items(p).Length);
+            }
+        }
+
+        [Fact]
+        public void ApplyReplacesTheWordByTheChosenFormFromTheSelectionOn()
+        {
+            using (Pane p = OnTab1("שמשe עולם שמשe", "שמשe"))
+            {
+                p.F<ListBox>("pv").SelectedIndex = 1;
+                p.Click("pp");
+                Assert.Equal("שִׁמֵּשׁe עולם שִׁמֵּשׁe", p.Text);
+            }
+        }
+
+        [Fact]
+        public void MoveUpPutsTheChosenFormFirstInTheDictionary()
+        {
+            using (Pane p = OnTab1("שמשe עולם", "שמשe"))
+            {
+                p.F<ListBox>("pv").SelectedIndex = 1;
+                p.Click("pr");
+                string file = p.File("y1Z");
+                Assert.True(file.IndexOf("שִׁמֵּשׁ") < file.IndexOf("שֶׁמֶשׁ"));
+            }
+        }
+
+        [Fact]
+        public void VowelButtonsWriteIntoTheFormBox()
+        {
+            using (Pane p = OnTab1("שמשe עולם", "שמשe"))
+            {
+                TextBox ov = p.F<TextBox>("ov");
+                ov.Text = "שמש";
+                ov.Select(1, 0);
+                p.Click("button13");
+                Assert.Equal("ש\u05B0מש", ov.Text);
+            }
+        }
+    
+        [Fact]
+        public void StripButtonsRunTheirReplacementsOverTheDocument()
+        {
+            using (Pane p = OnTab1("שמשe aleph reverseddot", "שמשe"))
+            {
+                p.Click("button6");
+                Assert.Equal("שמשe aleph ", p.Text);
+                p.Click("button7");
+                Assert.Equal("שמשe dot ", p.Text);
+            }
+        }
+
+        [Fact]
+        public void AcronymSkipSelectsTheNextWordWithoutAnAcronymMark()
+        {
+            using (Pane p = OnTab1("שמשe רמבdblprimeם עולם", "שמשe"))
+            {
+                p.Select("שמשe");
+                p.Click("button9");
+                Assert.Equal("עולם", p.Selected);
+            }
+        }
+
+        [Fact]
+        public void ToggleButtonsShowAndHideTheirPanels()
+        {
+            using (Pane p = OnTab1("שמשe עולם", "שמשe"))
+            {
+                p.Click("button10");
+                Assert.False(p.F<GroupBox>("tc").Visible);
+                p.Tab(0);
+                p.Click("button82");
+                Assert.False(p.F<CheckBox>("pg").Visible);
+                Assert.False(p.F<GroupBox>("oy").Visible);
+                p.Click("button82");
+                Assert.True(p.F<CheckBox>("pg").Visible);
+            }
+        }
+    }
+}
