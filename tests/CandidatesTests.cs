@@ -111,9 +111,9 @@ namespace Evvotra.Tests
             using (Pane p = OnTab1("שמשe aleph reverseddot", "שמשe"))
             {
                 p.Click("button6");
-                Assert.Equal("שמשe aleph ", p.Text);
+                Assert.Equal("שמשe aleph emptystring", p.Text);
                 p.Click("button7");
-                Assert.Equal("שמשe dot ", p.Text);
+                Assert.Equal("שמשe dot emptystring", p.Text);
             }
         }
 
