@@ -51,7 +51,7 @@ namespace evvotra
                     {
                         s = s.Remove(s.IndexOf(ia.ic.aK()), 1);
                     }
-                    end = s.IndexOf(ia.ic.aK()) + ind;
+                    end = s.IndexOf(ia.ic.aK()) < 0 ? ndata.Attributes[1].Value.Length : s.IndexOf(ia.ic.aK()) + ind;
 
                     ndata.Attributes[1].Value = ndata.Attributes[1].Value.Remove(start, end-start);
                 }

@@ -108,6 +108,17 @@ namespace Evvotra.Tests
             timer.Start();
         }
 
+        /// <summary>Answers a file dialog with the path: typed as the file name, then opened.</summary>
+        public static void Pick(Form dialog, string path)
+        {
+            Control[] all = Descendants(dialog).ToArray();
+            all.OfType<ComboBox>().First(c => c.Visible && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            all.OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> Descendants(Control c) =>
+            c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
+
         /// <summary>Types a value into the box of a settings form and saves it.</summary>
         public static void Save(Form form, params string[] boxes)
         {

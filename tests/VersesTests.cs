@@ -1,0 +1,163 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Evvotra.Tests
+{
+    /// <summary>Tab 3: verses and prayers; tab 4: the book lists.</summary>
+    public class VersesTests
+    {
+        static Pane OnTab3(string text, string word, params string[] edits)
+        {
+            Pane p = new Pane(text, edits);
+            p.Tab(3);
+            p.Select(word);
+            return p;
+        }
+
+        [Fact]
+        public void LookUpFindsThePrayerOfTheSelectionAndCutsItsPhrase()
+        {
+            using (Pane p = OnTab3("שלום עולם", "שלום"))
+            {
+                p.Click("sv");
+                Assert.Equal("(title1e)", p.T("rv"));
+                Assert.Equal("line1akline2akline3e", p.T("rs"));
+                Assert.Equal("line1e", p.T("rx"));
+            }
+        }
+
+        [Fact]
+        public void SkipForwardMatchesTheVerseTableWordByWord()
+        {
+            using (Pane p = OnTab3("שלום עולם ברוך אתה", "שלום"))
+            {
+                p.Click("sy");
+                Assert.Equal("eakeakשלוםakעולםakברוך", p.T("textBox17"));
+                Assert.Equal("(title1)", p.T("rv"));
+                Assert.Equal("O1akO2akO3akO4akO5", p.T("rm"));
+                Assert.Equal(0, p.F<int>("nm"));
+            }
+        }
+
+        [Fact]
+        public void OffsetButtonsStepThroughTheRowsHoldingTheEnteredText()
+        {
+            using (Pane p = OnTab3("שלום עולם", "שלום"))
+            {
+                p.F<TextBox>("ry").Text = "eakeak";
+                p.Click("sw");
+                Assert.Equal("title1", p.T("rv"));
+                p.Click("sw");
+                Assert.Equal("title2", p.T("rv"));
+                p.Click("sx");
+                Assert.Equal("title1", p.T("rv"));
+            }
+        }
+
+        [Fact]
+        public void InsertWritesThePhraseAndChargesItsWords()
+        {
+            using (Pane p = OnTab3("שלום עולם", "שלום"))
+            {
+                int words = evvotra.CostForm.words;
+                p.Click("sv");
+                p.Click("tb");
+                Assert.Equal("line1e עולם", p.Text);
+                Assert.Equal(words + 1, evvotra.CostForm.words);
+                p.Select("עולם");
+                p.Click("button76");
+                Assert.Equal("line1e line1akline2akline3e", p.Text);
+                Assert.Equal(words + 4, evvotra.CostForm.words);
+            }
+        }
+
+        [Fact]
+        public void PlacementSettingDecidesWhereTheTitleGoes()
+        {
+            using (Pane p = OnTab3("שלום עולם", "שלום", "settings.xml", "<Di v=\"H\"", "<Di v=\"ac\""))
+            {
+                p.Click("sv");
+                p.Click("tb");
+                Assert.Equal("(title1e)akline1e עולם", p.Text);
+            }
+            using (Pane p = OnTab3("שלום עולם", "שלום", "settings.xml", "<Di v=\"H\"", "<Di v=\"x\""))
+            {
+                p.Click("sv");
+                p.Click("tb");
+                Assert.Equal("line1eak(title1e) עולם", p.Text);
+            }
+        }
+
+        [Fact]
+        public void AlternateTranslationIsSavedAndShown()
+        {
+            using (Pane p = OnTab3("שלום עולם ברוך אתה", "שלום"))
+            {
+                p.F<CheckBox>("te").Checked = true;
+                Assert.Equal("", p.T("rs"));
+                p.Click("sy");
+                p.F<CheckBox>("te").Checked = false;
+                Assert.Equal("A1akA2akA3akA4akA5", p.T("rs"));
+                Assert.Contains("<cV aY=\"H\" />", p.File("settings.xml"));
+                p.F<CheckBox>("te").Checked = true;
+                Assert.Equal("O1akO2akO3akO4akO5", p.T("rs"));
+                Assert.Contains("<cV aY=\"ac\" />", p.File("settings.xml"));
+            }
+        }
+
+        [Fact]
+        public void ImportBookAddsTheFileAsTheNextList()
+        {
+            using (Pane p = OnTab3("שלום עולם", "שלום"))
+            {
+                string book = System.IO.Path.Combine(p.Data, "book.xml");
+                System.IO.File.WriteAllText(book, "<bM><bO a=\"x\" b=\"y\" /></bM>");
+                Pane.Answer(DialogResult.OK, dialog => Pane.Pick(dialog, book));
+                p.Click("sp");
+                Assert.Equal("<bM><bO a=\"x\" b=\"y\" /></bM>", p.File("bM3Z"));
+                Assert.Contains("<aj count=\"3\" names=\"list1aKlist2aKbook\" />", p.File("settings.xml"));
+                Assert.Equal(3, p.C.comboBox2.Items.Count);
+                p.Click("sq");
+                Pane.Save(Pane.Opened("PsukimSettingsForm"), "Di.v", "ac");
+                Assert.Contains("<Di v=\"ac\" />", p.File("settings.xml"));
+            }
+        }
+
+        [Fact]
+        public void TheListChosenOnTheSettingsTabIsTheOneSearchedAndCanBeRemoved()
+        {
+            using (Pane p = new Pane("שלום עולם ברוך אתה"))
+            {
+                p.Tab(4);
+                Assert.Equal(new[] { "list1", "list2" }, p.C.comboBox2.Items.Cast<string>());
+                p.C.comboBox2.SelectedIndex = 1;
+                p.Tab(3);
+                p.Select("עולם");
+                p.Click("sz");
+                Assert.Equal("M1akM2akM3akM4akM5e", p.T("textBox23"));
+                p.Tab(4);
+                p.C.comboBox2.SelectedIndex = 0;
+                Pane.Answer(DialogResult.OK);
+                p.Click("removeEntry");
+                Assert.Contains("M1ak", p.File("bM1Z"));
+                Assert.False(System.IO.File.Exists(System.IO.Path.Combine(p.Data, "bM2Z")));
+                Assert.Contains("<aj count=\"1\"", p.File("settings.xml"));
+                Assert.Single(p.C.comboBox2.Items);
+            }
+        }
+
+        [Fact]
+        public void RemovingTheLastListDropsItsName()
+        {
+            using (Pane p = new Pane("שלום"))
+            {
+                p.Tab(4);
+                p.C.comboBox2.SelectedIndex = 1;
+                Pane.Answer(DialogResult.OK);
+                p.Click("removeEntry");
+                Assert.Contains("<aj count=\"1\" names=\"list1\" />", p.File("settings.xml"));
+            }
+        }
+    }
+}
