@@ -106,6 +106,19 @@ namespace Evvotra.Tests
         }
     
         [Fact]
+        public void AddEntryStoresTheEditedFormAndWritesIt()
+        {
+            using (Pane p = OnTab1("שמשe עולם", "שמשe"))
+            {
+                p.F<TextBox>("ov").Text = "שָׁמָשe";
+                p.Click("sr");
+                Assert.Contains("<G aY=\"שמשe\">\r\n      <F Dy=\"ac\">שָׁמָשe</F>", p.File("y1Z").Replace("\r", "").Replace("\n", "\r\n"));
+                Assert.StartsWith("שָׁמָשe", p.Text);
+                Assert.False(p.F<GroupBox>("tc").Visible);
+            }
+        }
+
+        [Fact]
         public void StripButtonsRunTheirReplacementsOverTheDocument()
         {
             using (Pane p = OnTab1("שמשe aleph reverseddot", "שמשe"))

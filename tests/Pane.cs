@@ -90,6 +90,23 @@ namespace Evvotra.Tests
             Application.DoEvents();
         }
 
+        /// <summary>Runs the action while Ctrl is held down on the pane's window.</summary>
+        public void WithCtrl(Action action)
+        {
+            System.Drawing.Point at = form.PointToScreen(new System.Drawing.Point(20, 20));
+            X("mousemove " + at.X + " " + at.Y);
+            X("keydown Control_L");
+            try { action(); }
+            finally { X("keyup Control_L"); }
+        }
+
+        static void X(string args)
+        {
+            using (System.Diagnostics.Process x = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdotool", args) { UseShellExecute = false }))
+                x.WaitForExit();
+            for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+        }
+
         public string File(string name) => System.IO.File.ReadAllText(Path.Combine(Data, name));
 
         public void WriteFile(string name, string text) => System.IO.File.WriteAllText(Path.Combine(Data, name), text);

@@ -20,7 +20,7 @@ namespace Evvotra.Tests
         }
 
         [Fact]
-        public void UndoButtonTakesBackTheLastChange()
+        public void UndoButtonAndCtrlZTakeBackTheLastChange()
         {
             using (Pane p = new Pane("שלום עולם"))
             {
@@ -29,6 +29,9 @@ namespace Evvotra.Tests
                 p.Click("ow");
                 Assert.Equal("שלום X", p.Text);
                 p.Click("sn");
+                Assert.Equal("שלום עולם", p.Text);
+                p.Click("ow");
+                p.WithCtrl(() => p.Key("ol", Keys.Z));
                 Assert.Equal("שלום עולם", p.Text);
             }
         }

@@ -1,0 +1,50 @@
+using System.Linq;
+using evvotra;
+using Xunit;
+
+namespace Evvotra.Tests
+{
+    /// <summary>The heading and layout functions of imodFunctionClass on the selection.</summary>
+    public class ImodTests
+    {
+        static readonly string Long = string.Join(" ", Enumerable.Range(1, 30).Select(i => "מילה" + i));
+
+        [Fact]
+        public void FirstLineMakesAHeadingOfTheLongParagraphAbove()
+        {
+            using (Pane p = new Pane(Long + "\rשני"))
+            {
+                p.Select("שני");
+                Assert.Equal(1, new imodFunctionClass().FirstLine());
+                Assert.StartsWith("מילה1 \rמילה2 ", p.Text);
+                Assert.Equal(14, p.Word.Selection.Font.Size);
+                Assert.Equal("1.1. Normal", p.Word.Selection.Style.NameLocal);
+            }
+        }
+
+        [Fact]
+        public void LastLineBreaksOffTheLastLineOfEachLongParagraph()
+        {
+            using (Pane p = new Pane(Long + "\rשני\r" + Long))
+            {
+                p.Word.Selection.SetRange(0, p.Text.Length);
+                Assert.Equal(2 * 8, new imodFunctionClass().LastLine());
+                Assert.Equal(2, p.Text.Split('\r').Count(line => line.StartsWith("מילה26")));
+            }
+        }
+
+        [Fact]
+        public void DvekimCountsDoubleSpacesBetweenEqualCharactersAndRavTextAddsABox()
+        {
+            using (Pane p = new Pane("א  א ב  ג א  א"))
+            {
+                imodFunctionClass.a = 0;
+                p.Word.Selection.SetRange(0, 0);
+                new imodFunctionClass().dvekim();
+                Assert.Equal(2, imodFunctionClass.a);
+                new imodFunctionClass().RavText();
+                Assert.Equal(1, p.Doc.Shapes.Count);
+            }
+        }
+    }
+}
