@@ -214,7 +214,7 @@ namespace evvotra
         static T Box<T>(Control parent, T box) where T : Control
         {
             box.Width = 290;
-            if (box is Label label) { label.AutoSize = true; label.MaximumSize = new Size(290, 0); }
+            if (box is Label label) { label.AutoSize = true; label.MinimumSize = label.MaximumSize = new Size(290, 0); }
             parent.Controls.Add(box);
             return box;
         }
