@@ -234,7 +234,7 @@ namespace evvotra
                     for (int i = 0; i < entries.Length; i++)
                         this.A(entries[i], 2, pv);
                 }
-                // b runs first; C runs only when both options equal H(), and D runs last.
+                // b runs first; E runs only when both options equal H(), and D runs last.
                 if (optionB == ia.ic.H())
                     b();
                 if (optionB == ia.ic.H() && optionD == ia.ic.H())
