@@ -7,8 +7,6 @@ namespace Evvotra.Tests
     /// <summary>Tab 1: the pointed forms of the selected word.</summary>
     public class CandidatesTests
     {
-        static string[] Items(Pane p) => p.F<ListBox>("pv").Items.Cast<object>().Select(o => o.ToString()).ToArray();
-
         static Pane OnTab1(string text, string word, params string[] edits)
         {
             Pane p = new Pane(text, edits);
@@ -23,12 +21,12 @@ namespace Evvotra.Tests
             using (Pane p = OnTab1("שמשe עולם", "שמשe"))
             {
                 Assert.Equal("שמשe", p.T("py"));
-                Assert.Equal(new[] { "שֶׁמֶשׁe", "שִׁמֵּשׁe" }, Items(p));
+                Assert.Equal(new[] { "שֶׁמֶשׁe", "שִׁמֵּשׁe" }, p.Items("pv"));
                 Assert.Equal(0, p.F<ListBox>("pv").SelectedIndex);
                 Assert.True(p.F<Button>("pp").Enabled);
                 Pane.Answer(DialogResult.OK);
                 p.Click("rr");
-                Assert.Equal(new[] { "שֶׁמֶשׁe", "שִׁמֵּשׁe" }, Items(p));
+                Assert.Equal(new[] { "שֶׁמֶשׁe", "שִׁמֵּשׁe" }, p.Items("pv"));
             }
         }
 
@@ -42,7 +40,7 @@ namespace Evvotra.Tests
                 p.Select("שמשe");
                 Pane.Answer(DialogResult.OK);
                 p.Click("rr");
-                Assert.Equal(new[] { "שִׁמֵּשׁe", "שֶׁמֶשׁe" }, Items(p));
+                Assert.Equal(new[] { "שִׁמֵּשׁe", "שֶׁמֶשׁe" }, p.Items("pv"));
             }
         }
 
@@ -53,7 +51,7 @@ namespace Evvotra.Tests
             {
                 p.Click("ro");
                 Assert.Equal("שלוםe", p.T("py"));
-                Assert.Equal(new[] { "שָׁלוֹםe", "שְׁלוֹםe" }, Items(p));
+                Assert.Equal(new[] { "שָׁלוֹםe", "שְׁלוֹםe" }, p.Items("pv"));
                 p.Click("rp");
                 Assert.Equal("שמשe", p.T("py"));
             }
@@ -65,7 +63,7 @@ namespace Evvotra.Tests
             using (Pane p = OnTab1("עולם שמשe", "עולם"))
             {
                 Assert.Equal("שמשe", p.T("py"));
-                Assert.Equal(2, Items(p).Length);
+                Assert.Equal(2, p.Items("pv").Length);
             }
         }
 

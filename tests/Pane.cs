@@ -68,6 +68,8 @@ namespace Evvotra.Tests
 
         public string T(string name) => F<Control>(name).Text;
 
+        public string[] Items(string list) => F<ListBox>(list).Items.Cast<object>().Select(o => o.ToString()).ToArray();
+
         public void Tab(int index)
         {
             C.TabControl1.SelectedIndex = index;

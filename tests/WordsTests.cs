@@ -7,8 +7,6 @@ namespace Evvotra.Tests
     /// <summary>Tab 0: the dictionary words of the selection.</summary>
     public class WordsTests
     {
-        static string[] Items(Pane p, string list) => p.F<ListBox>(list).Items.Cast<object>().Select(o => o.ToString()).ToArray();
-
         [Fact]
         public void LookUpListsTheFormsWithTheirCategoriesAndTheOptionsFilterThem()
         {
@@ -16,13 +14,13 @@ namespace Evvotra.Tests
             {
                 p.Select("שלום");
                 p.Click("oo");
-                Assert.Equal(new[] { "שָׁלוֹםe", "שְׁלוֹםe" }, Items(p, "op"));
-                Assert.Equal(new[] { "u", "t" }, Items(p, "ol"));
+                Assert.Equal(new[] { "שָׁלוֹםe", "שְׁלוֹםe" }, p.Items("op"));
+                Assert.Equal(new[] { "u", "t" }, p.Items("ol"));
                 Assert.True(p.F<Button>("ou").Enabled);
                 p.F<ListBox>("ol").SelectedIndex = 1;
                 Assert.Equal(1, p.F<ListBox>("op").SelectedIndex);
                 p.F<CheckBox>("ph").Checked = false;
-                Assert.Equal(new[] { "שָׁלוֹםe" }, Items(p, "op"));
+                Assert.Equal(new[] { "שָׁלוֹםe" }, p.Items("op"));
                 Assert.False(p.F<Button>("ou").Enabled);
             }
         }
@@ -35,7 +33,7 @@ namespace Evvotra.Tests
                 p.Select("ברוך");
                 p.Click("oo");
                 Assert.Equal("DT", p.Selected.Trim());
-                Assert.Equal(new[] { "DT1e" }, Items(p, "op"));
+                Assert.Equal(new[] { "DT1e" }, p.Items("op"));
             }
         }
 
@@ -139,7 +137,7 @@ namespace Evvotra.Tests
                 Pane.Answer(DialogResult.OK);
                 p.Click("oq");
                 Assert.DoesNotContain("שְׁלוֹם", p.File("words.xml"));
-                Assert.Equal(new[] { "שָׁלוֹםe" }, Items(p, "op"));
+                Assert.Equal(new[] { "שָׁלוֹםe" }, p.Items("op"));
             }
         }
 
