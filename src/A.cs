@@ -72,7 +72,8 @@ namespace A
 
         /// <summary>
         /// Fills comboBox2 with the book lists named in the settings element aj(): attribute 0
-        /// is the count and attribute 1 the names joined by aK().
+        /// is the count and attribute 1 the names joined by aK(). The chosen list stays chosen
+        /// while it is still there, else the first is.
         /// </summary>
         public static void jo(evvotra.EvvotraControl c)
         {
@@ -82,9 +83,10 @@ namespace A
             XmlNode lists = doc.GetElementsByTagName(ia.ic.aj()).Item(0);
             int count = int.Parse(lists.Attributes[0].Value);
             string[] names = lists.Attributes[1].Value.Split(new[] { ia.ic.aK() }, StringSplitOptions.None);
+            string chosen = c.comboBox2.SelectedItem as string;
             c.comboBox2.Items.Clear();
             for (int i = 0; i < count; i++) c.comboBox2.Items.Add(names[Math.Min(i, names.Length - 1)]);
-            if (count > 0) c.comboBox2.SelectedIndex = 0;
+            if (count > 0) c.comboBox2.SelectedIndex = Math.Max(0, Array.IndexOf(names, chosen, 0, Math.Min(count, names.Length)));
         }
 
         /// <summary>

@@ -45,6 +45,7 @@ namespace evvotra
                     selection.Text.ToArray()[oe] == 1465 ||
                     selection.Text.ToArray()[oe] == 1473 ||
                     selection.Text.ToArray()[oe] == 1474) oe++;
+                if (oe == selection.Text.Length) { global::A.A.jo(false, 0, true); oe = 0; }
             }
             qc.Text = selection.Text;
             qi.Text = selection.Text.ToArray()[oe].ToString();
@@ -317,6 +318,7 @@ namespace evvotra
                         selection.Text.ToArray()[oe] == 1465 ||
                         selection.Text.ToArray()[oe] == 1473 ||
                         selection.Text.ToArray()[oe] == 1474) oe++;
+                            if (oe == selection.Text.Length) { global::A.A.jo(false, 0, false); oe = 0; }
                         }
                         qi.Text = selection.Text.ToArray()[oe].ToString() ;
                         qf.Select();
@@ -600,6 +602,7 @@ namespace evvotra
 
         private void PreviousWord_Click(object sender, EventArgs e)
         {
+            Globals.ThisAddIn.Application.Selection.MoveLeft(1, 1, 0);
             SelectWord(false);
         }
 

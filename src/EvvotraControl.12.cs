@@ -97,8 +97,6 @@ namespace evvotra
 
             // Tab 0: the dictionary words of the selection.
             pf = Box(f0, new Label()); pd = Box(f0, new Label());
-            // ReplaceAllButton_Click replaces the word the lookup stands on, which pf shows.
-            pf.TextChanged += (sender, e) => pb.Tag = pf.Text;
             op = List(f0, new ListBox(), 150); ol = List(f0, new ListBox(), 150);
             op.SelectedIndexChanged += a; ol.SelectedIndexChanged += B;
             op.KeyDown += SuggestionList_KeyDown; ol.KeyDown += List_KeyDown;
@@ -190,6 +188,7 @@ namespace evvotra
             // Tab 4: the book lists and the tray setting.
             comboBox2 = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 250 };
             f4.Controls.Add(comboBox2);
+            global::A.A.jo(this);
             Bn(f4, ref removeEntry, nameof(RemoveSelectedEntry), RemoveSelectedEntry);
             cb_showtray = new CheckBox { Text = evvotra.Values.client_ext.showTrayElement(), AutoSize = true };
             f4.Controls.Add(cb_showtray);

@@ -12,8 +12,8 @@ namespace evvotra
         /// <summary>
         /// Looks up the three-word window at the cursor in the XML list (begin false) or in the
         /// built-in table (begin true). It grows a match word by word, fills the panel fields and
-        /// selects the matched span. The loop always runs at least once, so the method returns true
-        /// unless it throws.
+        /// selects the matched span. It returns false when the window has run out of text (three
+        /// identical words), else true unless it throws.
         /// </summary>
         private bool EvvotraText(bool begin, bool back = false)
         //main function to find the alternative reading
@@ -334,10 +334,10 @@ namespace evvotra
                 // check lists the window oldest first (wordAfter, wordIn, textBefore), joined by
                 // ia.ic.ak(). power 3 is its word count.
                 check = wordAfter + ia.ic.ak() + wordIn + ia.ic.ak() + textBefore;
-                // Three identical words end the search at once with true.
+                // Three identical words mean the text has run out: the search ends with false.
                 if (wordAfter == wordIn && wordAfter == textBefore)
                 {
-                    return true;
+                    return false;
                 }
                 textBox17.Text = check;
                 power = 3;

@@ -206,14 +206,14 @@ namespace evvotra
                         }
                     }
                     // The end is the oh-th separator past the start. IndexOf gives -1 when the
-                    // line runs out first, and the branches below take that as a span reaching the
-                    // end of the line.
+                    // line runs out first; it stays -1, and the branches below take that as a span
+                    // reaching the end of the line.
                     endInSource = startInSource + 1;
                     endInTarget = startInTarget + 1;
                     for (int step = 1; step <= oh; step++)
                     {
-                        endInSource = sourceLine.IndexOf(ia.ic.ak(), endInSource + 1);
-                        endInTarget = spacedTarget.IndexOf(ia.ic.ak(), endInTarget + 1);
+                        if (endInSource >= 0) endInSource = sourceLine.IndexOf(ia.ic.ak(), endInSource + 1);
+                        if (endInTarget >= 0) endInTarget = spacedTarget.IndexOf(ia.ic.ak(), endInTarget + 1);
                     }
                     // Zero means the word opens the line. Setting -1 makes every start+1 below
                     // equal 0, so Substring and Insert begin at the first character.
@@ -372,6 +372,7 @@ namespace evvotra
             // must be non-empty.
             char firstChar = searchText.First();
             searchText = searchText.Replace(ia.ic.aO(), ia.ic.e());
+            pb.Tag = searchText;
             if (clear)
             {
                 op.Items.Clear(); //                                              LIMPIAR COSAS

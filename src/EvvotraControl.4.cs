@@ -62,6 +62,7 @@ namespace evvotra
             if (bb != false) if (nw)
                 {
                     nloc = xl[sarteder];
+                    mbnm.SetAttribute(ia.ic.Bw(), ia.ic.ac());
                     mbnm.AppendChild(cv);
                     // Prepending puts the new entry first in its group and shifts every existing
                     // entry's index up by one. Any index saved in oq.TabIndex is stale until the

@@ -683,22 +683,17 @@ namespace evvotra
             {
                 oe++;
                 Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(k));
-                // Unlike A(int), this path calls jo with false as the third argument and does not
-                // refresh qc.
-                global::A.A.jo(false,0,false);
+                global::A.A.jo(false,0,true);
                 oe = 0;
                 CostForm.FnAddWCost();
             }
             
-            // This is a separate if, not an else-if. It is evaluated again after the branch above
-            // has reset oe to 0, and it compares against the index just before the final
-            // character.
-            if (oe == Selection.Text.LastIndexOf(Selection.Text.Last().ToString()) - 1)
+            else if (oe == Selection.Text.LastIndexOf(Selection.Text.Last().ToString()) - 1)
             {
                 if (i3 == 0)// без автовязки
                 {
                     A(k, i1, i2,i4, i5, i6);
-                    global::A.A.jo(false,0,false);
+                    global::A.A.jo(false,0,true);
                     oe = 0;
                     CostForm.FnAddWCost();
                 }
@@ -708,7 +703,7 @@ namespace evvotra
                     if ((Selection.Text.Last().ToString() == ia.ic.aw()) || (Selection.Text.Last().ToString() == ia.ic.ax()) || (Selection.Text.Last().ToString() == ia.ic.aW()) || (Selection.Text.Last().ToString() == ia.ic.bf()))
                     {
                         A(k, i1, i2,i4, i5, i6);
-                        global::A.A.jo(false, 0, false);
+                        global::A.A.jo(false, 0, true);
                         oe = 0;
                         CostForm.FnAddWCost();
                     }
@@ -716,7 +711,7 @@ namespace evvotra
                     {
                         oe++;
                         Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(k));
-                        global::A.A.jo(false, 0, false);
+                        global::A.A.jo(false, 0, true);
                         oe = 0;
                         CostForm.FnAddWCost();
                     }
@@ -736,6 +731,7 @@ namespace evvotra
                 qi.Text = Selection.Text.ToArray()[oe].ToString();
             }
             
+            qc.Text = Selection.Text;
             qf.Select();
         }
 

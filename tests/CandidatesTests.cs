@@ -68,6 +68,19 @@ namespace Evvotra.Tests
         }
 
         [Fact]
+        public void CheckingTheSelectionStoresThePointedFormOfItsWord()
+        {
+            using (Pane p = new Pane("שמשe עולם חָדָשׁdotטוֹב שלוםe"))
+            {
+                p.Tab(1);
+                p.Select("חָדָשׁdotטוֹב");
+                Pane.Answer(DialogResult.OK);
+                p.Click("rr");
+                Assert.Contains("<F Dy=\"ac\">חָדָשׁ</F>", p.File("y1Z"));
+            }
+        }
+
+        [Fact]
         public void ApplyReplacesTheWordByTheChosenFormFromTheSelectionOn()
         {
             using (Pane p = OnTab1("שמשe עולם שמשe", "שמשe"))

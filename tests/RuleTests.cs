@@ -79,6 +79,37 @@ namespace Evvotra.Tests
         }
 
         [Fact]
+        public void AVowelKeyOnTheLastLetterPointsItOnceAndMovesOn()
+        {
+            using (Pane p = OnTab2("שָׁלוֹם עולם אתה ברוך", "שָׁלוֹם"))
+            {
+                p.Click("qs");
+                p.Click("qs");
+                p.Click("qs");
+                p.Key("qf", Keys.A, "OnKeyUp");
+                Assert.Equal("שָׁלוֹם עולם\u05B0 אתה ברוך", p.Text);
+                Assert.Equal("אתה", p.T("qc"));
+            }
+        }
+
+        [Fact]
+        public void SteppingPastAPointedLastLetterGoesToTheNextWord()
+        {
+            foreach (bool key in new[] { false, true })
+                using (Pane p = OnTab2("מֶלֶךְ עולם ברוך אתה", "עולם"))
+                {
+                    p.Click("qv");
+                    p.Click("qv");
+                    p.Click("qs");
+                    p.Click("qs");
+                    Assert.Equal("ך", p.T("qi"));
+                    if (key) p.Key("qf", Keys.Left, "OnKeyUp"); else p.Click("qs");
+                    Assert.Equal("עולם", p.Selected);
+                    Assert.Equal("ע", p.T("qi"));
+                }
+        }
+
+        [Fact]
         public void DotSettingsFormSavesTheRuleSettings()
         {
             using (Pane p = new Pane("שלום"))

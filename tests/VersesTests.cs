@@ -56,6 +56,37 @@ namespace Evvotra.Tests
         }
 
         [Fact]
+        public void AnOffsetRowShorterThanTheSpanGivesItsWholeLine()
+        {
+            using (Pane p = OnTab3("שלום עולם ברוך אתה", "שלום"))
+            {
+                p.Click("sy");
+                p.F<TextBox>("ry").Text = "eakeak";
+                p.Click("sw");
+                p.Click("sw");
+                Assert.Equal("title2", p.T("rv"));
+                Assert.Equal("A6akA7akA8akA9e", p.T("rx"));
+                Assert.Equal("O6akO7akO8akO9", p.T("rn"));
+            }
+        }
+
+        [Fact]
+        public void PreviousWordStepsBackFromTheHitItStandsOn()
+        {
+            using (Pane p = new Pane("שלום DT עולם DT ברוך DT אתה"))
+            {
+                p.Tab(3);
+                p.Click("so");
+                p.Click("so");
+                p.Click("so");
+                p.Click("ta");
+                Assert.Equal(13, p.Word.Selection.Start);
+                p.Click("ta");
+                Assert.Equal(5, p.Word.Selection.Start);
+            }
+        }
+
+        [Fact]
         public void InsertWritesThePhraseAndChargesItsWords()
         {
             using (Pane p = OnTab3("שלום עולם", "שלום"))
@@ -69,6 +100,17 @@ namespace Evvotra.Tests
                 p.Click("button76");
                 Assert.Equal("line1e line1akline2akline3e", p.Text);
                 Assert.Equal(words + 4, evvotra.CostForm.words);
+            }
+        }
+
+        [Fact]
+        public void RepeatInsertWritesAtEachMatchAndStopsAtTheEndOfTheText()
+        {
+            using (Pane p = OnTab3("שלום עולם ברוך אתה שלום עולם ברוך סוף", "שלום"))
+            {
+                p.Click("sv");
+                p.Click("button81");
+                Assert.Equal("line1eשלום עולם ברוך אתה A1akA2akA3סוף", p.Text);
             }
         }
 
@@ -121,6 +163,21 @@ namespace Evvotra.Tests
                 p.Click("sq");
                 Pane.Save(Pane.Opened("PsukimSettingsForm"), "Di.v", "ac");
                 Assert.Contains("<Di v=\"ac\" />", p.File("settings.xml"));
+            }
+        }
+
+        [Fact]
+        public void TheBookListsAreReadyBeforeTheSettingsTabAndKeepTheChosenOne()
+        {
+            using (Pane p = OnTab3("שלום עולם ברוך אתה", "שלום"))
+            {
+                p.Click("sz");
+                Assert.Equal("L1akL2akL3akL4akL5e", p.T("textBox23"));
+                p.Tab(4);
+                p.C.comboBox2.SelectedIndex = 1;
+                p.Tab(0);
+                p.Tab(4);
+                Assert.Equal(1, p.C.comboBox2.SelectedIndex);
             }
         }
 

@@ -91,6 +91,20 @@ namespace Evvotra.Tests
         }
 
         [Fact]
+        public void ReplaceAllAfterALookUpReplacesTheLookedUpWord()
+        {
+            using (Pane p = new Pane("שלום DT עולם שלום DT"))
+            {
+                p.Select("שלום");
+                p.Click("tf");
+                p.Select("שלום");
+                p.Click("oo");
+                p.Click("ou");
+                Assert.Equal("שָׁלוֹםe DT עולם שָׁלוֹםe DT", p.Text);
+            }
+        }
+
+        [Fact]
         public void ReplaceInAModeActsOnlyWhenTheSettingHasThatMode()
         {
             using (Pane p = new Pane("שלום עולם"))
@@ -123,6 +137,22 @@ namespace Evvotra.Tests
                 p.Click("tf");
                 p.Click("pt");
                 Assert.Contains("<G aY=\"DT\" Bw=\"H\">", p.File("words.xml"));
+            }
+        }
+
+        [Fact]
+        public void ANewWordTaughtWithItsFormCanBeLookedUpAgain()
+        {
+            using (Pane p = new Pane("שלום DT עולם DT", "words.xml", "aY=\"DT\"", "aY=\"XX\""))
+            {
+                p.Select("שלום");
+                p.Click("tf");
+                p.F<TextBox>("oz").Text = "DT9";
+                p.Click("pq");
+                Assert.Contains("<G aY=\"DT\" Bw=\"ac\">", p.File("words.xml"));
+                p.Select("DT", 1);
+                p.Click("oo");
+                Assert.Equal("DT", p.Selected);
             }
         }
 
