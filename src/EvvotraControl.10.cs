@@ -29,18 +29,18 @@ namespace evvotra
                 if (e.Index == i)
                 {
                     // The selected row uses lighter brushes because DrawBackground has already
-                    // painted the selection highlight.
+                    // painted the selection highlight. The stock brushes need no disposing.
                     if (i == pv.SelectedIndex)
                     {
-                        if (nu[i] == 1) e.Graphics.DrawString(pv.GetItemText(pv.Items[e.Index]), e.Font, new SolidBrush(Color.Azure), e.Bounds);
-                        else if (nu[i] == 0) e.Graphics.DrawString(pv.GetItemText(pv.Items[e.Index]), e.Font, new SolidBrush(Color.White), e.Bounds);
-                        else if (nu[i] == 2) e.Graphics.DrawString(pv.GetItemText(pv.Items[e.Index]), e.Font, new SolidBrush(Color.Pink), e.Bounds);
+                        if (nu[i] == 1) e.Graphics.DrawString(pv.GetItemText(pv.Items[e.Index]), e.Font, Brushes.Azure, e.Bounds);
+                        else if (nu[i] == 0) e.Graphics.DrawString(pv.GetItemText(pv.Items[e.Index]), e.Font, Brushes.White, e.Bounds);
+                        else if (nu[i] == 2) e.Graphics.DrawString(pv.GetItemText(pv.Items[e.Index]), e.Font, Brushes.Pink, e.Bounds);
                     }
                     if (!(i == pv.SelectedIndex))
                     {
-                        if (nu[i] == 1) e.Graphics.DrawString(pv.GetItemText(pv.Items[e.Index]), e.Font, new SolidBrush(Color.Blue), e.Bounds);
-                        else if (nu[i] == 0) e.Graphics.DrawString(pv.GetItemText(pv.Items[e.Index]), e.Font, new SolidBrush(Color.Black), e.Bounds);
-                        else if (nu[i] == 2) e.Graphics.DrawString(pv.GetItemText(pv.Items[e.Index]), e.Font, new SolidBrush(Color.Brown), e.Bounds);
+                        if (nu[i] == 1) e.Graphics.DrawString(pv.GetItemText(pv.Items[e.Index]), e.Font, Brushes.Blue, e.Bounds);
+                        else if (nu[i] == 0) e.Graphics.DrawString(pv.GetItemText(pv.Items[e.Index]), e.Font, Brushes.Black, e.Bounds);
+                        else if (nu[i] == 2) e.Graphics.DrawString(pv.GetItemText(pv.Items[e.Index]), e.Font, Brushes.Brown, e.Bounds);
                     }
                 }
             }
@@ -312,7 +312,8 @@ namespace evvotra
         /// </summary>
         private void Button4_Click(object sender, EventArgs e)
         {
-            if (this.pv.Items.Count != 0)
+            // Only a form chosen in pv can be deleted.
+            if (this.pv.Items.Count != 0 && this.pv.SelectedIndex >= 0)
             {
                 // The dialog comes before any file access, and Cancel leaves the file untouched.
                 DialogResult Mb1 = System.Windows.Forms.MessageBox.Show(C.V.confirmdelete(), C.V.warning(), MessageBoxButtons.OKCancel);
@@ -374,6 +375,8 @@ namespace evvotra
             s1 = this.py.Text;
             int index2;
             index2=this.pv.SelectedIndex;
+            // With no form chosen there is nothing to move.
+            if (index2 < 0) return;
             var Au = this.py.Text.First();
             
             int i; // object's index
@@ -439,8 +442,9 @@ namespace evvotra
             theSelection.Find.Forward = true;
             // Searches forward from the selection and stops instead of wrapping to the start.
             theSelection.Find.Wrap = Microsoft.Office.Interop.Word.WdFindWrap.wdFindStop;
-            // Runs only when pv has forms, so the key is never replaced by an empty pv.Text.
-            if (this.pv.Items.Count > 0)
+            // Runs only when a form is chosen in pv, so the key is never replaced by an empty
+            // pv.Text.
+            if (this.pv.SelectedIndex >= 0)
                 theSelection.Find.Execute(Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, WdReplace.wdReplaceAll, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
         }
 

@@ -507,9 +507,10 @@ namespace evvotra
                         title = divineAlt + title + divineAltEnd;
                         rv.Text = title;
                        
-                        // text1i is where the selection starts in prayer. counter is the number of
-                        // ak() characters in prayer up to and including that index.
-                        int text1i = prayer.IndexOf(text);
+                        // text1i is where the selection starts in prayer, found in the form the
+                        // match test above used. counter is the number of ak() characters in
+                        // prayer up to and including that index.
+                        int text1i = prayer.IndexOf(text.Replace(divine, ia.ic.cz()));
                         char[] prayer1a = prayer.ToArray();
                         int counter =0;
 
@@ -532,29 +533,31 @@ namespace evvotra
                         int nextAlt = prevAlt + 1;
                         // From prev, next skips ahead one ak() per word in the selection. Example:
                         // with ak() at 3, 7 and 12 in cline, counter 2 and phrases 1 give prev 7
-                        // and next 12, so rx gets cline.Substring(8, 4).
+                        // and next 12, so rx gets cline.Substring(8, 4). A -1 stays once a line
+                        // has run out.
                         for (int c3 = 1; c3 <= phrases; c3++){
-                            next = cline.IndexOf(ia.ic.ak(), next + 1);
-                            nextAlt = titleAlt.IndexOf(ia.ic.ak(), nextAlt + 1); }
+                            if (next >= 0) next = cline.IndexOf(ia.ic.ak(), next + 1);
+                            if (nextAlt >= 0) nextAlt = titleAlt.IndexOf(ia.ic.ak(), nextAlt + 1); }
                         // A prev of 0 means no separator comes before the phrase. Setting it to -1
                         // makes the Substring below start at index 0. Example: counter 0 and a
                         // first ak() at 3 give Substring(0, 3). prevAlt is reset on the test of
                         // prev alone.
                         if (prev == 0){ prev = -1; prevAlt = -1; }
-                        // A next of -1 means no separator follows, so the phrase runs to the end
-                        // of the line. The trailing ak() taken off the selection is appended back
-                        // through innerTest. Any prayerName other than H() or ac() leaves rx
-                        // unchanged.
+                        // A next (or, for titleAlt, nextAlt) of -1 means no separator follows, so
+                        // the phrase runs to the end of the line. The trailing ak() taken off the
+                        // selection is appended back through innerTest. Any prayerName other than
+                        // H() or ac() leaves rx unchanged.
                         if (prayerName == ia.ic.H())
                             if (next == -1) rx.Text = cline.Substring(prev + 1, cline.Length - prev - 1) +  innerTest;
                             else rx.Text = cline.Substring(prev + 1, next - prev - 1) + innerTest;
                         if (prayerName == ia.ic.ac())
-                            if(next==-1)    rx.Text = titleAlt.Substring(prevAlt + 1, titleAlt.Length - prevAlt - 1) + innerTest;
+                            if(nextAlt==-1)    rx.Text = titleAlt.Substring(prevAlt + 1, titleAlt.Length - prevAlt - 1) + innerTest;
                             else rx.Text = titleAlt.Substring(prevAlt + 1, nextAlt-prevAlt-1)+ innerTest;
                         
                          break;}
                 }
             }
+            readerX.Close();
         }
 
 

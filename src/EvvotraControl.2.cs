@@ -176,7 +176,7 @@ namespace evvotra
                     }
                     else if (selectionString.First() == '\u05D9')
                     {
-                        selectionString = ia.ic.av() + selectionString.Replace(ia.ic.bA(), ia.ic.e());
+                        selectionString = ia.ic.bA() + selectionString.Replace(ia.ic.bA(), ia.ic.e());
                     }
                     else if (selectionString.Last() == '\u05D9')
                     {
@@ -207,7 +207,7 @@ namespace evvotra
                     }
                     else if (otherString.First() == '\u05D9')
                     {
-                        otherString = ia.ic.av() + otherString.Replace(ia.ic.bA(), ia.ic.e());
+                        otherString = ia.ic.bA() + otherString.Replace(ia.ic.bA(), ia.ic.e());
                     }
                     else if (otherString.Last() == '\u05D9')
                     {
@@ -258,7 +258,7 @@ namespace evvotra
                 textBefore1.Text = ia.ic.e();
                 global::A.A.jo(true, 0, false);
                 Microsoft.Office.Interop.Word.Range ha = wordSelection.Range;
-                string neighbourText = ha.Next(1, 1).Text;
+                string neighbourText = ha.Next(1, 1)?.Text;
                 returnValue = true;
 
                 //structurelogic: wordIn is the thing we search for, place according to the configuration after the input of textBefore
@@ -272,7 +272,7 @@ namespace evvotra
                 // wordInTo adds the character after the selection. If configOpen appears only
                 // there, textBefore takes wordInTo so the mark is kept. configOpen is rewritten to
                 // ia.ic.cZ() when joined and to ia.ic.cz() otherwise.
-                wordInTo = textBefore + kh.Next(1, 1).Text;
+                wordInTo = textBefore + kh.Next(1, 1)?.Text;
                 if (configJoin == ia.ic.ac())
                 {
                     if (wordInTo.Contains(configOpen))
@@ -306,7 +306,7 @@ namespace evvotra
                     }
                     else if (textBefore.First() == '\u05D9')
                     {
-                        textBefore = ia.ic.av() + textBefore.Replace(ia.ic.bA(), ia.ic.e());
+                        textBefore = ia.ic.bA() + textBefore.Replace(ia.ic.bA(), ia.ic.e());
                     }
                     else if (textBefore.Last() == '\u05D9')
                     {
@@ -337,7 +337,8 @@ namespace evvotra
                 // Three identical words mean the text has run out: the search ends with false.
                 if (wordAfter == wordIn && wordAfter == textBefore)
                 {
-                    return false;
+                    returnValue = false;
+                    break;
                 }
                 textBox17.Text = check;
                 power = 3;
@@ -509,10 +510,9 @@ namespace evvotra
                                                 closeCount++;
                                             }
                                         }
-                                        // After this decrement, closeCount separators are skipped
-                                        // in alternative and originalSplit to reach the start of
-                                        // the span. A count of 0 leaves last and lastRepl at 0.
-                                        closeCount--;
+                                        // closeCount separators are skipped in alternative and
+                                        // originalSplit to reach the start of the span. A count of
+                                        // 0 leaves last and lastRepl at 0.
                                         if (closeCount == 0)
                                         {
                                             last = 0;
@@ -539,11 +539,9 @@ namespace evvotra
                                         for (int tri = 1; tri <= power; tri++)
                                         {
                                             // IndexOf returns -1 when no separator remains, and
-                                            // the next pass then searches from index 0 again. So
-                                            // kStart and endRepl end as -1 only when the final
-                                            // pass finds none.
-                                            kStart = alternative.IndexOf(ia.ic.ak(), kStart + 1);
-                                            endRepl = originalSplit.IndexOf(ia.ic.ak(), endRepl + 1);
+                                            // that -1 stays: the span then runs to the end.
+                                            if (kStart >= 0) kStart = alternative.IndexOf(ia.ic.ak(), kStart + 1);
+                                            if (endRepl >= 0) endRepl = originalSplit.IndexOf(ia.ic.ak(), endRepl + 1);
                                         }
                                         // A value of 0 means there is no preceding word. Setting
                                         // -1 makes last + 1 start the substrings at index 0.
@@ -568,7 +566,7 @@ namespace evvotra
                                             else
                                             {
                                                 wordBefore.Text = alternative.Substring(last + 1, kStart - last - 1);
-                                                textBox16.Text = original.Substring(lastRepl + 1, endRepl - lastRepl);
+                                                textBox16.Text = endRepl == -1 ? original.Substring(lastRepl + 1) : original.Substring(lastRepl + 1, endRepl - lastRepl);
                                                 textBox23.Text = alternative;
                                             }
                                         }
@@ -583,7 +581,7 @@ namespace evvotra
                                             else
                                             {
                                                 textBox16.Text = alternative.Substring(last + 1, kStart - last);
-                                                wordBefore.Text = original.Substring(lastRepl + 1, endRepl - lastRepl - 1);
+                                                wordBefore.Text = endRepl == -1 ? original.Substring(lastRepl + 1) : original.Substring(lastRepl + 1, endRepl - lastRepl - 1);
                                                 textBox23.Text = original;
                                             }
                                         }
@@ -630,6 +628,7 @@ namespace evvotra
                         }
                        lineCount = lineCount + 1; ;
                     }
+                    xmlReader1.Close();
 
                 }
                 else
@@ -680,7 +679,7 @@ namespace evvotra
                                     // If the selection plus the next character equals configOpen,
                                     // the selection extends by one character so the mark travels
                                     // with the word.
-                                    if (dd == wordSelection.Text + pt.Next(1, 1).Text)
+                                    if (dd == wordSelection.Text + pt.Next(1, 1)?.Text)
                                     {
                                         wordSelection.MoveRight(1, 1, 1);
                                     }
@@ -753,8 +752,8 @@ namespace evvotra
                                 int endRepl = lastRepl + 1;
                                 for (int tri = 1; tri <= power; tri++)
                                 {
-                                    kStart = alternative.IndexOf(ia.ic.ak(), kStart + 1);
-                                    endRepl = originalSplit.IndexOf(ia.ic.ak(), endRepl + 1);
+                                    if (kStart >= 0) kStart = alternative.IndexOf(ia.ic.ak(), kStart + 1);
+                                    if (endRepl >= 0) endRepl = originalSplit.IndexOf(ia.ic.ak(), endRepl + 1);
                                 }
                                 if (last == 0)
                                 {
@@ -774,7 +773,7 @@ namespace evvotra
                                     else
                                     {
                                         textBefore1.Text = alternative.Substring(last + 1, kStart - last - 1);
-                                        textBox16.Text = original.Substring(lastRepl + 1, endRepl - lastRepl);
+                                        textBox16.Text = endRepl == -1 ? original.Substring(lastRepl + 1) : original.Substring(lastRepl + 1, endRepl - lastRepl);
                                         textBox24.Text = alternative;
                                     }
                                 }
@@ -789,7 +788,7 @@ namespace evvotra
                                     else
                                     {
                                         textBox16.Text = alternative.Substring(last + 1, kStart - last);
-                                        textBefore1.Text = original.Substring(lastRepl + 1, endRepl - lastRepl - 1);
+                                        textBefore1.Text = endRepl == -1 ? original.Substring(lastRepl + 1) : original.Substring(lastRepl + 1, endRepl - lastRepl - 1);
                                         textBox24.Text = original;
                                     }
                                 }

@@ -66,7 +66,7 @@ namespace evvotra
             // character, the selection is extended over it so the insert below replaces it too.
             // Last() throws on an empty string, so both the selection text and the marker after
             // its Replace must be non-empty.
-            if (range.Next(ref nextUnit, ref nextCount).Text == ia.ic.an() && selection.Text.Last().ToString() == marker.Replace(ia.ic.an(), ia.ic.e()).Last().ToString())
+            if (range.Next(ref nextUnit, ref nextCount)?.Text == ia.ic.an() && selection.Text.Last().ToString() == marker.Replace(ia.ic.an(), ia.ic.e()).Last().ToString())
             {
                 object skipUnit = 1;
                 object skipCount = 1;
@@ -237,9 +237,10 @@ namespace evvotra
                         else
                         {
                             // rx stops before the separator at the end index, while rn's length of
-                            // end minus start includes it.
+                            // end minus start includes it. A target line that has run out gives rn
+                            // the rest of it.
                             rx.Text = sourceLine.Substring(startInSource + 1, endInSource - startInSource - 1);
-                            rn.Text = targetLine.Substring(startInTarget + 1, endInTarget - startInTarget);
+                            rn.Text = endInTarget == -1 ? targetLine.Substring(startInTarget + 1) : targetLine.Substring(startInTarget + 1, endInTarget - startInTarget);
                             // aO goes before and after the span to mark the word inside the whole
                             // line. The second position is taken after the first insert has
                             // shifted the text.
@@ -263,9 +264,9 @@ namespace evvotra
                             // Same asymmetry with the roles swapped: rn keeps the end separator
                             // and rx does not.
                             rn.Text = sourceLine.Substring(startInSource + 1, endInSource - startInSource);
-                            rx.Text = targetLine.Substring(startInTarget + 1, endInTarget - startInTarget - 1);
+                            rx.Text = endInTarget == -1 ? targetLine.Substring(startInTarget + 1) : targetLine.Substring(startInTarget + 1, endInTarget - startInTarget - 1);
                             rs.Text = targetLine.Insert(startInTarget + 1, ia.ic.aO());
-                            rs.Text = rs.Text.Insert(endInTarget + 1, ia.ic.aO());
+                            rs.Text = rs.Text.Insert((endInTarget == -1 ? targetLine.Length : endInTarget) + 1, ia.ic.aO());
                             rs.Text = rs.Text + ia.ic.ap();
                         }
                     }
@@ -342,14 +343,15 @@ namespace evvotra
                 }
             }
             reader.Close();
+            // There is no row after the last one or before row 0, so nd stays where it is.
+            if (forward ? global::A.B.nd + 1 >= global::A.B.ne.GetLength(0) : global::A.B.nd < 1) return;
 
             var entryReader = XmlReader.Create(ny, settings);
             entryReader.MoveToContent();
+            entryReader.Close();
 
             int index = 0;
-            // nd changes before the row is read. At the last row going forward, or row 0 going
-            // back, the array access below throws IndexOutOfRangeException after nd has already
-            // moved.
+            // nd changes before the row is read.
             if (forward) { index = global::A.B.nd + 1; global::A.B.nd++; } else { index = global::A.B.nd - 1; global::A.B.nd--; }
             if (sourceFirst == ia.ic.H()) { rs.Text = global::A.B.ne[index, 3] + ia.ic.ap(); } else { rs.Text = global::A.B.ne[index, 2] + ia.ic.ap(); }
             // Only ia.ic.ac() keeps column 1 unchanged. Any other value, including one never read
@@ -400,7 +402,7 @@ namespace evvotra
                                     // word is not found again. The lookup then restarts on the
                                     // next word, adding one level of recursion per consecutive
                                     // flagged word.
-                                    if (reader.GetAttribute(1) == ia.ic.H())
+                                    if (reader.GetAttribute(ia.ic.Bw()) == ia.ic.H())
                                     {
                                         reader.Close();
                                         if (!forward)
@@ -410,10 +412,9 @@ namespace evvotra
                                             object backExtend = 0;
                                             selection.MoveLeft(ref backUnit, ref backCount, ref backExtend);
                                         }
-                                        FindNextWord(forward);
                                         // clear and original are reset to true for the next word,
-                                        // whatever was passed in.
-                                        LookUpSelection(forward, true, true);
+                                        // whatever was passed in. Without a next word it ends here.
+                                        if (FindNextWord(forward)) LookUpSelection(forward, true, true);
                                         return;
                                     }
                                     else
@@ -575,16 +576,17 @@ namespace evvotra
 
             // Both settings are re-read on every call, and each auto-advance recurses one level
             // per word. The Count on the next line is read again after this call returns, so both
-            // lines can run in one call.
-            if (skipWhenEmpty && op.Items.Count == 0) { FindNextWord(true); LookUpSelection(true, true, true); }
+            // lines can run in one call. The advance stops where no next word is found.
+            if (skipWhenEmpty && op.Items.Count == 0) { if (FindNextWord(true)) LookUpSelection(true, true, true); }
             // The single rendering replaces the selected word in the document before moving on.
-            if (acceptSingle && op.Items.Count == 1) { selection.Text = op.Items[0].ToString(); FindNextWord(true); LookUpSelection(true, true, true); }
+            if (acceptSingle && op.Items.Count == 1) { selection.Text = op.Items[0].ToString(); if (FindNextWord(true)) LookUpSelection(true, true, true); }
 
 
         }
-        private void FindNextWord(bool forward)
+        private bool FindNextWord(bool forward)
         {
             var selection = global::A.C.A().yx.Selection;
+            int start = selection.Start, end = selection.End;
             selection.Find.ClearFormatting();
             selection.Find.Text = ia.ic.DT();
             selection.Find.Forward = forward;
@@ -600,6 +602,9 @@ namespace evvotra
             selection.MoveRight(ref startUnit, ref startCount, ref startExtend);
 
             // Type.Missing for every argument makes Execute use the Find properties set above.
+            // When nothing more is found, the selection goes back to the word the search started
+            // from and the result is false; from a caret, as the backward callers leave it, that
+            // is the word after the caret.
             object findText; findText = System.Type.Missing;
             object matchCase; matchCase = System.Type.Missing;
             object matchWholeWord; matchWholeWord = System.Type.Missing;
@@ -615,7 +620,7 @@ namespace evvotra
             object matchDiacritics; matchDiacritics = System.Type.Missing;
             object matchAlefHamza; matchAlefHamza = System.Type.Missing;
             object matchControl; matchControl = System.Type.Missing;
-            selection.Find.Execute(ref findText, ref matchCase, ref matchWholeWord, ref matchWildcards, ref matchSoundsLike, ref matchAllWordForms, ref searchForward, ref wrap, ref format, ref replaceWith, ref replace, ref matchKashida, ref matchDiacritics, ref matchAlefHamza, ref matchControl);
+            if (!selection.Find.Execute(ref findText, ref matchCase, ref matchWholeWord, ref matchWildcards, ref matchSoundsLike, ref matchAllWordForms, ref searchForward, ref wrap, ref format, ref replaceWith, ref replace, ref matchKashida, ref matchDiacritics, ref matchAlefHamza, ref matchControl)) { selection.SetRange(start, end); if (start == end) global::A.A.jo(false, 0, false); return false; }
 
             // This writes into the document: a hit equal to ia.ic.aT() is replaced by ia.ic.aO().
             if (selection.Text == ia.ic.aT()) { selection.Text = ia.ic.aO(); }
@@ -733,10 +738,11 @@ namespace evvotra
             object oneAhead = 1;
             object twoAhead = 2;
             // Unit 2 is wdWord. Negative counts take words before the selection and positive ones
-            // words after, joined with separators.
-            string[] context = new string[] {selection.Range.Next(ref wordUnit, ref twoBack).Text, ia.ic.ak(), selection.Range.Next(ref wordUnit, ref oneBack).Text, ia.ic.ak(), selection.Text, ia.ic.ak(), selection.Range.Next(ref wordUnit, ref oneAhead).Text, ia.ic.ak(), selection.Range.Next(ref wordUnit, ref twoAhead).Text};
+            // words after, joined with separators. Past the document's edges Word gives no range.
+            string[] context = new string[] {selection.Range.Next(ref wordUnit, ref twoBack)?.Text, ia.ic.ak(), selection.Range.Next(ref wordUnit, ref oneBack)?.Text, ia.ic.ak(), selection.Text, ia.ic.ak(), selection.Range.Next(ref wordUnit, ref oneAhead)?.Text, ia.ic.ak(), selection.Range.Next(ref wordUnit, ref twoAhead)?.Text};
             contextLabel.Text = String.Concat(context);
             pf.Text = selection.Text;
+            return true;
         }
         /// <summary>
         /// ou is enabled only when every category box is checked.

@@ -90,9 +90,8 @@ namespace evvotra
                 {
                     XmlNodeList bloc = nloc.ChildNodes;
                     System.Xml.XmlNode indxer = bloc[oq.TabIndex];
-                    // Assumes the existing entry already has a Bw attribute; Attributes[...]
-                    // returns null otherwise.
-                    indxer.Attributes[ia.ic.Bw()].Value = ia.ic.H();
+                    // SetAttribute also adds Bw to an entry that was stored without it.
+                    ((XmlElement)indxer).SetAttribute(ia.ic.Bw(), ia.ic.H());
                 }
             }
             // The file is saved before oo's click handler runs, so anything that handler reads

@@ -94,16 +94,17 @@ namespace evvotra
                     global::A.A.jo(false, 0, false);
                     // The context line joins the two words before, the selection and the two words
                     // after, using ak() between them.
-                    pu.Text = selection.Range.Next(WdUnits.wdWord, -2).Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, -1).Text + ia.ic.ak() + selection.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 1).Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 2).Text;
+                    pu.Text = selection.Range.Next(WdUnits.wdWord, -2)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, -1)?.Text + ia.ic.ak() + selection.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 1)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 2)?.Text;
                 }
                 else
                 {
                     global::A.A.a(false, 0, false);
-                    pu.Text = selection.Range.Next(WdUnits.wdWord, -2).Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, -1).Text + ia.ic.ak() + selection.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 1).Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 2).Text;
+                    pu.Text = selection.Range.Next(WdUnits.wdWord, -2)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, -1)?.Text + ia.ic.ak() + selection.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 1)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 2)?.Text;
                 }
                 // The retry is made with attempt already incremented, so the cap on line 22 counts
-                // it.
+                // it. The retry looks the new word up, so this call ends here.
                 this.A(forward, ++attempt);
+                return;
             }
             word = ia.ic.e();
             rank = 0;
@@ -111,7 +112,7 @@ namespace evvotra
             entries = new string[0];
             // When the character after the selection equals an(), that character becomes part of
             // the lookup key.
-            if (selection.Range.Next(WdUnits.wdCharacter, 1).Text == ia.ic.an())
+            if (selection.Range.Next(WdUnits.wdCharacter, 1)?.Text == ia.ic.an())
             {
                 py.Text = selection.Text.Replace(ia.ic.aT(), ia.ic.aO()) + ia.ic.an();
                 word = (selection.Text.Replace(ia.ic.aT(), ia.ic.aO()) + ia.ic.an());
@@ -176,7 +177,7 @@ namespace evvotra
                                             }
                                         }
                                     }
-                                    found = true;
+                                    found = key == word;
                                     if (found)
                                     {
                                         break;
@@ -211,7 +212,7 @@ namespace evvotra
                                             }
                                         }
                                     }
-                                    foundAlternative = true;
+                                    foundAlternative = key == word.Replace(ia.ic.Dw(), ia.ic.DU()).Replace(ia.ic.DX(), ia.ic.bA());
                                     if (foundAlternative)
                                     {
                                         break;
@@ -527,17 +528,14 @@ namespace evvotra
                     this.A(forward, ++attempt);
                     // The context text is set only after the self-call returns, so it reflects the
                     // selection as that call left it.
-                    pu.Text = selection.Range.Next(WdUnits.wdWord, -2).Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, -1).Text + ia.ic.ak() + selection.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 1).Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 2).Text;
+                    pu.Text = selection.Range.Next(WdUnits.wdWord, -2)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, -1)?.Text + ia.ic.ak() + selection.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 1)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 2)?.Text;
                 }
                 else
                 {
                     global::A.A.a(false, 0, false);
                     this.A(forward, ++attempt);
-                    pu.Text = selection.Range.Next(WdUnits.wdWord, -2).Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, -1).Text + ia.ic.ak() + selection.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 1).Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 2).Text;
+                    pu.Text = selection.Range.Next(WdUnits.wdWord, -2)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, -1)?.Text + ia.ic.ak() + selection.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 1)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 2)?.Text;
                 }
-                // attempt is incremented again here, so each pass through this block uses two
-                // steps of the cap.
-                this.A(forward, ++attempt);
             }
             else if (pv.Items.Count == 1)
             {
@@ -552,13 +550,13 @@ namespace evvotra
                     {
                         global::A.A.jo(false, 0, false);
                         this.A(forward, ++attempt);
-                        pu.Text = selection.Range.Next(WdUnits.wdWord, -2).Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, -1).Text + ia.ic.ak() + selection.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 1).Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 2).Text;
+                        pu.Text = selection.Range.Next(WdUnits.wdWord, -2)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, -1)?.Text + ia.ic.ak() + selection.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 1)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 2)?.Text;
                     }
                     else
                     {
                         global::A.A.a(false, 0, false);
                         this.A(forward, ++attempt);
-                        pu.Text = selection.Range.Next(WdUnits.wdWord, -2).Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, -1).Text + ia.ic.ak() + selection.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 1).Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 2).Text;
+                        pu.Text = selection.Range.Next(WdUnits.wdWord, -2)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, -1)?.Text + ia.ic.ak() + selection.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 1)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 2)?.Text;
                     }
                 }
                 pv.SelectedIndex = 0;

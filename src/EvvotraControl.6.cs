@@ -454,9 +454,9 @@ namespace evvotra
                         if (letters[0].ToString() == ia.ic.BX() || letters[0].ToString() == ia.ic.aw() || letters[0].ToString() == ia.ic.aX() || letters[0].ToString() == ia.ic.bD() || letters[0].ToString() == ia.ic.bF())
                         {
 
-                            // Here the segol is placed after the value of ia.ic.aO(), not directly
-                            // after the shin dot.
-                            A(prefix + 'ׁ'.ToString() + ia.ic.aO() + 'ֶ'.ToString() + word, level, resultList);
+                            // The shin dot and segol both go before the value of ia.ic.aO(), as in
+                            // every other separated spelling.
+                            A(prefix + 'ׁ'.ToString() + 'ֶ'.ToString() + ia.ic.aO() + word, level, resultList);
                         }
                         else
                         {
@@ -800,9 +800,9 @@ namespace evvotra
                                 }
                                 else
                                 {
-                                    // This spelling puts a dagesh both after the prefix patah and
-                                    // at index 1 of the word.
-                                    A(prefix + 'ַ' + 'ּ' + word.Insert(1, 'ּ'.ToString()), level, resultList);
+                                    // As bB takes no dagesh after its vowel, only the word gets one,
+                                    // at index 1.
+                                    A(prefix + 'ַ' + word.Insert(1, 'ּ'.ToString()), level, resultList);
                                 }
                             }
                         }

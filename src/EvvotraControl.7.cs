@@ -53,6 +53,9 @@ namespace evvotra
                         if (word.ToArray()[position].ToString() == aksents.jaat.av()) firstKind = true;
                         else firstKind = false;
                         word = word.Remove(position, 1);
+                        // As in E(), a one-character word is empty without its mark, and First()
+                        // below would throw on it.
+                        if (word == aksents.jaat.e()) continue;
                         // The first character left after the removal picks both the file and the
                         // f() element to search. A mark at index 0 means the next character
                         // decides.

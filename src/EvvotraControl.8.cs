@@ -64,7 +64,8 @@ namespace evvotra
                     bool fr2 = false;
                     // Only one- or two-character prefixes can match: fr1 needs a one-character
                     // row, fr2 a two-character row. Rows with longer prefixes never fire.
-                    if (k.First() == nn[ax, 0].First() && nn[ax, 0].Count() == 1) { fr1 = true; }
+                    // An empty k, a word of points alone, matches no row.
+                    if (k.FirstOrDefault() == nn[ax, 0].First() && nn[ax, 0].Count() == 1) { fr1 = true; }
                     if (nn[ax, 0].Count() > 1 && k.Length > 1)
                     {
                         if (Y[0] == w[0] && Y[1] == w[1] && nn[ax, 0].Count() == 2)
@@ -361,8 +362,10 @@ namespace evvotra
                 else
                 {
                     // With the setting at 2, oe is not reset and neither jo nor FnAddWCost is
-                    // called.
+                    // called, unless a skip has taken oe past the last character: then the word
+                    // is done, as at the end.
                     A(Code, i1, i2,i4, i5, i6);
+                    if (oe == Selection.Text.Length) { global::A.A.jo(false, 0, true); oe = 0; CostForm.FnAddWCost(); }
                 }
                
           }
@@ -384,11 +387,12 @@ namespace evvotra
         /// <summary>
         /// oe is the index of the current source character, and each glyph goes in at oe + 1.
         /// Advancing by 2 moves oe past the glyph onto the next source character. Advancing by 1
-        /// leaves it on the glyph, so the next glyph follows immediately.
+        /// leaves it on the glyph, so the next glyph follows immediately. With box, the glyph goes
+        /// into that box instead of the Word selection.
         /// </summary>
-        private void A(int k, int kl, int kr,  int ll,int lll,int t42)
+        private void A(int k, int kl, int kr,  int ll,int lll,int t42, TextBox box = null)
         {
-            Word.Selection Selection = Globals.ThisDocument.yx.Selection;
+            PointedText Selection = new PointedText(box);
             // k already includes the 1264 offset. Parameters map to settings: kl is ay(), kr is
             // aZ(), ll is BA(), lll is Ba() and t42 is BB().
             if (k == 1468)//истребитель
@@ -476,7 +480,7 @@ namespace evvotra
                 {
                     oe++;
                     Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(k));
-                    oe++;
+                    oe = oe + 2;
                 }
                 else
                 {
@@ -494,6 +498,21 @@ namespace evvotra
                 oe++;
             }
     
+        }
+
+        /// <summary>
+        /// The text that A(int, int, int, int, int, int, TextBox) points: the box, or the Word
+        /// selection when there is none.
+        /// </summary>
+        class PointedText
+        {
+            readonly TextBox box;
+            public PointedText(TextBox box) { this.box = box; }
+            public string Text
+            {
+                get => box != null ? box.Text : Globals.ThisDocument.yx.Selection.Text;
+                set { if (box != null) box.Text = value; else Globals.ThisDocument.yx.Selection.Text = value; }
+            }
         }
 
         private void d()
@@ -547,6 +566,8 @@ namespace evvotra
         
             }
             reader.Close();
+            // A chosen form that is not under the typed word's entry has no count to raise.
+            if (name != kl3 || !flag) return;
             // Converts the running count into a zero-based position among F() elements.
             i2--;
             XmlDocument xDoc = new XmlDocument();
@@ -719,6 +740,7 @@ namespace evvotra
                 else
                 {
                     A(k, i1, i2,i4, i5, i6);
+                    if (oe == Selection.Text.Length) { global::A.A.jo(false, 0, true); oe = 0; CostForm.FnAddWCost(); }
                 }
 
             }
@@ -861,13 +883,11 @@ namespace evvotra
                 oe = 0;
             }
             
-            // This is a separate if, so it is evaluated again after the branch above has set oe
-            // back to 0.
-            if (oe == ov.Text.LastIndexOf(ov.Text.Last()) - 1)
+            else if (oe == ov.Text.LastIndexOf(ov.Text.Last()) - 1)
             {
                 if (i3 == 0)// без автовязки
                 {
-                    A(k, i1, i2, i4, i5, i6);
+                    A(k, i1, i2, i4, i5, i6, ov);
                     global::A.A.jo(false, 0, false);
                     oe = 0;
                 }
@@ -876,7 +896,7 @@ namespace evvotra
 
                     if ((ov.Text.Last().ToString() == ia.ic.aw()) || (ov.Text.Last().ToString() == ia.ic.ax()) || (ov.Text.Last().ToString() == ia.ic.aW()) || (ov.Text.Last().ToString() == ia.ic.bf()))
                     {
-                        A(k, i1, i2, i4, i5, i6);
+                        A(k, i1, i2, i4, i5, i6, ov);
                         global::A.A.jo(false, 0, false);
                         oe = 0;
                     }
@@ -890,13 +910,14 @@ namespace evvotra
                 }
                 else
                 {
-                    A(k, i1, i2, i4, i5, i6);
+                    A(k, i1, i2, i4, i5, i6, ov);
+                    if (oe == ov.Text.Length) { global::A.A.jo(false, 0, false); oe = 0; }
                 }
 
             }
             else
             {
-                A(k, i1, i2, i4, i5, i6);
+                A(k, i1, i2, i4, i5, i6, ov);
             }
            
 

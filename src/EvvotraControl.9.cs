@@ -385,8 +385,8 @@ namespace evvotra
             Word.Selection selection = Globals.ThisAddIn.Application.Selection;
             string word = WordHelper.NormalizeWord(py.Text);
             string translation = ov.Text;
-            // First() throws on an empty string, so py must still hold at least one character
-            // after NormalizeWord.
+            // A word that NormalizeWord leaves empty has nothing to be stored under.
+            if (word.Length == 0) return;
             char firstLetter = word.First();
 
             XmlDocument dictionary = new XmlDocument();
@@ -411,7 +411,9 @@ namespace evvotra
             }
 
             XmlNode root = dictionary.GetElementsByTagName(Strings.GroupTag()).Item(0);
-            XmlNodeList existing = dictionary.SelectNodes(Strings.WordQueryStart() + word + Strings.WordQueryEnd());
+            // The word is compared as a value, not written into a query, so a quote in it is only a
+            // character.
+            var existing = dictionary.GetElementsByTagName(Strings.WordTag()).Cast<XmlElement>().Where(element => element.GetAttribute(Strings.WordAttribute()) == word).ToList();
             // A new word goes at the front of the first group. For a known word, the new
             // suggestion is put ahead of its earlier ones.
             if (existing.Count == 0)
@@ -610,7 +612,8 @@ namespace evvotra
             // A negative count looks backwards. For example, -2 gives the second word before the
             // selection.
             object count = offset;
-            return selection.Range.Next(ref unit, ref count).Text;
+            // Word gives no range past the document's edges; the word is then left out.
+            return selection.Range.Next(ref unit, ref count)?.Text;
         }
 
         private static void AppendMark(Word.Selection selection, string mark)

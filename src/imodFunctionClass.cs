@@ -102,9 +102,8 @@ namespace evvotra
             float spcbfrN = slA.ParagraphFormat.SpaceBefore;
             float spcAftrN = slA.ParagraphFormat.SpaceAfter;
 
-            // The loop runs pcN + 1 times, so it steps one paragraph past the count taken from the
-            // selection.
-            for (int i = 0; i <= pcN; i++)
+            // The loop runs once for each paragraph counted in the selection.
+            for (int i = 0; i < pcN; i++)
             {
                 // Örn: ileti info  First pagraf覺 bana al
                 if (slA.Range.Paragraphs.First.Range.ComputeStatistics(Microsoft.Office.Interop.Word.WdStatistic.wdStatisticLines) > 1)
@@ -195,24 +194,18 @@ namespace evvotra
             slactA.Find.Replacement.Text = " ";
             slactA.Find.Forward = true;
             // wdFindStop keeps the search from wrapping to the start, which is what lets the
-            // recursion end.
+            // loop end.
             slactA.Find.Wrap = Microsoft.Office.Interop.Word.WdFindWrap.wdFindStop;
             slactA.Find.MatchWildcards = false;
-            if (slactA.Find.Execute())
+            // Each successful Execute moves the selection onto the match, so the next pass
+            // searches on from there until Find fails.
+            while (slactA.Find.Execute())
             {
                 // Next(1, 1) is the next character after the match and Next(1, -1) the one before
                 // it, so a only counts double spaces with the same character on both sides.
-                if (slactA.Range.Next(1, 1).Text == slactA.Range.Next(1, -1).Text)
+                if (slactA.Range.Next(1, 1)?.Text == slactA.Range.Next(1, -1)?.Text)
                 {
                     a++;
-                    // Each successful Execute moves the selection onto the match, so the next call
-                    // searches on from there; this recursion ends only when Find fails, and every
-                    // match in a long document adds a stack frame.
-                    dvekim();
-                }
-                else
-                {
-                    dvekim();
                 }
             }
         }

@@ -68,6 +68,21 @@ namespace Evvotra.Tests
         }
 
         [Fact]
+        public void SkippingWordsStopsAfterTheCappedSteps()
+        {
+            using (Pane p = OnTab1("אא בב גג דד הה וו זז חח טט יי", "אא"))
+            {
+                Assert.Equal("הה", p.Selected);
+                Assert.Equal("דד", p.T("py"));
+            }
+            using (Pane p = OnTab1("שָׁלוֹם אא בב גג דד הה וו זז חח טט יי", "שָׁלוֹם", "settings.xml", "<bV v=\"H\"", "<bV v=\"ac\""))
+            {
+                Assert.Equal("דד", p.Selected);
+                Assert.Equal("גג", p.T("py"));
+            }
+        }
+
+        [Fact]
         public void CheckingTheSelectionStoresThePointedFormOfItsWord()
         {
             using (Pane p = new Pane("שמשe עולם חָדָשׁdotטוֹב שלוםe"))
@@ -88,6 +103,32 @@ namespace Evvotra.Tests
                 p.F<ListBox>("pv").SelectedIndex = 1;
                 p.Click("pp");
                 Assert.Equal("שִׁמֵּשׁe עולם שִׁמֵּשׁe", p.Text);
+            }
+        }
+
+        [Fact]
+        public void WithNoFormChosenApplyAndMoveUpChangeNothing()
+        {
+            using (Pane p = OnTab1("שמשe עולם שמשe", "שמשe"))
+            {
+                string file = p.File("y1Z");
+                p.F<ListBox>("pv").SelectedIndex = -1;
+                p.Click("pp");
+                Assert.Equal("שמשe עולם שמשe", p.Text);
+                p.Click("pr");
+                Assert.Equal(file, p.File("y1Z"));
+            }
+        }
+
+        [Fact]
+        public void ApplyingAFormNotUnderTheWordLeavesTheCounts()
+        {
+            using (Pane p = OnTab1("שמשe עולם", "שמשe"))
+            {
+                string file = p.File("y1Z");
+                p.Click("rz");
+                Assert.StartsWith("שֶׁמֶשׁe", p.Text);
+                Assert.Equal(file, p.File("y1Z"));
             }
         }
 
@@ -115,6 +156,22 @@ namespace Evvotra.Tests
                 Assert.Equal("ש\u05B0מש", ov.Text);
             }
         }
+
+        [Fact]
+        public void VowelKeysInTheFormBoxPointTheBoxOnce()
+        {
+            using (Pane p = OnTab1("שמשe עולם", "שמשe"))
+            {
+                TextBox ov = p.F<TextBox>("ov");
+                ov.Text = "ש";
+                p.Key("ov", Keys.A);
+                Assert.Equal("ש\u05B0", ov.Text);
+                ov.Text = "שמש";
+                p.Key("ov", Keys.A);
+                Assert.Equal("ש\u05B0מש", ov.Text);
+                Assert.Equal("שמשe עולם", p.Text);
+            }
+        }
     
         [Fact]
         public void AddEntryStoresTheEditedFormAndWritesIt()
@@ -126,6 +183,25 @@ namespace Evvotra.Tests
                 Assert.Contains("<G aY=\"שמשe\">\r\n      <F Dy=\"ac\">שָׁמָשe</F>", p.File("y1Z").Replace("\r", "").Replace("\n", "\r\n"));
                 Assert.StartsWith("שָׁמָשe", p.Text);
                 Assert.False(p.F<GroupBox>("tc").Visible);
+            }
+            using (Pane p = OnTab1("צה\"ל עולם", "צה\"ל", "settings.xml", "<bt v=\"ac\"", "<bt v=\"H\""))
+            {
+                p.F<TextBox>("ov").Text = "צַה\"ַל";
+                p.Click("sr");
+                Assert.Contains("<G aY=\"צה&quot;ל\">", p.File("y1Z"));
+                Assert.StartsWith("צַה\"ַל", p.Text);
+            }
+        }
+
+        [Fact]
+        public void AWordOfPointsAloneListsNothingAndIsNotStored()
+        {
+            using (Pane p = OnTab1("שמשe \u05B0 עולם", "\u05B0", "settings.xml", "<bt v=\"ac\"", "<bt v=\"H\""))
+            {
+                string file = p.File("y1Z");
+                Assert.Empty(p.Items("pv"));
+                p.Click("sr");
+                Assert.Equal(file, p.File("y1Z"));
             }
         }
 

@@ -46,5 +46,24 @@ namespace Evvotra.Tests
                 Assert.Equal(1, p.Doc.Shapes.Count);
             }
         }
+
+        [Fact]
+        public void DvekimGoesThroughALongTextOnASmallStack()
+        {
+            using (Pane p = new Pane(string.Concat(Enumerable.Repeat("א  א ", 4000))))
+            {
+                imodFunctionClass.a = 0;
+                p.Word.Selection.SetRange(0, 0);
+                System.Exception error = null;
+                System.Threading.Thread run = new System.Threading.Thread(() =>
+                {
+                    try { new imodFunctionClass().dvekim(); } catch (System.Exception e) { error = e; }
+                }, 256 * 1024);
+                run.Start();
+                run.Join();
+                Assert.Null(error);
+                Assert.Equal(4000, imodFunctionClass.a);
+            }
+        }
     }
 }

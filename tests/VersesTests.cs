@@ -71,6 +71,43 @@ namespace Evvotra.Tests
         }
 
         [Fact]
+        public void ALineThatRunsOutBeforeTheSpanEndsGivesItsWholeRest()
+        {
+            using (Pane p = OnTab3("שלום עולם ברוך אתה", "שלום", "bM1Z", "b=\"L1akL2akL3akL4akL5\"", "b=\"L1akL2akL3\""))
+            {
+                p.Click("sz");
+                Assert.Equal("L1akL2akL3e", p.T("wordBefore"));
+            }
+            // The verse table is read once a run, so its row is shortened in place.
+            string line = global::A.B.ne[0, 2];
+            global::A.B.ne[0, 2] = "O1akO2";
+            try
+            {
+                foreach (string order in new[] { "H", "ac" })
+                    using (Pane p = OnTab3("שלום עולם סוף", "שלום", "settings.xml", "<cV aY=\"H\"", "<cV aY=\"" + order + "\""))
+                    {
+                        string target = order == "H" ? "rn" : "rx";
+                        p.Click("sy");
+                        Assert.Equal("O1akO2", p.T(target));
+                        p.F<TextBox>("ry").Text = "eakeak";
+                        p.Click("sw");
+                        Assert.Equal("O1akO2", p.T(target));
+                    }
+            }
+            finally { global::A.B.ne[0, 2] = line; }
+        }
+
+        [Fact]
+        public void AnAlternateTitleShorterThanItsLineGivesItsWholeRest()
+        {
+            using (Pane p = OnTab3("שלום עולם", "שלום", "prayers.xml", "a=\"alt1akalt2akalt3\"", "a=\"alt1\"", "settings.xml", "<cV aY=\"H\"", "<cV aY=\"ac\""))
+            {
+                p.Click("sv");
+                Assert.Equal("alt1ee", p.T("rx"));
+            }
+        }
+
+        [Fact]
         public void PreviousWordStepsBackFromTheHitItStandsOn()
         {
             using (Pane p = new Pane("שלום DT עולם DT ברוך DT אתה"))
@@ -173,6 +210,7 @@ namespace Evvotra.Tests
             {
                 p.Click("sz");
                 Assert.Equal("L1akL2akL3akL4akL5e", p.T("textBox23"));
+                using (new System.IO.FileStream(System.IO.Path.Combine(p.Data, "bM1Z"), System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None)) { }
                 p.Tab(4);
                 p.C.comboBox2.SelectedIndex = 1;
                 p.Tab(0);

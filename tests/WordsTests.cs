@@ -54,6 +54,38 @@ namespace Evvotra.Tests
         }
 
         [Fact]
+        public void NextWordAtTheLastHitStaysThereAndTheAutoAdvanceEnds()
+        {
+            using (Pane p = new Pane("שלום DT עולם DT ברוך"))
+            {
+                p.Select("DT", 1);
+                p.Click("tf");
+                Assert.Equal(13, p.Word.Selection.Start);
+                Assert.Equal("DT", p.Selected);
+            }
+            using (Pane p = new Pane("שלום XDT אבג", "settings.xml", "<DS v=\"ac\"", "<DS v=\"H\""))
+            {
+                p.Select("שלום");
+                p.Click("tf");
+                Assert.Equal("XDT", p.Selected);
+                Assert.Empty(p.Items("op"));
+            }
+        }
+
+        [Fact]
+        public void AnEntryStoredWithoutItsFlagIsListedAndCanBeIgnored()
+        {
+            using (Pane p = new Pane("שלום DT עולם", "words.xml", "<G aY=\"DT\" Bw=\"ac\">", "<G aY=\"DT\">"))
+            {
+                p.Select("שלום");
+                p.Click("tf");
+                Assert.Equal(new[] { "DT1e" }, p.Items("op"));
+                p.Click("pt");
+                Assert.Contains("<G aY=\"DT\" Bw=\"H\">", p.File("words.xml"));
+            }
+        }
+
+        [Fact]
         public void ReplaceSelectionWritesTheSuggestionAndChargesIt()
         {
             using (Pane p = new Pane("שלום עולם"))
