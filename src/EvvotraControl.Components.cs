@@ -20,7 +20,7 @@ namespace evvotra
         internal string FilePath(string n) => nq + ia.ic.bM() + n + ia.ic.Z();
 
         /// <summary>
-        /// The prefixes that the pointing rules of EvvotraControl.6.cs know, with the prefix
+        /// The prefixes that the pointing rules of EvvotraControl.PrefixForms.cs know, with the prefix
         /// itself as the vowelled form passed on.
         /// </summary>
         string[,] nn =
