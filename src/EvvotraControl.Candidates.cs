@@ -1,4 +1,3 @@
-using A;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -23,7 +22,7 @@ namespace evvotra
             // A call whose attempt exceeds 3 returns before touching the selection or the list, so
             // the chain of self-calls ends after a few levels.
             if (attempt > 3) return;
-            Microsoft.Office.Interop.Word.Selection selection = global::A.C.A().yx.Selection;
+            Microsoft.Office.Interop.Word.Selection selection = Globals.ThisAddIn.Application.Selection;
             // Counters and the candidate list are reset before the settings are read, so nothing
             // from the previous word survives a later exception.
             nv = 0;
@@ -91,14 +90,14 @@ namespace evvotra
             {
                 if (forward)
                 {
-                    global::A.A.jo(false, 0, false);
+                    WordHelper.SelectNextWord(false, 0, false);
                     // The context line joins the two words before, the selection and the two words
                     // after, using ak() between them.
                     pu.Text = selection.Range.Next(WdUnits.wdWord, -2)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, -1)?.Text + ia.ic.ak() + selection.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 1)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 2)?.Text;
                 }
                 else
                 {
-                    global::A.A.a(false, 0, false);
+                    WordHelper.SelectPreviousWord(false, 0, false);
                     pu.Text = selection.Range.Next(WdUnits.wdWord, -2)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, -1)?.Text + ia.ic.ak() + selection.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 1)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 2)?.Text;
                 }
                 // The retry is made with attempt already incremented, so the cap on line 22 counts
@@ -161,9 +160,9 @@ namespace evvotra
                                                     // ranks and entries are always extended and written
                                                     // together, so index i of one belongs to index i of
                                                     // the other.
-                                                    ranks = global::A.B.A(ranks, 1);
+                                                    ranks = VerseTable.Grow(ranks, 1);
                                                     ranks[ranks.Length - 1] = rank;
-                                                    entries = global::A.B.A(entries, 1);
+                                                    entries = VerseTable.Grow(entries, 1);
                                                     entries[entries.Length - 1] = entry;
                                                 }
                                                 // np counts every candidate read, including ones the
@@ -199,9 +198,9 @@ namespace evvotra
                                                     this.A(entry, 2, pv);
                                                 else
                                                 {
-                                                    ranks = global::A.B.A(ranks, 1);
+                                                    ranks = VerseTable.Grow(ranks, 1);
                                                     ranks[ranks.Length - 1] = rank;
-                                                    entries = global::A.B.A(entries, 1);
+                                                    entries = VerseTable.Grow(entries, 1);
                                                     entries[entries.Length - 1] = entry;
                                                 }
                                                 ++np;
@@ -231,7 +230,7 @@ namespace evvotra
                 {
                     // The ranks are passed together with entries, so the index pairing above has
                     // to hold.
-                    entries = global::A.B.A(entries, ranks);
+                    entries = VerseTable.OrderByRank(entries, ranks);
                     for (int i = 0; i < entries.Length; i++)
                         this.A(entries[i], 2, pv);
                 }
@@ -261,9 +260,9 @@ namespace evvotra
                     int lengthAfter = word.Length;
                     bool hadMarks = false;
                     if (lengthBefore != lengthAfter) hadMarks = true;
-                    // The key comparison uses the form returned by A.B, while hadMarks still
+                    // The key comparison uses the form returned by NormalizeWord, while hadMarks still
                     // reflects the text before that call.
-                    word = (global::A.A.B(word));
+                    word = (WordHelper.NormalizeWord(word));
                     np = 0;
                     pv.Items.Clear();
                     no = 0;
@@ -300,9 +299,9 @@ namespace evvotra
                                                             this.A(entry, 0, pv);
                                                         else
                                                         {
-                                                            ranks = global::A.B.A(ranks, 1);
+                                                            ranks = VerseTable.Grow(ranks, 1);
                                                             ranks[ranks.Length - 1] = rank;
-                                                            entries = global::A.B.A(entries, 1);
+                                                            entries = VerseTable.Grow(entries, 1);
                                                             entries[entries.Length - 1] = entry;
                                                         }
                                                         ++np;
@@ -313,9 +312,9 @@ namespace evvotra
                                                             this.A(entry, 0, pv);
                                                         else
                                                         {
-                                                            ranks = global::A.B.A(ranks, 1);
+                                                            ranks = VerseTable.Grow(ranks, 1);
                                                             ranks[ranks.Length - 1] = rank;
-                                                            entries = global::A.B.A(entries, 1);
+                                                            entries = VerseTable.Grow(entries, 1);
                                                             entries[entries.Length - 1] = entry;
                                                         }
                                                         ++np;
@@ -340,7 +339,7 @@ namespace evvotra
                     reader.Close();
                     if (ranks.Length != 0)
                     {
-                        entries = global::A.B.A(entries, ranks);
+                        entries = VerseTable.OrderByRank(entries, ranks);
                         for (int i = 0; i < entries.Length; i++)
                             this.A(entries[i], 0, pv);
                     }
@@ -360,7 +359,7 @@ namespace evvotra
                 int lengthAfter = word.Length;
                 bool hadMarks = false;
                 if (lengthBefore != lengthAfter) hadMarks = true;
-                word = (global::A.A.B(word));
+                word = (WordHelper.NormalizeWord(word));
                 np = 0;
                 pv.Items.Clear();
                 no = 0;
@@ -401,9 +400,9 @@ namespace evvotra
                                                             this.A(candidate, 0, pv);
                                                         else
                                                         {
-                                                            ranks = global::A.B.A(ranks, 1);
+                                                            ranks = VerseTable.Grow(ranks, 1);
                                                             ranks[ranks.Length - 1] = rank;
-                                                            entries = global::A.B.A(entries, 1);
+                                                            entries = VerseTable.Grow(entries, 1);
                                                             entries[entries.Length - 1] = candidate;
                                                         }
                                                         ++np;
@@ -417,9 +416,9 @@ namespace evvotra
                                                             this.A(candidate, 0, pv);
                                                         else
                                                         {
-                                                            ranks = global::A.B.A(ranks, 1);
+                                                            ranks = VerseTable.Grow(ranks, 1);
                                                             ranks[ranks.Length - 1] = rank;
-                                                            entries = global::A.B.A(entries, 1);
+                                                            entries = VerseTable.Grow(entries, 1);
                                                             entries[entries.Length - 1] = candidate;
                                                         }
                                                         ++np;
@@ -461,9 +460,9 @@ namespace evvotra
                                                                 this.A(candidate, 0, pv);
                                                             else
                                                             {
-                                                                ranks = global::A.B.A(ranks, 1);
+                                                                ranks = VerseTable.Grow(ranks, 1);
                                                                 ranks[ranks.Length - 1] = rank;
-                                                                entries = global::A.B.A(entries, 1);
+                                                                entries = VerseTable.Grow(entries, 1);
                                                                 entries[entries.Length - 1] = candidate;
                                                             }
                                                             ++np;
@@ -477,9 +476,9 @@ namespace evvotra
                                                                 this.A(candidate, 0, pv);
                                                             else
                                                             {
-                                                                ranks = global::A.B.A(ranks, 1);
+                                                                ranks = VerseTable.Grow(ranks, 1);
                                                                 ranks[ranks.Length - 1] = rank;
-                                                                entries = global::A.B.A(entries, 1);
+                                                                entries = VerseTable.Grow(entries, 1);
                                                                 entries[entries.Length - 1] = candidate;
                                                             }
                                                             ++np;
@@ -506,7 +505,7 @@ namespace evvotra
                 }
                 if (ranks.Length != 0)
                 {
-                    entries = global::A.B.A(entries, ranks);
+                    entries = VerseTable.OrderByRank(entries, ranks);
                     for (int i = 0; i < entries.Length; i++)
                         this.A(entries[i], 0, pv);
                 }
@@ -519,12 +518,12 @@ namespace evvotra
             if (optionD == ia.ic.H())
                 this.D();
             // With no candidates and skipEmpty at 0, the word is skipped; the forward path calls
-            // jo and the backward path calls a.
+            // SelectNextWord and the backward path calls SelectPreviousWord.
             if (pv.Items.Count == 0 && skipEmpty == 0)
             {
                 if (forward)
                 {
-                    global::A.A.jo(false, 0, false);
+                    WordHelper.SelectNextWord(false, 0, false);
                     this.A(forward, ++attempt);
                     // The context text is set only after the self-call returns, so it reflects the
                     // selection as that call left it.
@@ -532,7 +531,7 @@ namespace evvotra
                 }
                 else
                 {
-                    global::A.A.a(false, 0, false);
+                    WordHelper.SelectPreviousWord(false, 0, false);
                     this.A(forward, ++attempt);
                     pu.Text = selection.Range.Next(WdUnits.wdWord, -2)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, -1)?.Text + ia.ic.ak() + selection.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 1)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 2)?.Text;
                 }
@@ -548,13 +547,13 @@ namespace evvotra
                     selection.Text = pv.Items[0].ToString();
                     if (forward)
                     {
-                        global::A.A.jo(false, 0, false);
+                        WordHelper.SelectNextWord(false, 0, false);
                         this.A(forward, ++attempt);
                         pu.Text = selection.Range.Next(WdUnits.wdWord, -2)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, -1)?.Text + ia.ic.ak() + selection.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 1)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 2)?.Text;
                     }
                     else
                     {
-                        global::A.A.a(false, 0, false);
+                        WordHelper.SelectPreviousWord(false, 0, false);
                         this.A(forward, ++attempt);
                         pu.Text = selection.Range.Next(WdUnits.wdWord, -2)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, -1)?.Text + ia.ic.ak() + selection.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 1)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 2)?.Text;
                     }
@@ -580,13 +579,13 @@ namespace evvotra
             pv.Focus();
         }
         /// <summary>
-        /// Treats two strings as equal when they match after both pass through A.B and their
+        /// Treats two strings as equal when they match after both pass through NormalizeWord and their
         /// adjacent characters in the range below are put into ascending order.
         /// </summary>
         bool A(string first, string second)
         {
             if (first == second) return true;
-            else if (global::A.A.B(first) != global::A.A.B(second)) return false;
+            else if (WordHelper.NormalizeWord(first) != WordHelper.NormalizeWord(second)) return false;
             else
             {
                 // i runs from 192 to 210, so the affected code points are 192+1264 = 1456 (0x5B0)

@@ -188,7 +188,7 @@ namespace evvotra
             // Tab 4: the book lists and the tray setting.
             comboBox2 = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 250 };
             f4.Controls.Add(comboBox2);
-            global::A.A.jo(this);
+            WordHelper.FillBookLists(this);
             Bn(f4, ref removeEntry, nameof(RemoveSelectedEntry), RemoveSelectedEntry);
             cb_showtray = new CheckBox { Text = evvotra.Values.client_ext.showTrayElement(), AutoSize = true };
             f4.Controls.Add(cb_showtray);

@@ -56,7 +56,7 @@ namespace evvotra
                     ndata.Attributes[1].Value = ndata.Attributes[1].Value.Remove(start, end-start);
                 }
                 doc.Save(nr);
-                global::A.A.jo(this);
+                WordHelper.FillBookLists(this);
             }
         }
 
@@ -107,7 +107,7 @@ namespace evvotra
         {
             if (e.KeyCode == System.Windows.Forms.Keys.Z && System.Windows.Forms.Control.ModifierKeys == System.Windows.Forms.Keys.Control)
             {
-                Microsoft.Office.Interop.Word.Application wordApp = global::A.C.A().yx;
+                Microsoft.Office.Interop.Word.Application wordApp = Globals.ThisAddIn.Application;
                 Microsoft.Office.Interop.Word.Document wordDoc = wordApp.ActiveDocument;
                 object unknow = System.Type.Missing;
                 wordDoc.Undo(ref unknow);

@@ -110,7 +110,7 @@ namespace evvotra
         private void A(string ay, bool az)
         {
             Selection ba = Globals.ThisAddIn.Application.Selection;
-            string bb = Program.a(ba.Text);
+            string bb = WordHelper.CleanWord(ba.Text);
             // Only selections longer than the prefix are looked up.
             if (ba.Text.Count() > ay.Length)
             {
@@ -131,10 +131,10 @@ namespace evvotra
                 if (bg | bh)
                 {
                     bb = ia.ic.e();
-                    // Drops the first Program.B(ay).Count() characters. For example, with be = 5
+                    // Drops the first WordHelper.NormalizeWord(ay).Count() characters. For example, with be = 5
                     // and a prefix of length 2 it keeps bd[2]..bd[4], three characters. A prefix
                     // at least as long as the text leaves bb empty.
-                    for (int bp = 0; bp < be - Program.B(ay).Count(); bp++) bb += bd[bp + Program.B(ay).Count()];
+                    for (int bp = 0; bp < be - WordHelper.NormalizeWord(ay).Count(); bp++) bb += bd[bp + WordHelper.NormalizeWord(ay).Count()];
                     var xRSett = new XmlReaderSettings
                     {
                         DtdProcessing = DtdProcessing.Parse,
@@ -185,7 +185,7 @@ namespace evvotra
                                                     // For nt every form is added here regardless of
                                                     // category, before the category checks below run.
                                                     if (az == false)
-                                                        if (sk.Checked) this.A(Program.B(ay), kex.ToArray(), kex, ay, 0, false, op);
+                                                        if (sk.Checked) this.A(WordHelper.NormalizeWord(ay), kex.ToArray(), kex, ay, 0, false, op);
                                                         else
                                                         {
                                                             op.Items.Add(ay + kex);
@@ -193,7 +193,7 @@ namespace evvotra
                                                         }
                                                     if (ccv == ia.ic.H() && pg.Checked == true)
                                                     {
-                                                        if (sk.Checked) this.A(Program.B(ay), kex.ToArray(), kex, ay, 0, false, op);
+                                                        if (sk.Checked) this.A(WordHelper.NormalizeWord(ay), kex.ToArray(), kex, ay, 0, false, op);
                                                         else
                                                         {
                                                             op.Items.Add(ay + kex);
@@ -202,7 +202,7 @@ namespace evvotra
                                                     }
                                                     else if (ccv == ia.ic.h() && ph.Checked == true)
                                                     {
-                                                        if (sk.Checked) this.A(Program.B(ay), kex.ToArray(), kex, ay, 0, false, op);
+                                                        if (sk.Checked) this.A(WordHelper.NormalizeWord(ay), kex.ToArray(), kex, ay, 0, false, op);
                                                         else
                                                         {
                                                             op.Items.Add(ay + kex);
@@ -211,7 +211,7 @@ namespace evvotra
                                                     }
                                                     else if (ccv == ia.ic.I() && pi.Checked == true)
                                                     {
-                                                        if (sk.Checked) this.A(Program.B(ay), kex.ToArray(), kex, ay, 0, false, op);
+                                                        if (sk.Checked) this.A(WordHelper.NormalizeWord(ay), kex.ToArray(), kex, ay, 0, false, op);
                                                         else
                                                         {
                                                             op.Items.Add(ay + kex);
@@ -220,7 +220,7 @@ namespace evvotra
                                                     }
                                                     else if (ccv == ia.ic.i() && pk.Checked == true)
                                                     {
-                                                        if (sk.Checked) this.A(Program.B(ay), kex.ToArray(), kex, ay, 0, false, op);
+                                                        if (sk.Checked) this.A(WordHelper.NormalizeWord(ay), kex.ToArray(), kex, ay, 0, false, op);
                                                         else
                                                         {
                                                             op.Items.Add(ay + kex);
@@ -229,7 +229,7 @@ namespace evvotra
                                                     }
                                                     else if (ccv == ia.ic.J() && pl.Checked == true)
                                                     {
-                                                        if (sk.Checked) this.A(Program.B(ay), kex.ToArray(), kex, ay, 0, false, op);
+                                                        if (sk.Checked) this.A(WordHelper.NormalizeWord(ay), kex.ToArray(), kex, ay, 0, false, op);
                                                         else
                                                         {
                                                             op.Items.Add(ay + kex);
@@ -238,7 +238,7 @@ namespace evvotra
                                                     }
                                                     else if (ccv == ia.ic.j() && pm.Checked == true)
                                                     {
-                                                        if (sk.Checked) this.A(Program.B(ay), kex.ToArray(), kex, ay, 0, false, op);
+                                                        if (sk.Checked) this.A(WordHelper.NormalizeWord(ay), kex.ToArray(), kex, ay, 0, false, op);
                                                         else
                                                         {
                                                             op.Items.Add(ay + kex);
@@ -247,7 +247,7 @@ namespace evvotra
                                                     }
                                                     else if (ccv == ia.ic.k() && pj.Checked == true)
                                                     {
-                                                        if (sk.Checked) this.A(Program.B(ay), kex.ToArray(), kex, ay, 0, false, op);
+                                                        if (sk.Checked) this.A(WordHelper.NormalizeWord(ay), kex.ToArray(), kex, ay, 0, false, op);
                                                         else
                                                         {
                                                             op.Items.Add(ay + kex);
@@ -256,7 +256,7 @@ namespace evvotra
                                                     }
                                                     else if (ccv == ia.ic.L() && pj.Checked == true)
                                                     {
-                                                        if (sk.Checked) this.A(Program.B(ay), kex.ToArray(), kex, ay, 0, false, op);
+                                                        if (sk.Checked) this.A(WordHelper.NormalizeWord(ay), kex.ToArray(), kex, ay, 0, false, op);
                                                         else
                                                         {
                                                             op.Items.Add(ay + kex);

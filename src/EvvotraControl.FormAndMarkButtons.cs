@@ -348,9 +348,9 @@ namespace evvotra
                     XmlNodeList objectslist; 
                     objectslist = structureparent.ChildNodes;
                     XmlNode theobject; 
-                    // The first node matching the path built from s1 by A.A.CB is the key element
+                    // The first node matching the path built from s1 by WordHelper.NormalizeWord is the key element
                     // whose forms pv lists.
-                    theobject = doc.SelectNodes(C.V.badpath()+global::A.A.CB(s1) + C.V.subject())[0];
+                    theobject = doc.SelectNodes(C.V.badpath()+WordHelper.NormalizeWord(s1) + C.V.subject())[0];
                     XmlNodeList szAttslist; 
                     szAttslist = theobject.ChildNodes;
                     // When pv shows a single form, the whole key element is removed instead of
@@ -610,7 +610,7 @@ namespace evvotra
             Selection theSelection;
             theSelection = Globals.ThisAddIn.Application.Selection;  
             
-            global::A.A.FillMisses(false, 0, true);
+            WordHelper.SelectNextWord(false, 0, true);
             qc.Text = theSelection.Text;
             // oe indexes the character of the selection text shown in qi, and move_back_Click
             // steps it back.
@@ -625,7 +625,7 @@ namespace evvotra
         {
             Selection theSelection;
             theSelection = Globals.ThisAddIn.Application.Selection;
-            global::A.A.FillParens(false, 0, true);
+            WordHelper.SelectPreviousWord(false, 0, true);
             qc.Text = theSelection.Text;
             oe = 0;
             qf.Select();

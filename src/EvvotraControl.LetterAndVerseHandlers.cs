@@ -12,7 +12,7 @@ namespace evvotra
     {
         /// <summary>
         /// oe indexes selection.Text and should rest on a letter, not on one of the listed marks.
-        /// At the last character, the word goes to A.A.jo and oe restarts at 0.
+        /// At the last character, the word goes to WordHelper.SelectNextWord and oe restarts at 0.
         /// </summary>
         private void NextLetter_Click(object sender, EventArgs e)
         {
@@ -22,7 +22,7 @@ namespace evvotra
             if (oe == selection.Text.LastIndexOf(selection.Text.Last()))
             {
                 selection.Text = selection.Text;
-                global::A.A.jo(false, 0, true);
+                WordHelper.SelectNextWord(false, 0, true);
                 selection.Text = selection.Text;
                 oe = 0;
             }
@@ -45,7 +45,7 @@ namespace evvotra
                     selection.Text.ToArray()[oe] == 1465 ||
                     selection.Text.ToArray()[oe] == 1473 ||
                     selection.Text.ToArray()[oe] == 1474) oe++;
-                if (oe == selection.Text.Length) { global::A.A.jo(false, 0, true); oe = 0; }
+                if (oe == selection.Text.Length) { WordHelper.SelectNextWord(false, 0, true); oe = 0; }
             }
             qc.Text = selection.Text;
             qi.Text = selection.Text.ToArray()[oe].ToString();
@@ -90,9 +90,9 @@ namespace evvotra
             }
             else
             {
-                // At index 0 the word goes to A.A.a instead, and oe restarts at 0.
+                // At index 0 the word goes to WordHelper.a instead, and oe restarts at 0.
                 selection.Text = selection.Text;
-                global::A.A.a(false, 0, false);
+                WordHelper.SelectPreviousWord(false, 0, false);
                 selection.Text = selection.Text;
                 oe = 0;
             }
@@ -132,7 +132,7 @@ namespace evvotra
                 qm.Enabled = true;
                 qk.Enabled = true;
                 qh.Enabled = true;
-                global::A.A.jo(false, 0, true);
+                WordHelper.SelectNextWord(false, 0, true);
                 qc.Text = selection.Text;
                 qi.Text = selection.Text.First().ToString();
                 qf.Select();
@@ -291,12 +291,12 @@ namespace evvotra
 
                     else if (e.KeyCode == (Keys.Left))
                     {
-                        // Same end test as NextLetter_Click, but here A.A.jo gets false as its
+                        // Same end test as NextLetter_Click, but here WordHelper.SelectNextWord gets false as its
                         // last argument.
                         if (oe == selection.Text.LastIndexOf(selection.Text.Last()))
                         {
                             selection.Text = selection.Text;
-                            global::A.A.jo(false, 0, false);
+                            WordHelper.SelectNextWord(false, 0, false);
                             selection.Text = selection.Text;
                             oe = 0;
                         }
@@ -318,7 +318,7 @@ namespace evvotra
                         selection.Text.ToArray()[oe] == 1465 ||
                         selection.Text.ToArray()[oe] == 1473 ||
                         selection.Text.ToArray()[oe] == 1474) oe++;
-                            if (oe == selection.Text.Length) { global::A.A.jo(false, 0, false); oe = 0; }
+                            if (oe == selection.Text.Length) { WordHelper.SelectNextWord(false, 0, false); oe = 0; }
                         }
                         qi.Text = selection.Text.ToArray()[oe].ToString() ;
                         qf.Select();
@@ -355,21 +355,21 @@ namespace evvotra
                         else
                         {
                             selection.Text = selection.Text;
-                            global::A.A.a(false, 0, false);
+                            WordHelper.SelectPreviousWord(false, 0, false);
                             selection.Text = selection.Text;
                             oe = 0;
                         }
                     }
                     else if (e.KeyCode == (Keys.Down)||e.KeyCode==(Keys.Space))
                     {
-                        // Down and Space go to A.A.jo, and Up to A.A.a, without the checks above.
+                        // Down and Space go to WordHelper.SelectNextWord, and Up to WordHelper.SelectPreviousWord, without the checks above.
                         // oe restarts at 0 in each case.
-                        global::A.A.jo(false, 0, false);
+                        WordHelper.SelectNextWord(false, 0, false);
                         oe = 0;
                     }
                     else if (e.KeyCode == (Keys.Up))
                     {
-                        global::A.A.a(false, 0, false);
+                        WordHelper.SelectPreviousWord(false, 0, false);
                         oe = 0;
                     }
             }
@@ -460,7 +460,7 @@ namespace evvotra
             XmlReader readerX = XmlReader.Create(ny, settings);
             // text must be non-empty, because Last() throws InvalidOperationException on an empty
             // string.
-            String text = global::A.A.B(selection.Text);
+            String text = WordHelper.NormalizeWord(selection.Text);
 
             String innerTest = ia.ic.e();
             // A trailing ak() is kept in innerTest so it can be appended to the inserted phrase.
@@ -625,12 +625,12 @@ namespace evvotra
                         if (te.Checked == true)xnode.Attributes[ia.ic.aY()].Value = ia.ic.ac();
                         else xnode.Attributes[ia.ic.aY()].Value = ia.ic.H(); 
             xdoc.Save(nr);
-            // When checked, rs takes column 2 of row nm in A.B.ne, otherwise column 3, matching
+            // When checked, rs takes column 2 of row nm in VerseTable.Rows, otherwise column 3, matching
             // the ac() or H() value just saved. nm values of -1 and 23199 leave rs as it is.
             if (nm != -1 && nm != 23199)
             {
-                if (te.Checked == true) rs.Text = global::A.B.ne[nm, 2];
-                else rs.Text = global::A.B.ne[nm, 3];
+                if (te.Checked == true) rs.Text = VerseTable.Rows[nm, 2];
+                else rs.Text = VerseTable.Rows[nm, 3];
             }
         }
 

@@ -13,7 +13,7 @@ namespace evvotra
         private void b()
         {
             string word;
-            word = global::A.A.B(py.Text); // lasiau
+            word = WordHelper.NormalizeWord(py.Text); // lasiau
             // A word with neither av() nor bA() is left alone.
             if (word.Contains(aksents.jaat.av()) || word.Contains(aksents.jaat.bA()))
             {
@@ -286,7 +286,7 @@ namespace evvotra
                 string word;
                 // The word is read again for each row because the steps below cut the prefix off
                 // it.
-                word = global::A.A.B(py.Text); /// from first label
+                word = WordHelper.NormalizeWord(py.Text); /// from first label
                 if (word.Replace(aksents.jaat.av(), aksents.jaat.e()) != word || word.Replace(aksents.jaat.bA(), aksents.jaat.e()) != word)
                 {
                     bool endMarked = false;
@@ -602,7 +602,7 @@ namespace evvotra
         {
             Microsoft.Office.Interop.Word.Selection selection = Globals.ThisAddIn.Application.Selection;
             string selected = selection.Text;
-            selected = global::A.A.b(selected);
+            selected = WordHelper.StripCantillation(selected);
             string marked = selected;
             // Every listed point becomes H(). marked is the lookup key, and bare only serves the
             // length check.

@@ -30,7 +30,7 @@ namespace evvotra
                 
                 // The typed text is normalised afresh for every row, because k is rewritten
                 // further down in each pass.
-                string k = global::A.A.B(py.Text);
+                string k = WordHelper.NormalizeWord(py.Text);
                 // This return leaves the whole method, so rows after an exact match are never
                 // examined.
                 if (nn[ax, 0] == k) { return; }
@@ -132,7 +132,7 @@ namespace evvotra
                                                 {
                                                     string code2 = ia.ic.e();
                                                     code2 = code2.Insert(0, reader2.ReadElementString());
-                                                    string kl = global::A.A.B(code2);
+                                                    string kl = WordHelper.NormalizeWord(code2);
                                                     char[] b2 = code2.ToArray();
                                                     // Codes shorter than three characters get two copies
                                                     // of g()'s first character appended. A one-character
@@ -201,7 +201,7 @@ namespace evvotra
             // Callers pass the glyph number without the 1264 offset. For example, 204 becomes
             // 1468, which the six-argument A treats specially.
             Code += 1264; //добавление реальных кодов
-            Word.Selection Selection=   Globals.ThisDocument.yx.Selection;
+            Word.Selection Selection=   Globals.ThisAddIn.Application.Selection;
             XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Parse };
             XmlReader reader = XmlReader.Create(nr, settings);
             reader.MoveToContent();
@@ -324,7 +324,7 @@ namespace evvotra
             {
                 oe++; 
                 Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(Code));
-                global::A.A.jo(false,0,true);
+                WordHelper.SelectNextWord(false,0,true);
                 oe = 0;
                 CostForm.FnAddWCost();
             }
@@ -334,7 +334,7 @@ namespace evvotra
                 if (i3 == 0)// без автовязки
                 {
                     A(Code, i1, i2, i4, i5, i6);
-                    global::A.A.jo(false,0,true);
+                    WordHelper.SelectNextWord(false,0,true);
                     oe = 0;
                     CostForm.FnAddWCost();
                 }
@@ -346,7 +346,7 @@ namespace evvotra
                     if ((Selection.Text.Last().ToString() == ia.ic.aw()) || (Selection.Text.Last().ToString() == ia.ic.ax()) || (Selection.Text.Last().ToString() == ia.ic.aW()) || (Selection.Text.Last().ToString() == ia.ic.bf()))
                     {
                         A(Code, i1, i2, i4, i5, i6);
-                        global::A.A.jo(false, 0, true);
+                        WordHelper.SelectNextWord(false, 0, true);
                         oe = 0;
                         CostForm.FnAddWCost();
                     }
@@ -354,18 +354,18 @@ namespace evvotra
                     {
                         oe++;
                         Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(Code));
-                        global::A.A.jo(false, 0, true);
+                        WordHelper.SelectNextWord(false, 0, true);
                         oe = 0;
                         CostForm.FnAddWCost();
                     }
                 }
                 else
                 {
-                    // With the setting at 2, oe is not reset and neither jo nor FnAddWCost is
+                    // With the setting at 2, oe is not reset and neither SelectNextWord nor FnAddWCost is
                     // called, unless a skip has taken oe past the last character: then the word
                     // is done, as at the end.
                     A(Code, i1, i2,i4, i5, i6);
-                    if (oe == Selection.Text.Length) { global::A.A.jo(false, 0, true); oe = 0; CostForm.FnAddWCost(); }
+                    if (oe == Selection.Text.Length) { WordHelper.SelectNextWord(false, 0, true); oe = 0; CostForm.FnAddWCost(); }
                 }
                
           }
@@ -510,18 +510,18 @@ namespace evvotra
             public PointedText(TextBox box) { this.box = box; }
             public string Text
             {
-                get => box != null ? box.Text : Globals.ThisDocument.yx.Selection.Text;
-                set { if (box != null) box.Text = value; else Globals.ThisDocument.yx.Selection.Text = value; }
+                get => box != null ? box.Text : Globals.ThisAddIn.Application.Selection.Text;
+                set { if (box != null) box.Text = value; else Globals.ThisAddIn.Application.Selection.Text = value; }
             }
         }
 
         private void d()
         {
             // добавляет в word
-            Word.Selection Selection = Globals.ThisDocument.yx.Selection;
+            Word.Selection Selection = Globals.ThisAddIn.Application.Selection;
             // The typed word is captured before the selection is overwritten, because the lookup
             // below needs the original word and not the chosen spelling.
-            string klr = global::A.A.B(Selection.Text);
+            string klr = WordHelper.NormalizeWord(Selection.Text);
             bool flag = false;
             // Replaces the selected word in the document with the chosen suggestion.
             Selection.Text = pv.Text;
@@ -587,7 +587,7 @@ namespace evvotra
         {
             // Same offset as in A(int): 196 becomes 1460, 203 becomes 1467 and 209 becomes 1473.
             k += 1264; //добавление реальных кодов
-            Word.Selection Selection = Globals.ThisDocument.yx.Selection;
+            Word.Selection Selection = Globals.ThisAddIn.Application.Selection;
             XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Parse };
             XmlReader reader = XmlReader.Create(nr, settings);
             reader.MoveToContent();
@@ -704,7 +704,7 @@ namespace evvotra
             {
                 oe++;
                 Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(k));
-                global::A.A.jo(false,0,true);
+                WordHelper.SelectNextWord(false,0,true);
                 oe = 0;
                 CostForm.FnAddWCost();
             }
@@ -714,7 +714,7 @@ namespace evvotra
                 if (i3 == 0)// без автовязки
                 {
                     A(k, i1, i2,i4, i5, i6);
-                    global::A.A.jo(false,0,true);
+                    WordHelper.SelectNextWord(false,0,true);
                     oe = 0;
                     CostForm.FnAddWCost();
                 }
@@ -724,7 +724,7 @@ namespace evvotra
                     if ((Selection.Text.Last().ToString() == ia.ic.aw()) || (Selection.Text.Last().ToString() == ia.ic.ax()) || (Selection.Text.Last().ToString() == ia.ic.aW()) || (Selection.Text.Last().ToString() == ia.ic.bf()))
                     {
                         A(k, i1, i2,i4, i5, i6);
-                        global::A.A.jo(false, 0, true);
+                        WordHelper.SelectNextWord(false, 0, true);
                         oe = 0;
                         CostForm.FnAddWCost();
                     }
@@ -732,7 +732,7 @@ namespace evvotra
                     {
                         oe++;
                         Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(k));
-                        global::A.A.jo(false, 0, true);
+                        WordHelper.SelectNextWord(false, 0, true);
                         oe = 0;
                         CostForm.FnAddWCost();
                     }
@@ -740,7 +740,7 @@ namespace evvotra
                 else
                 {
                     A(k, i1, i2,i4, i5, i6);
-                    if (oe == Selection.Text.Length) { global::A.A.jo(false, 0, true); oe = 0; CostForm.FnAddWCost(); }
+                    if (oe == Selection.Text.Length) { WordHelper.SelectNextWord(false, 0, true); oe = 0; CostForm.FnAddWCost(); }
                 }
 
             }
@@ -879,7 +879,7 @@ namespace evvotra
             {
                 oe++;
                 ov.Text = ov.Text.Insert(oe, char.ConvertFromUtf32(k));
-                global::A.A.jo(false,0,false);
+                WordHelper.SelectNextWord(false,0,false);
                 oe = 0;
             }
             
@@ -888,7 +888,7 @@ namespace evvotra
                 if (i3 == 0)// без автовязки
                 {
                     A(k, i1, i2, i4, i5, i6, ov);
-                    global::A.A.jo(false, 0, false);
+                    WordHelper.SelectNextWord(false, 0, false);
                     oe = 0;
                 }
                 else if (i3 == 1) // с автовязкой
@@ -897,21 +897,21 @@ namespace evvotra
                     if ((ov.Text.Last().ToString() == ia.ic.aw()) || (ov.Text.Last().ToString() == ia.ic.ax()) || (ov.Text.Last().ToString() == ia.ic.aW()) || (ov.Text.Last().ToString() == ia.ic.bf()))
                     {
                         A(k, i1, i2, i4, i5, i6, ov);
-                        global::A.A.jo(false, 0, false);
+                        WordHelper.SelectNextWord(false, 0, false);
                         oe = 0;
                     }
                     else
                     {
                         oe++;
                         ov.Text = ov.Text.Insert(oe, char.ConvertFromUtf32(k));
-                        global::A.A.jo(false, 0, false);
+                        WordHelper.SelectNextWord(false, 0, false);
                         oe = 0;
                     }
                 }
                 else
                 {
                     A(k, i1, i2, i4, i5, i6, ov);
-                    if (oe == ov.Text.Length) { global::A.A.jo(false, 0, false); oe = 0; }
+                    if (oe == ov.Text.Length) { WordHelper.SelectNextWord(false, 0, false); oe = 0; }
                 }
 
             }
@@ -925,7 +925,7 @@ namespace evvotra
         private void A(object sender, TabControlCancelEventArgs e) //загрузка вкладок
         {
             
-            Word.Selection Selection = Globals.ThisDocument.yx.Selection;
+            Word.Selection Selection = Globals.ThisAddIn.Application.Selection;
             if (e.TabPageIndex == 0) // слова
             {
                 // Buttons that act on the list are disabled while it is empty.
@@ -1034,7 +1034,7 @@ namespace evvotra
             }
             if (e.TabPageIndex == 4)//настройки
             {
-                global::A.A.jo(this);
+                WordHelper.FillBookLists(this);
 
             }
         }
@@ -1131,7 +1131,7 @@ namespace evvotra
         }
         private void c(object sender, EventArgs e) // очистка формы
         {
-            Word.Selection Selection = Globals.ThisDocument.yx.Selection;
+            Word.Selection Selection = Globals.ThisAddIn.Application.Selection;
             Word.Selection Selection4 = Selection;
             object unit = 1;
             object count = 1;
@@ -1144,8 +1144,8 @@ namespace evvotra
         }
         private void D(object sender, EventArgs e)
         {
-            Word.Selection Selection = Globals.ThisDocument.yx.Selection;
-            Word.Application oWord = Globals.ThisDocument.yx;
+            Word.Selection Selection = Globals.ThisAddIn.Application.Selection;
+            Word.Application oWord = Globals.ThisAddIn.Application;
             // Reverts the last action in the active document before the form is refilled from the
             // selection.
             oWord.ActiveDocument.Undo();

@@ -10,7 +10,7 @@ namespace evvotra
     {
         private void WriteTranslation(string translation)
         {
-            var selection = global::A.C.A().yx.Selection;
+            var selection = Globals.ThisAddIn.Application.Selection;
             var costForm = new CostForm();
             string placement;
             int wordCount;
@@ -106,7 +106,7 @@ namespace evvotra
         }
         private void ShowEnteredWord()
         {
-            var selection = global::A.C.A().yx.Selection;
+            var selection = Globals.ThisAddIn.Application.Selection;
             var settings = new XmlReaderSettings();
             settings.DtdProcessing = DtdProcessing.Parse;
             settings.XmlResolver = null;
@@ -146,8 +146,8 @@ namespace evvotra
             int wordPosition, precedingSpaces, startInSource, startInTarget;
             int matchCount = 0;
 
-            // ne is two-dimensional, so the row count is its first dimension.
-            for (int row = 0; row < global::A.B.ne.GetLength(0); row++) //             PROCESO DE PALABRAS INTRODUCIDAS
+            // Rows is two-dimensional, so the row count is its first dimension.
+            for (int row = 0; row < VerseTable.Rows.GetLength(0); row++) //             PROCESO DE PALABRAS INTRODUCIDAS
             {
                 precedingSpaces = 0;
                 startInTarget = 0;
@@ -156,13 +156,13 @@ namespace evvotra
                 endInTarget = 0;
                 // Substring match: the entered text may be part of a longer entry, and every row
                 // containing it is handled until `of` matches are reached.
-                if (global::A.B.ne[row, 0].Contains(od)) //                           - PALABRA INTRODUCIDA
+                if (VerseTable.Rows[row, 0].Contains(od)) //                           - PALABRA INTRODUCIDA
                 {
                     // MoveToEntry steps forward or back from this row.
-                    global::A.B.nd = row;
+                    VerseTable.CurrentRow = row;
                     og = ia.ic.e();
-                    og = og.Insert(0, global::A.B.ne[row, 0]);
-                    rv.Text = global::A.B.ne[row, 1];
+                    og = og.Insert(0, VerseTable.Rows[row, 0]);
+                    rv.Text = VerseTable.Rows[row, 1];
                     if (quoteMarks == ia.ic.H())
                     {
                         rv.Text = rv.Text.Replace(ia.ic.Dg(), ia.ic.e());
@@ -170,11 +170,11 @@ namespace evvotra
                         rv.Text = rv.Text.Insert(0, ia.ic.aq());
                         rv.Text = rv.Text.Insert(rv.Text.Length, ia.ic.aQ());
                     }
-                    rm.Text = global::A.B.ne[row, 2];
+                    rm.Text = VerseTable.Rows[row, 2];
                     targetLine = rm.Text;
                     spacedTarget = rm.Text.Replace(ia.ic.aL(), ia.ic.ak());
                     sourceLine = ia.ic.e();
-                    sourceLine = sourceLine.Insert(0, global::A.B.ne[row, 3]);
+                    sourceLine = sourceLine.Insert(0, VerseTable.Rows[row, 3]);
                     sourceLine = sourceLine.Replace(ia.ic.DF(), fillValue);
                     sourceChars = sourceLine.ToArray();
                     // Never -1 here, since the row passed the Contains test on the same text.
@@ -315,7 +315,7 @@ namespace evvotra
         }
         private void MoveToEntry(bool forward)
         {
-            var selection = global::A.C.A().yx.Selection;
+            var selection = Globals.ThisAddIn.Application.Selection;
             var settings = new XmlReaderSettings();
             settings.DtdProcessing = DtdProcessing.Parse;
             settings.XmlResolver = null;
@@ -343,24 +343,24 @@ namespace evvotra
                 }
             }
             reader.Close();
-            // There is no row after the last one or before row 0, so nd stays where it is.
-            if (forward ? global::A.B.nd + 1 >= global::A.B.ne.GetLength(0) : global::A.B.nd < 1) return;
+            // There is no row after the last one or before row 0, so CurrentRow stays where it is.
+            if (forward ? VerseTable.CurrentRow + 1 >= VerseTable.Rows.GetLength(0) : VerseTable.CurrentRow < 1) return;
 
             var entryReader = XmlReader.Create(ny, settings);
             entryReader.MoveToContent();
             entryReader.Close();
 
             int index = 0;
-            // nd changes before the row is read.
-            if (forward) { index = global::A.B.nd + 1; global::A.B.nd++; } else { index = global::A.B.nd - 1; global::A.B.nd--; }
-            if (sourceFirst == ia.ic.H()) { rs.Text = global::A.B.ne[index, 3] + ia.ic.ap(); } else { rs.Text = global::A.B.ne[index, 2] + ia.ic.ap(); }
+            // CurrentRow changes before the row is read.
+            if (forward) { index = VerseTable.CurrentRow + 1; VerseTable.CurrentRow++; } else { index = VerseTable.CurrentRow - 1; VerseTable.CurrentRow--; }
+            if (sourceFirst == ia.ic.H()) { rs.Text = VerseTable.Rows[index, 3] + ia.ic.ap(); } else { rs.Text = VerseTable.Rows[index, 2] + ia.ic.ap(); }
             // Only ia.ic.ac() keeps column 1 unchanged. Any other value, including one never read
             // from the settings, applies the replacements.
-            if (quoteMarks == ia.ic.ac()) { rv.Text = prefix + global::A.B.ne[index, 1] + suffix; } else { rv.Text = prefix + global::A.B.ne[index, 1].Replace(ia.ic.Dg(), ia.ic.e()).Replace(ia.ic.DH(), ia.ic.Dh()) + suffix; }
+            if (quoteMarks == ia.ic.ac()) { rv.Text = prefix + VerseTable.Rows[index, 1] + suffix; } else { rv.Text = prefix + VerseTable.Rows[index, 1].Replace(ia.ic.Dg(), ia.ic.e()).Replace(ia.ic.DH(), ia.ic.Dh()) + suffix; }
         }
         private void LookUpSelection(bool forward = true, bool clear = true, bool original = true)
         {
-            var selection = global::A.C.A().yx.Selection;
+            var selection = Globals.ThisAddIn.Application.Selection;
             var settings = new XmlReaderSettings();
             settings.DtdProcessing = DtdProcessing.Parse;
             settings.XmlResolver = null;
@@ -368,7 +368,7 @@ namespace evvotra
             if (original) { reader = XmlReader.Create(ns, settings); } else { reader = XmlReader.Create(nt, settings); }
 
             reader.MoveToContent();
-            string searchText = global::A.A.a(selection.Text);
+            string searchText = WordHelper.CleanWord(selection.Text);
             // Taken before aO is removed, so the letter group is chosen by the raw first
             // character. First() throws on an empty string, so the text returned for the selection
             // must be non-empty.
@@ -585,7 +585,7 @@ namespace evvotra
         }
         private bool FindNextWord(bool forward)
         {
-            var selection = global::A.C.A().yx.Selection;
+            var selection = Globals.ThisAddIn.Application.Selection;
             int start = selection.Start, end = selection.End;
             selection.Find.ClearFormatting();
             selection.Find.Text = ia.ic.DT();
@@ -620,7 +620,7 @@ namespace evvotra
             object matchDiacritics; matchDiacritics = System.Type.Missing;
             object matchAlefHamza; matchAlefHamza = System.Type.Missing;
             object matchControl; matchControl = System.Type.Missing;
-            if (!selection.Find.Execute(ref findText, ref matchCase, ref matchWholeWord, ref matchWildcards, ref matchSoundsLike, ref matchAllWordForms, ref searchForward, ref wrap, ref format, ref replaceWith, ref replace, ref matchKashida, ref matchDiacritics, ref matchAlefHamza, ref matchControl)) { selection.SetRange(start, end); if (start == end) global::A.A.jo(false, 0, false); return false; }
+            if (!selection.Find.Execute(ref findText, ref matchCase, ref matchWholeWord, ref matchWildcards, ref matchSoundsLike, ref matchAllWordForms, ref searchForward, ref wrap, ref format, ref replaceWith, ref replace, ref matchKashida, ref matchDiacritics, ref matchAlefHamza, ref matchControl)) { selection.SetRange(start, end); if (start == end) WordHelper.SelectNextWord(false, 0, false); return false; }
 
             // This writes into the document: a hit equal to ia.ic.aT() is replaced by ia.ic.aO().
             if (selection.Text == ia.ic.aT()) { selection.Text = ia.ic.aO(); }

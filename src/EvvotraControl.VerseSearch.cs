@@ -1,4 +1,3 @@
-using A;
 using Microsoft.Office.Interop.Word;
 using System;
 using System.Collections.Generic;
@@ -145,9 +144,9 @@ namespace evvotra
             {
                 otherString = wordBefore.Text;
             }
-            selectionString = global::A.A.a(selectionString);
+            selectionString = WordHelper.CleanWord(selectionString);
             selectionString = selectionString.Replace(ia.ic.aO(), ia.ic.e()).Replace(ia.ic.aU(), ia.ic.ak()).Replace(ia.ic.an(), ia.ic.e()).Replace(ia.ic.ap(), ia.ic.e()).Replace(ia.ic.ac(), ia.ic.e()).Replace(ia.ic.H(), ia.ic.e()).Replace(ia.ic.h(), ia.ic.e()).Replace(ia.ic.I(), ia.ic.e()).Replace(ia.ic.i(), ia.ic.e()).Replace(ia.ic.J(), ia.ic.e()).Replace(ia.ic.j(), ia.ic.e()).Replace(ia.ic.K(), ia.ic.e()).Replace(ia.ic.k(), ia.ic.e()).Replace(ia.ic.L(), ia.ic.e()).Replace(ia.ic.aP(), ia.ic.e()).Replace(ia.ic.ao(), ia.ic.e()).Replace(ia.ic.cx(), ia.ic.e()).Replace(ia.ic.aQ(), ia.ic.e()).Replace(ia.ic.aq(), ia.ic.e());
-            otherString = global::A.A.a(otherString);
+            otherString = WordHelper.CleanWord(otherString);
             // When configJoin equals ia.ic.ac(), a leading or trailing vav (U+05D5) is rebuilt as
             // ia.ic.av() at that end and all other av() are removed. Yod (U+05D9) is handled
             // likewise with ia.ic.bA(). The vav step runs first, so the yod test sees its result.
@@ -256,7 +255,7 @@ namespace evvotra
                     onTop = false;
                 }
                 textBefore1.Text = ia.ic.e();
-                global::A.A.jo(true, 0, false);
+                WordHelper.SelectNextWord(true, 0, false);
                 Microsoft.Office.Interop.Word.Range ha = wordSelection.Range;
                 string neighbourText = ha.Next(1, 1)?.Text;
                 returnValue = true;
@@ -267,7 +266,7 @@ namespace evvotra
                     wordAfter = wordIn;
                     wordIn = textBefore;
                 }
-                textBefore = global::A.A.a(wordSelection.Text);
+                textBefore = WordHelper.CleanWord(wordSelection.Text);
                 Microsoft.Office.Interop.Word.Range kh = wordSelection.Range;
                 // wordInTo adds the character after the selection. If configOpen appears only
                 // there, textBefore takes wordInTo so the mark is kept. configOpen is rewritten to
@@ -354,16 +353,16 @@ namespace evvotra
                 string check1 = ia.ic.e();
 
                 // begin false searches the XML list chosen in comboBox2, and begin true searches
-                // global::A.B.ne.
+                // VerseTable.Rows.
                 if (!begin)
                 {
                     // SelectedIndex is 0-based and the file key is 1-based. With nothing selected
                     // (-1) the key is "0".
                     XmlReader xmlReader1 = XmlReader.Create(FilePath((comboBox2.SelectedIndex + 1).ToString()), xmlSettings);
                     xmlReader1.MoveToContent();
-                    // In the XML branch nd counts elements with the searched name. In the table
-                    // branch it counts examined rows.
-                    global::A.B.nd = 0;
+                    // In the XML branch CurrentRow counts elements with the searched name. In the
+                    // table branch it counts examined rows.
+                    VerseTable.CurrentRow = 0;
                     string name = ia.ic.G();
                     if (!begin)
                     {
@@ -375,7 +374,7 @@ namespace evvotra
                         {
                             if (xmlReader1.Name == name)
                             {
-                                global::A.B.nd++;
+                                VerseTable.CurrentRow++;
                                 matchFind = ia.ic.e().Insert(0, xmlReader1.GetAttribute(0));
                                 // Edge av() and bA() are parked as the DA() and Da() markers.
                                 // Every other av() and bA() is then removed and the markers are
@@ -432,12 +431,12 @@ namespace evvotra
                                         // words, so power ranges from 3 to 53. check1 is the
                                         // candidate, and from the second pass on check holds the
                                         // last sequence that matched. On the first mismatch
-                                        // A.A.a(true, 0, false) is called and the loop stops.
+                                        // WordHelper.a(true, 0, false) is called and the loop stops.
                                         for (int i = 1; i < 51; i++)
                                         {
-                                            global::A.A.jo(true, 0, false);
+                                            WordHelper.SelectNextWord(true, 0, false);
                                             erg = wordSelection.Text;
-                                            erg = global::A.A.a(erg);
+                                            erg = WordHelper.CleanWord(erg);
                                             if (configJoin == ia.ic.ac()) {
                                             if (erg.LastIndexOf(ia.ic.av()) == erg.Count() - 1)
                                             {
@@ -492,7 +491,7 @@ namespace evvotra
                                             }
                                             else
                                             {
-                                                global::A.A.a(true, 0, false);
+                                                WordHelper.SelectPreviousWord(true, 0, false);
                                                 break;
                                             }
                                         }
@@ -633,27 +632,27 @@ namespace evvotra
                 }
                 else
                 {
-                    global::A.B.nd = 0;
-                    // Scans rows 0 to 23199, so global::A.B.ne needs at least 23200 rows and 5
+                    VerseTable.CurrentRow = 0;
+                    // Scans rows 0 to 23199, so VerseTable.Rows needs at least 23200 rows and 5
                     // columns. Column 4 is searched when configJoin equals ia.ic.ac(), column 0
                     // otherwise. Columns 1, 2 and 3 supply textBox13, original and alternative.
                     for (int j = 0; j < 23200; j++)
                     {
                         lat = j;
-                        global::A.B.nd++;
+                        VerseTable.CurrentRow++;
                         if (configJoin == ia.ic.ac())
                         {
-                            matchFind = global::A.B.ne[j, 4];
+                            matchFind = VerseTable.Rows[j, 4];
                         }
                         else
                         {
-                            matchFind = global::A.B.ne[j, 0];
+                            matchFind = VerseTable.Rows[j, 0];
                         }
                         if (matchFind.Contains(check))
                         {
                             if (matchFind.Contains(ia.ic.ak() + check + ia.ic.ak()) || (matchFind.Contains(check + ia.ic.ak()) && matchFind.IndexOf(check) == 0) || ((matchFind.Contains(ia.ic.ak() + check)) && matchFind.Length == matchFind.LastIndexOf(check) + check.Length))
                             {
-                                textBox13.Text = global::A.B.ne[j, 1];
+                                textBox13.Text = VerseTable.Rows[j, 1];
                                 // The replacement text gets the optional Dg()/DH() edits, then is
                                 // wrapped in replaceOpen and replaceClose.
                                 if (choiceOpen == ia.ic.H())
@@ -663,17 +662,17 @@ namespace evvotra
                                 }
                                 textBox13.Text = textBox13.Text.Insert(0, replaceOpen);
                                 textBox13.Text = textBox13.Text.Insert(textBox13.Text.Length, replaceClose);
-                                textBox54.Text = global::A.B.ne[j, 2];
+                                textBox54.Text = VerseTable.Rows[j, 2];
                                 original = textBox54.Text;
                                 originalSplit = textBox54.Text.Replace(ia.ic.aL(), ia.ic.ak());
-                                alternative = alternative.Insert(0, global::A.B.ne[j, 3]);
+                                alternative = alternative.Insert(0, VerseTable.Rows[j, 3]);
                                 alternative = alternative.Replace(ia.ic.DF(), configClose);
                                 alternative = alternative.Replace(ia.ic.DI(), configClose);
                                 changeString = 1;
                                 onTop = false;
                                 for (int i = 1; i < 51; i++)
                                 {
-                                    global::A.A.jo(true, 0, false);
+                                    WordHelper.SelectNextWord(true, 0, false);
                                     string dd = configOpen;
                                     Microsoft.Office.Interop.Word.Range pt = wordSelection.Range;
                                     // If the selection plus the next character equals configOpen,
@@ -706,7 +705,7 @@ namespace evvotra
                                         check = check1;
                                         check1 = check.Insert(check.Length, ia.ic.ak() + erg);
                                     }
-                                    check1 = global::A.A.a(check1);
+                                    check1 = WordHelper.CleanWord(check1);
 
                                     // Unlike the first test, an exact match of the whole entry
                                     // also counts here.
@@ -718,7 +717,7 @@ namespace evvotra
                                         }
                                         else
                                     { 
-                                        global::A.A.a(true, 0, false);
+                                        WordHelper.SelectPreviousWord(true, 0, false);
                                         break;
                                     }
                                 }

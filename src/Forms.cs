@@ -104,7 +104,7 @@ namespace evvotra
             settings.XmlResolver = null;
             settings.Load(EvvotraControl.nr);
             XmlNode suggestion = settings.GetElementsByTagName(Strings.SuggestionTag()).Item(0);
-            string word = global::A.A.a(suggestion.Attributes[Strings.WordAttribute()].Value).Replace(ia.ic.aO(), ia.ic.e());
+            string word = WordHelper.CleanWord(suggestion.Attributes[Strings.WordAttribute()].Value).Replace(ia.ic.aO(), ia.ic.e());
             string old = suggestion.InnerText;
             TextBox box = new TextBox { Text = old, Width = 250, Top = 30, Left = 10 };
             Button save = new Button { Text = DialogResult.OK.ToString(), Top = 60, Left = 10 };
@@ -147,7 +147,7 @@ namespace evvotra
             lists.Attributes[0].Value = count.ToString();
             lists.Attributes[1].Value = count == 1 ? name : lists.Attributes[1].Value + ia.ic.aK() + name;
             doc.Save(EvvotraControl.nr);
-            global::A.A.jo(control);
+            WordHelper.FillBookLists(control);
         }
     }
 
@@ -164,7 +164,7 @@ namespace evvotra
             do
             {
                 start = selection.Start;
-                global::A.A.jo(false, 0, false);
+                WordHelper.SelectNextWord(false, 0, false);
             }
             while (selection.Start != start && (selection.Text.Contains(C.V.dblprime()) || selection.Text.Contains(C.V.prime())));
         }

@@ -14,8 +14,6 @@ namespace evvotra
     [StartupObject(0)]
     public partial class ThisAddIn : Microsoft.Office.Tools.Word.AddInBase
     {
-        internal Microsoft.Office.Interop.Word.Application yx => Application;
-
         protected override void InternalStartup()
         {
             Startup += ThisAddIn_Startup;
@@ -51,12 +49,10 @@ namespace evvotra
     }
 
     /// <summary>
-    /// The running add-in, as the code reaches it; ThisDocument is the same add-in.
+    /// The running add-in, as the code reaches it.
     /// </summary>
     internal static class Globals
     {
         internal static ThisAddIn ThisAddIn;
-
-        internal static ThisAddIn ThisDocument => ThisAddIn;
     }
 }

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
+using evvotra;
 using Xunit;
 
 namespace Evvotra.Tests
@@ -79,8 +80,8 @@ namespace Evvotra.Tests
                 Assert.Equal("L1akL2akL3e", p.T("wordBefore"));
             }
             // The verse table is read once a run, so its row is shortened in place.
-            string line = global::A.B.ne[0, 2];
-            global::A.B.ne[0, 2] = "O1akO2";
+            string line = VerseTable.Rows[0, 2];
+            VerseTable.Rows[0, 2] = "O1akO2";
             try
             {
                 foreach (string order in new[] { "H", "ac" })
@@ -94,7 +95,7 @@ namespace Evvotra.Tests
                         Assert.Equal("O1akO2", p.T(target));
                     }
             }
-            finally { global::A.B.ne[0, 2] = line; }
+            finally { VerseTable.Rows[0, 2] = line; }
         }
 
         [Fact]

@@ -4,22 +4,22 @@ using System.Linq;
 using System.Xml;
 using Microsoft.Office.Interop.Word;
 
-namespace A
+namespace evvotra
 {
     /// <summary>
     /// Word steps and text cleaning shared by the pane's tabs.
     /// </summary>
-    public static class A
+    public static class WordHelper
     {
         /// <summary>
         /// Selects the word after the selection: skip more words are passed first. With phrase,
         /// ia.ic.aL() also parts words, as the verse lines split on it; with unpointed, words that
         /// already carry points are passed. At the end of the text the selection stays.
         /// </summary>
-        public static void jo(bool phrase, int skip, bool unpointed)
+        public static void SelectNextWord(bool phrase, int skip, bool unpointed)
         {
-            Selection s = C.A().yx.Selection;
-            string t = C.A().yx.ActiveDocument.Content.Text;
+            Selection s = Globals.ThisAddIn.Application.Selection;
+            string t = Globals.ThisAddIn.Application.ActiveDocument.Content.Text;
             int p = s.End;
             for (int n = 0; ; n++)
             {
@@ -28,17 +28,17 @@ namespace A
                 int start = p;
                 while (p < t.Length && Gap(t, p, phrase) == 0) p++;
                 string word = t.Substring(start, p - start);
-                if (n >= skip && !(unpointed && B(word) != word)) { s.SetRange(start, p); return; }
+                if (n >= skip && !(unpointed && NormalizeWord(word) != word)) { s.SetRange(start, p); return; }
             }
         }
 
         /// <summary>
-        /// Selects the word before the selection, with the same arguments as jo.
+        /// Selects the word before the selection, with the same arguments as SelectNextWord.
         /// </summary>
-        public static void a(bool phrase, int skip, bool unpointed)
+        public static void SelectPreviousWord(bool phrase, int skip, bool unpointed)
         {
-            Selection s = C.A().yx.Selection;
-            string t = C.A().yx.ActiveDocument.Content.Text;
+            Selection s = Globals.ThisAddIn.Application.Selection;
+            string t = Globals.ThisAddIn.Application.ActiveDocument.Content.Text;
             int p = s.Start;
             for (int n = 0; ; n++)
             {
@@ -47,13 +47,9 @@ namespace A
                 int end = p;
                 while (p > 0 && GapBefore(t, p, phrase) == 0) p--;
                 string word = t.Substring(p, end - p);
-                if (n >= skip && !(unpointed && B(word) != word)) { s.SetRange(p, end); return; }
+                if (n >= skip && !(unpointed && NormalizeWord(word) != word)) { s.SetRange(p, end); return; }
             }
         }
-
-        public static void FillMisses(bool phrase, int skip, bool unpointed) => jo(phrase, skip, unpointed);
-
-        public static void FillParens(bool phrase, int skip, bool unpointed) => a(phrase, skip, unpointed);
 
         // Length of the separator that starts at p, 0 inside a word.
         static int Gap(string t, int p, bool phrase)
@@ -75,11 +71,11 @@ namespace A
         /// is the count and attribute 1 the names joined by aK(). The chosen list stays chosen
         /// while it is still there, else the first is.
         /// </summary>
-        public static void jo(evvotra.EvvotraControl c)
+        public static void FillBookLists(EvvotraControl c)
         {
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
-            doc.Load(evvotra.EvvotraControl.nr);
+            doc.Load(EvvotraControl.nr);
             XmlNode lists = doc.GetElementsByTagName(ia.ic.aj()).Item(0);
             int count = int.Parse(lists.Attributes[0].Value);
             string[] names = lists.Attributes[1].Value.Split(new[] { ia.ic.aK() }, StringSplitOptions.None);
@@ -93,37 +89,32 @@ namespace A
         /// The selected text as a word: the spaces and paragraph marks Word selects with it are
         /// dropped.
         /// </summary>
-        public static string a(string text) => text.Trim();
+        public static string CleanWord(string text) => text.Trim();
 
         /// <summary>
-        /// As a(), and the cantillation marks (U+0591 to U+05AF) are dropped too.
+        /// As CleanWord(), and the cantillation marks (U+0591 to U+05AF) are dropped too.
         /// </summary>
-        public static string b(string text) => new string(a(text).Where(ch => ch < '\u0591' || ch > '\u05AF').ToArray());
+        public static string StripCantillation(string text) => new string(CleanWord(text).Where(ch => ch < '\u0591' || ch > '\u05AF').ToArray());
 
         /// <summary>
         /// The dictionary key of a word: the cleaned text without its points, the same set that
         /// ButtonTestWholeMac_Click strips to make keys.
         /// </summary>
-        public static string B(string text) => new string(a(text).Where(ch => !(ch >= '\u05B0' && ch <= '\u05BC' && ch != '\u05BA') && ch != '\u05C1' && ch != '\u05C2').ToArray());
-
-        /// <summary>
-        /// The value that goes between C.V.badpath() and C.V.subject(): the key of the word.
-        /// </summary>
-        public static string CB(string text) => B(text);
+        public static string NormalizeWord(string text) => new string(CleanWord(text).Where(ch => !(ch >= '\u05B0' && ch <= '\u05BC' && ch != '\u05BA') && ch != '\u05C1' && ch != '\u05C2').ToArray());
     }
 
     /// <summary>
     /// The verse table and the array helpers.
     /// </summary>
-    public static class B
+    public static class VerseTable
     {
         /// <summary>
         /// 23200 rows of 5 columns read from the data folder's verses.txt, one tab-separated row a
         /// line; rows the file does not hold are empty strings.
         /// </summary>
-        public static string[,] ne = Load(evvotra.EvvotraControl.nq + "verses.txt");
+        public static string[,] Rows = Load(EvvotraControl.nq + "verses.txt");
 
-        public static int nd;
+        public static int CurrentRow;
 
         static string[,] Load(string path)
         {
@@ -137,13 +128,13 @@ namespace A
             return table;
         }
 
-        public static int[] A(int[] array, int n)
+        public static int[] Grow(int[] array, int n)
         {
             Array.Resize(ref array, array.Length + n);
             return array;
         }
 
-        public static string[] A(string[] array, int n)
+        public static string[] Grow(string[] array, int n)
         {
             Array.Resize(ref array, array.Length + n);
             return array;
@@ -152,34 +143,7 @@ namespace A
         /// <summary>
         /// The entries ordered by rank, the highest first; equal ranks keep their order.
         /// </summary>
-        public static string[] A(string[] entries, int[] ranks) =>
+        public static string[] OrderByRank(string[] entries, int[] ranks) =>
             entries.Select((entry, i) => new { entry, rank = ranks[i] }).OrderByDescending(x => x.rank).Select(x => x.entry).ToArray();
-    }
-
-    public static class C
-    {
-        /// <summary>
-        /// The running add-in.
-        /// </summary>
-        public static evvotra.ThisAddIn A() => evvotra.Globals.ThisAddIn;
-    }
-}
-
-namespace evvotra
-{
-    public static class Program
-    {
-        public static string a(string text) => global::A.A.a(text);
-
-        public static string B(string text) => global::A.A.B(text);
-    }
-
-    public static class WordHelper
-    {
-        public static void SelectNextWord(bool phrase, int skip, bool unpointed) => global::A.A.jo(phrase, skip, unpointed);
-
-        public static void SelectPreviousWord(bool phrase, int skip, bool unpointed) => global::A.A.a(phrase, skip, unpointed);
-
-        public static string NormalizeWord(string text) => global::A.A.B(text);
     }
 }
