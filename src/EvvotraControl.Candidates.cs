@@ -17,7 +17,7 @@ namespace evvotra
         /// next or previous word and call itself again; the attempt count bounds how deep those
         /// calls go.
         /// </summary>
-        void A(bool forward, int attempt = 0)
+        void LoadWordList(bool forward, int attempt = 0)
         {
             // A call whose attempt exceeds 3 returns before touching the selection or the list, so
             // the chain of self-calls ends after a few levels.
@@ -102,7 +102,7 @@ namespace evvotra
                 }
                 // The retry is made with attempt already incremented, so the cap on line 22 counts
                 // it. The retry looks the new word up, so this call ends here.
-                this.A(forward, ++attempt);
+                this.LoadWordList(forward, ++attempt);
                 return;
             }
             word = ia.ic.e();
@@ -122,7 +122,7 @@ namespace evvotra
                 firstLetter = word.First();
                 // The dictionary file is picked by the word's first character, and the same
                 // character selects the letter element inside it.
-                reader = XmlReader.Create(DotDota(firstLetter.ToString()), settings);
+                reader = XmlReader.Create(LetterFilePath(firstLetter.ToString()), settings);
                 reader.MoveToContent();
                 while (reader.Read())
                 {
@@ -154,7 +154,7 @@ namespace evvotra
                                                 // file order; otherwise they are collected with
                                                 // their ranks and added after the scan.
                                                 if (orderMode == 0)
-                                                    this.A(entry, 0, pv);
+                                                    this.AddCandidate(entry, 0, pv);
                                                 else
                                                 {
                                                     // ranks and entries are always extended and written
@@ -195,7 +195,7 @@ namespace evvotra
                                             {
                                                 entry = (ia.ic.e().Insert(0, reader.ReadElementString()));
                                                 if (orderMode == 2)
-                                                    this.A(entry, 2, pv);
+                                                    this.AddCandidate(entry, 2, pv);
                                                 else
                                                 {
                                                     ranks = VerseTable.Grow(ranks, 1);
@@ -232,15 +232,15 @@ namespace evvotra
                     // to hold.
                     entries = VerseTable.OrderByRank(entries, ranks);
                     for (int i = 0; i < entries.Length; i++)
-                        this.A(entries[i], 2, pv);
+                        this.AddCandidate(entries[i], 2, pv);
                 }
                 // b runs first; E runs only when both options equal H(), and D runs last.
                 if (optionB == ia.ic.H())
-                    b();
+                    AddCandidatesWithoutMarks();
                 if (optionB == ia.ic.H() && optionD == ia.ic.H())
-                    this.E();
+                    this.AddPrefixedCandidatesWithoutMarks();
                 if (optionD == ia.ic.H())
-                    this.D();
+                    this.AddPrefixedCandidates();
                 // The selection is widened by one character, and when nothing was found the lookup
                 // below is repeated on the selection alone.
                 selection.MoveRight(WdUnits.wdCharacter, 1, WdMovementType.wdExtend);
@@ -251,7 +251,7 @@ namespace evvotra
                     word = (selection.Text);
                     firstLetter = word.First();
                     settings.DtdProcessing = DtdProcessing.Parse;
-                    reader = XmlReader.Create(DotDota(firstLetter.ToString()), settings);
+                    reader = XmlReader.Create(LetterFilePath(firstLetter.ToString()), settings);
                     reader.MoveToContent();
                     // hadMarks records whether word contained aO(), judged by the length change
                     // when aO() is removed.
@@ -296,7 +296,7 @@ namespace evvotra
                                                     if ((hadMarks && entry != entry.Replace(ia.ic.aO(), ia.ic.e())) || entry != entry.Replace(ia.ic.ak(), ia.ic.e()))
                                                     {
                                                         if (orderMode == 0)
-                                                            this.A(entry, 0, pv);
+                                                            this.AddCandidate(entry, 0, pv);
                                                         else
                                                         {
                                                             ranks = VerseTable.Grow(ranks, 1);
@@ -309,7 +309,7 @@ namespace evvotra
                                                     else if (!hadMarks && entry == entry.Replace(ia.ic.aO(), ia.ic.e()) && entry == entry.Replace(ia.ic.ak(), ia.ic.e()))
                                                     {
                                                         if (orderMode == 0)
-                                                            this.A(entry, 0, pv);
+                                                            this.AddCandidate(entry, 0, pv);
                                                         else
                                                         {
                                                             ranks = VerseTable.Grow(ranks, 1);
@@ -341,7 +341,7 @@ namespace evvotra
                     {
                         entries = VerseTable.OrderByRank(entries, ranks);
                         for (int i = 0; i < entries.Length; i++)
-                            this.A(entries[i], 0, pv);
+                            this.AddCandidate(entries[i], 0, pv);
                     }
                 }
             }
@@ -352,7 +352,7 @@ namespace evvotra
                 firstLetter = word.First();
                 // Redundant with line 29 but harmless; the same settings object is reused.
                 settings.DtdProcessing = DtdProcessing.Parse;
-                reader = XmlReader.Create(DotDota(firstLetter.ToString()), settings);
+                reader = XmlReader.Create(LetterFilePath(firstLetter.ToString()), settings);
                 reader.MoveToContent();
                 int lengthBefore = word.Length;
                 word = word.Replace(ia.ic.aO(), ia.ic.e());
@@ -397,7 +397,7 @@ namespace evvotra
                                                     if (candidate.Contains(ia.ic.aO()) || candidate.Contains(ia.ic.ak()))
                                                     {
                                                         if (orderMode == 0)
-                                                            this.A(candidate, 0, pv);
+                                                            this.AddCandidate(candidate, 0, pv);
                                                         else
                                                         {
                                                             ranks = VerseTable.Grow(ranks, 1);
@@ -413,7 +413,7 @@ namespace evvotra
                                                     if (!candidate.Contains(ia.ic.aO()) && !candidate.Contains(ia.ic.ak()))
                                                     {
                                                         if (orderMode == 0)
-                                                            this.A(candidate, 0, pv);
+                                                            this.AddCandidate(candidate, 0, pv);
                                                         else
                                                         {
                                                             ranks = VerseTable.Grow(ranks, 1);
@@ -457,7 +457,7 @@ namespace evvotra
                                                         if (candidate != candidate.Replace(ia.ic.aO(), ia.ic.e()) || candidate != candidate.Replace(ia.ic.ak(), ia.ic.e()))
                                                         {
                                                             if (orderMode == 0)
-                                                                this.A(candidate, 0, pv);
+                                                                this.AddCandidate(candidate, 0, pv);
                                                             else
                                                             {
                                                                 ranks = VerseTable.Grow(ranks, 1);
@@ -473,7 +473,7 @@ namespace evvotra
                                                         if (candidate == candidate.Replace(ia.ic.aO(), ia.ic.e()) && candidate == candidate.Replace(ia.ic.ak(), ia.ic.e()))
                                                         {
                                                             if (orderMode == 0)
-                                                                this.A(candidate, 0, pv);
+                                                                this.AddCandidate(candidate, 0, pv);
                                                             else
                                                             {
                                                                 ranks = VerseTable.Grow(ranks, 1);
@@ -507,16 +507,16 @@ namespace evvotra
                 {
                     entries = VerseTable.OrderByRank(entries, ranks);
                     for (int i = 0; i < entries.Length; i++)
-                        this.A(entries[i], 0, pv);
+                        this.AddCandidate(entries[i], 0, pv);
                 }
                 reader.Close();
             }
             if (optionB == ia.ic.H())
-                b();
+                AddCandidatesWithoutMarks();
             if (optionB == ia.ic.H() && optionD == ia.ic.H())
-                this.E();
+                this.AddPrefixedCandidatesWithoutMarks();
             if (optionD == ia.ic.H())
-                this.D();
+                this.AddPrefixedCandidates();
             // With no candidates and skipEmpty at 0, the word is skipped; the forward path calls
             // SelectNextWord and the backward path calls SelectPreviousWord.
             if (pv.Items.Count == 0 && skipEmpty == 0)
@@ -524,7 +524,7 @@ namespace evvotra
                 if (forward)
                 {
                     WordHelper.SelectNextWord(false, 0, false);
-                    this.A(forward, ++attempt);
+                    this.LoadWordList(forward, ++attempt);
                     // The context text is set only after the self-call returns, so it reflects the
                     // selection as that call left it.
                     pu.Text = selection.Range.Next(WdUnits.wdWord, -2)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, -1)?.Text + ia.ic.ak() + selection.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 1)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 2)?.Text;
@@ -532,7 +532,7 @@ namespace evvotra
                 else
                 {
                     WordHelper.SelectPreviousWord(false, 0, false);
-                    this.A(forward, ++attempt);
+                    this.LoadWordList(forward, ++attempt);
                     pu.Text = selection.Range.Next(WdUnits.wdWord, -2)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, -1)?.Text + ia.ic.ak() + selection.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 1)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 2)?.Text;
                 }
             }
@@ -548,13 +548,13 @@ namespace evvotra
                     if (forward)
                     {
                         WordHelper.SelectNextWord(false, 0, false);
-                        this.A(forward, ++attempt);
+                        this.LoadWordList(forward, ++attempt);
                         pu.Text = selection.Range.Next(WdUnits.wdWord, -2)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, -1)?.Text + ia.ic.ak() + selection.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 1)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 2)?.Text;
                     }
                     else
                     {
                         WordHelper.SelectPreviousWord(false, 0, false);
-                        this.A(forward, ++attempt);
+                        this.LoadWordList(forward, ++attempt);
                         pu.Text = selection.Range.Next(WdUnits.wdWord, -2)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, -1)?.Text + ia.ic.ak() + selection.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 1)?.Text + ia.ic.ak() + selection.Range.Next(WdUnits.wdWord, 2)?.Text;
                     }
                 }
@@ -582,7 +582,7 @@ namespace evvotra
         /// Treats two strings as equal when they match after both pass through NormalizeWord and their
         /// adjacent characters in the range below are put into ascending order.
         /// </summary>
-        bool A(string first, string second)
+        bool EqualForms(string first, string second)
         {
             if (first == second) return true;
             else if (WordHelper.NormalizeWord(first) != WordHelper.NormalizeWord(second)) return false;
@@ -609,7 +609,7 @@ namespace evvotra
         /// Adds text to the list unless an equivalent item is already there, judged by the
         /// order-insensitive comparison above.
         /// </summary>
-        void A(string text, int kind, ListBox list)
+        void AddCandidate(string text, int kind, ListBox list)
         {
             // A text equal to e() is never added and leaves nu untouched.
             if (text != ia.ic.e())
@@ -618,7 +618,7 @@ namespace evvotra
                 if (list.Items.Count > 0)
                 {
                     for (int i = 0; i < list.Items.Count; i++)
-                        if (this.A(list.GetItemText(list.Items[i]), text))
+                        if (this.EqualForms(list.GetItemText(list.Items[i]), text))
                             isNew = false;
                 }
                 if (isNew)

@@ -61,23 +61,6 @@ namespace evvotra
         Label textBox16 => rn;
         Label textBox24 => rs;
 
-        void LoadSuggestions(bool forward, bool clear, bool original) => LookUpSelection(forward, clear, original);
-        void A(bool forward, bool clear, bool original) => LookUpSelection(forward, clear, original);
-        void UpdateFilter() => RefreshLookup();
-        void LoadWordList(bool forward, int attempt) => A(forward, attempt);
-        void FillPairs(bool forward, int attempt) => A(forward, attempt);
-        void ApplySelectedItem() => d();
-        void SaveEntry(string key, string form, string category, bool add) => A(key, form, category, add);
-        void combinator(int code) => A(code);
-        void InsertVowel(int k) => a(k);
-        void InsertVowelPoint(int k) => B(k);
-        void InsertText(string text) => WriteTranslation(text);
-        void ApplyOffset() => ShowEnteredWord();
-        void a(bool forward) => FindNextWord(forward);
-        void SelectWord(bool forward) => FindNextWord(forward);
-        bool SelectWord(bool begin, bool back) => EvvotraText(begin, back);
-        void a() => UpdateAllButton();
-
         /// <summary>
         /// Makes every control of the five tabs, laid out in plain flowing rows, and wires each
         /// handler to its control.
@@ -98,10 +81,11 @@ namespace evvotra
             // Tab 0: the dictionary words of the selection.
             pf = Box(f0, new Label()); pd = Box(f0, new Label());
             op = List(f0, new ListBox(), 150); ol = List(f0, new ListBox(), 150);
-            op.SelectedIndexChanged += a; ol.SelectedIndexChanged += B;
+            op.SelectedIndexChanged += op_SelectedIndexChanged; ol.SelectedIndexChanged += ol_SelectedIndexChanged;
             op.KeyDown += SuggestionList_KeyDown; ol.KeyDown += List_KeyDown;
-            Bn(f0, ref oo, nameof(b), b); Bn(f0, ref sh, nameof(C), E); Bn(f0, ref pb, nameof(c), c); Bn(f0, ref sn, nameof(D), D);
-            Bn(f0, ref px, nameof(d), d); Bn(f0, ref tf, nameof(RefreshButton_Click), RefreshButton_Click);
+            Bn(f0, ref oo, nameof(LookUpButton_Click), LookUpButton_Click); Bn(f0, ref sh, nameof(AddToListButton_Click), AddToListButton_Click);
+            Bn(f0, ref pb, nameof(ClearAndBackButton_Click), ClearAndBackButton_Click); Bn(f0, ref sn, nameof(UndoButton_Click), UndoButton_Click);
+            Bn(f0, ref px, nameof(SettingsButton_Click), SettingsButton_Click); Bn(f0, ref tf, nameof(RefreshButton_Click), RefreshButton_Click);
             Bn(f0, ref om, nameof(ReplaceSelection_Click), ReplaceSelection_Click); Bn(f0, ref oq, nameof(DeleteSuggestion_Click), DeleteSuggestion_Click);
             Bn(f0, ref ou, nameof(ReplaceAllButton_Click), ReplaceAllButton_Click);
             Bn(f0, ref os, nameof(ReplaceInFirstMode_Click), ReplaceInFirstMode_Click); Bn(f0, ref ps, nameof(ReplaceInSecondMode_Click), ReplaceInSecondMode_Click);
@@ -198,9 +182,9 @@ namespace evvotra
             Size = new Size(330, 720);
             tabPage2.Enter += WordListTab_Enter;
             TabControl1.KeyDown += Control_KeyDown;
-            TabControl1.Selecting += A;
+            TabControl1.Selecting += TabControl1_Selecting;
             TabControl1.SelectedIndexChanged += TabControl1_SelectedIndexChanged;
-            Load += A;
+            Load += EvvotraControl_Load;
         }
 
         static FlowLayoutPanel Page(TabPage page)

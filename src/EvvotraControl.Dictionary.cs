@@ -10,14 +10,15 @@ namespace evvotra
     public partial class EvvotraControl : System.Windows.Forms.UserControl
     {
         /// <summary>
-        /// Stores a form for the selected word in the ns file. ay is the entry key, az the form
-        /// text and ba its category. With bb true the form element is added; with bb false only the
-        /// entry's Bw attribute is set. nw picks a new entry over the existing one at oq.TabIndex.
+        /// Stores a form for the selected word in the ns file. key is the entry key, form the form
+        /// text and category its category. With add true the form element is added; with add false
+        /// only the entry's Bw attribute is set. nw picks a new entry over the existing one at
+        /// oq.TabIndex.
         /// </summary>
-        private void A(string ay, string az, string ba, bool bb)
+        private void SaveEntry(string key, string form, string category, bool add)
         {
             Selection nz = Globals.ThisAddIn.Application.Selection;
-            ay = ay.Replace(ia.ic.aO(), ia.ic.e());
+            key = key.Replace(ia.ic.aO(), ia.ic.e());
             XmlDocument xmloc = new XmlDocument();
             xmloc.XmlResolver = null;
             // First() throws InvalidOperationException when the selection text is empty, so a
@@ -52,14 +53,14 @@ namespace evvotra
             xmloc.Load(ns);
             XmlElement mbnm = xmloc.CreateElement(ia.ic.G());
             XmlElement cv = xmloc.CreateElement(ia.ic.F());
-            mbnm.SetAttribute(ia.ic.aY(), ay);
-            cv.SetAttribute(ia.ic.g(), ba);
-            cv.InnerText = az;
+            mbnm.SetAttribute(ia.ic.aY(), key);
+            cv.SetAttribute(ia.ic.g(), category);
+            cv.InnerText = form;
             XmlNodeList xl = xmloc.GetElementsByTagName(ia.ic.f());
             // The file must hold at least sarteder + 1 group elements; with fewer, the indexer
             // returns null and the insert below fails.
             System.Xml.XmlNode nloc = xl[sarteder];
-            if (bb != false) if (nw)
+            if (add != false) if (nw)
                 {
                     nloc = xl[sarteder];
                     mbnm.SetAttribute(ia.ic.Bw(), ia.ic.ac());
@@ -97,51 +98,51 @@ namespace evvotra
             // The file is saved before oo's click handler runs, so anything that handler reads
             // from ns sees the new entry.
             xmloc.Save(ns);
-            nz.Text = az;
+            nz.Text = form;
             oz.Text = ia.ic.e();
             oo.PerformClick();
         }
 
         /// <summary>
-        /// Looks up the stored forms for the selected word once the prefix ay is stripped. Reads ns
-        /// when az is true and nt otherwise, and fills op and ol with forms whose category box is
+        /// Looks up the stored forms for the selected word once the prefix is stripped. Reads ns
+        /// when original is true and nt otherwise, and fills op and ol with forms whose category box is
         /// ticked.
         /// </summary>
-        private void A(string ay, bool az)
+        private void LookUpAfterPrefix(string prefix, bool original)
         {
             Selection ba = Globals.ThisAddIn.Application.Selection;
             string bb = WordHelper.CleanWord(ba.Text);
             // Only selections longer than the prefix are looked up.
-            if (ba.Text.Count() > ay.Length)
+            if (ba.Text.Count() > prefix.Length)
             {
                 // Applies the same removal as the store method, so looked-up keys match stored
                 // ones.
                 bb = bb.Replace(ia.ic.aO(), ia.ic.e());
                 var bd = bb.ToArray();
                 int be = bb.Count();
-                var bf = ay.ToArray();
+                var bf = prefix.ToArray();
                 bool bg = false;
                 bool bh = false;
                 // & evaluates both sides. A one-character prefix matches on the first letter
                 // alone; longer prefixes need sk ticked. bh covers an exact two-character prefix
                 // match.
-                if (bb.First() == ay.First() & (ay.Count() == 1 || sk.Checked)) bg = true;
-                if (ay.Count() > 1)
-                    if (bf[0] == bd[0] && bf[1] == bd[1] && ay.Count() == 2) bh = true;
+                if (bb.First() == prefix.First() & (prefix.Count() == 1 || sk.Checked)) bg = true;
+                if (prefix.Count() > 1)
+                    if (bf[0] == bd[0] && bf[1] == bd[1] && prefix.Count() == 2) bh = true;
                 if (bg | bh)
                 {
                     bb = ia.ic.e();
-                    // Drops the first WordHelper.NormalizeWord(ay).Count() characters. For example, with be = 5
+                    // Drops the first WordHelper.NormalizeWord(prefix).Count() characters. For example, with be = 5
                     // and a prefix of length 2 it keeps bd[2]..bd[4], three characters. A prefix
                     // at least as long as the text leaves bb empty.
-                    for (int bp = 0; bp < be - WordHelper.NormalizeWord(ay).Count(); bp++) bb += bd[bp + WordHelper.NormalizeWord(ay).Count()];
+                    for (int bp = 0; bp < be - WordHelper.NormalizeWord(prefix).Count(); bp++) bb += bd[bp + WordHelper.NormalizeWord(prefix).Count()];
                     var xRSett = new XmlReaderSettings
                     {
                         DtdProcessing = DtdProcessing.Parse,
                         XmlResolver = null
                     };
                     XmlReader read;
-                    if (az) read = XmlReader.Create(ns, xRSett); else read = XmlReader.Create(nt, xRSett);
+                    if (original) read = XmlReader.Create(ns, xRSett); else read = XmlReader.Create(nt, xRSett);
                     read.MoveToContent();
                     // Placeholder group key used when nothing is left after the prefix.
                     char csharpisi = '\u05B0';
@@ -180,86 +181,86 @@ namespace evvotra
                                                     // With sk ticked on the ns file, an entry carrying a
                                                     // second attribute is listed by its Dj value instead
                                                     // of its text.
-                                                    if (sk.Checked && read.AttributeCount > 1 && az) kex = read.GetAttribute(ia.ic.Dj());
+                                                    if (sk.Checked && read.AttributeCount > 1 && original) kex = read.GetAttribute(ia.ic.Dj());
                                                     else kex = ia.ic.e().Insert(0, read.ReadElementString());
                                                     // For nt every form is added here regardless of
                                                     // category, before the category checks below run.
-                                                    if (az == false)
-                                                        if (sk.Checked) this.A(WordHelper.NormalizeWord(ay), kex.ToArray(), kex, ay, 0, false, op);
+                                                    if (original == false)
+                                                        if (sk.Checked) this.AddPrefixedForms(WordHelper.NormalizeWord(prefix), kex.ToArray(), kex, prefix, 0, false, op);
                                                         else
                                                         {
-                                                            op.Items.Add(ay + kex);
+                                                            op.Items.Add(prefix + kex);
                                                             ol.Items.Add(ia.ic.DK());
                                                         }
                                                     if (ccv == ia.ic.H() && pg.Checked == true)
                                                     {
-                                                        if (sk.Checked) this.A(WordHelper.NormalizeWord(ay), kex.ToArray(), kex, ay, 0, false, op);
+                                                        if (sk.Checked) this.AddPrefixedForms(WordHelper.NormalizeWord(prefix), kex.ToArray(), kex, prefix, 0, false, op);
                                                         else
                                                         {
-                                                            op.Items.Add(ay + kex);
+                                                            op.Items.Add(prefix + kex);
                                                             ol.Items.Add(ia.ic.u());
                                                         }
                                                     }
                                                     else if (ccv == ia.ic.h() && ph.Checked == true)
                                                     {
-                                                        if (sk.Checked) this.A(WordHelper.NormalizeWord(ay), kex.ToArray(), kex, ay, 0, false, op);
+                                                        if (sk.Checked) this.AddPrefixedForms(WordHelper.NormalizeWord(prefix), kex.ToArray(), kex, prefix, 0, false, op);
                                                         else
                                                         {
-                                                            op.Items.Add(ay + kex);
+                                                            op.Items.Add(prefix + kex);
                                                             ol.Items.Add(ia.ic.t());
                                                         }
                                                     }
                                                     else if (ccv == ia.ic.I() && pi.Checked == true)
                                                     {
-                                                        if (sk.Checked) this.A(WordHelper.NormalizeWord(ay), kex.ToArray(), kex, ay, 0, false, op);
+                                                        if (sk.Checked) this.AddPrefixedForms(WordHelper.NormalizeWord(prefix), kex.ToArray(), kex, prefix, 0, false, op);
                                                         else
                                                         {
-                                                            op.Items.Add(ay + kex);
+                                                            op.Items.Add(prefix + kex);
                                                             ol.Items.Add(ia.ic.s());
                                                         }
                                                     }
                                                     else if (ccv == ia.ic.i() && pk.Checked == true)
                                                     {
-                                                        if (sk.Checked) this.A(WordHelper.NormalizeWord(ay), kex.ToArray(), kex, ay, 0, false, op);
+                                                        if (sk.Checked) this.AddPrefixedForms(WordHelper.NormalizeWord(prefix), kex.ToArray(), kex, prefix, 0, false, op);
                                                         else
                                                         {
-                                                            op.Items.Add(ay + kex);
+                                                            op.Items.Add(prefix + kex);
                                                             ol.Items.Add(ia.ic.r());
                                                         }
                                                     }
                                                     else if (ccv == ia.ic.J() && pl.Checked == true)
                                                     {
-                                                        if (sk.Checked) this.A(WordHelper.NormalizeWord(ay), kex.ToArray(), kex, ay, 0, false, op);
+                                                        if (sk.Checked) this.AddPrefixedForms(WordHelper.NormalizeWord(prefix), kex.ToArray(), kex, prefix, 0, false, op);
                                                         else
                                                         {
-                                                            op.Items.Add(ay + kex);
+                                                            op.Items.Add(prefix + kex);
                                                             ol.Items.Add(ia.ic.Dk());
                                                         }
                                                     }
                                                     else if (ccv == ia.ic.j() && pm.Checked == true)
                                                     {
-                                                        if (sk.Checked) this.A(WordHelper.NormalizeWord(ay), kex.ToArray(), kex, ay, 0, false, op);
+                                                        if (sk.Checked) this.AddPrefixedForms(WordHelper.NormalizeWord(prefix), kex.ToArray(), kex, prefix, 0, false, op);
                                                         else
                                                         {
-                                                            op.Items.Add(ay + kex);
+                                                            op.Items.Add(prefix + kex);
                                                             ol.Items.Add(ia.ic.p());
                                                         }
                                                     }
                                                     else if (ccv == ia.ic.k() && pj.Checked == true)
                                                     {
-                                                        if (sk.Checked) this.A(WordHelper.NormalizeWord(ay), kex.ToArray(), kex, ay, 0, false, op);
+                                                        if (sk.Checked) this.AddPrefixedForms(WordHelper.NormalizeWord(prefix), kex.ToArray(), kex, prefix, 0, false, op);
                                                         else
                                                         {
-                                                            op.Items.Add(ay + kex);
+                                                            op.Items.Add(prefix + kex);
                                                             ol.Items.Add(ia.ic.Dv());
                                                         }
                                                     }
                                                     else if (ccv == ia.ic.L() && pj.Checked == true)
                                                     {
-                                                        if (sk.Checked) this.A(WordHelper.NormalizeWord(ay), kex.ToArray(), kex, ay, 0, false, op);
+                                                        if (sk.Checked) this.AddPrefixedForms(WordHelper.NormalizeWord(prefix), kex.ToArray(), kex, prefix, 0, false, op);
                                                         else
                                                         {
-                                                            op.Items.Add(ay + kex);
+                                                            op.Items.Add(prefix + kex);
                                                             ol.Items.Add(ia.ic.DW());
                                                         }
                                                     }

@@ -185,7 +185,7 @@ namespace evvotra
                     // for a difference.
                     if (nakedWord.Length == itos.Length) continue; 
                     var Au = NewWord.First();
-                    var docpath = this.DotDota(Au.ToString());
+                    var docpath = this.LetterFilePath(Au.ToString());
 
 
                     var settings = new XmlReaderSettings();
@@ -303,7 +303,7 @@ namespace evvotra
             this.Cursor = System.Windows.Forms.Cursors.Default;
             // counter holds only forms that were newly stored.
             System.Windows.Forms.MessageBox.Show(C.V.edthis() + counter.ToString());
-            this.FillPairs(true, 0);
+            this.LoadWordList(true, 0);
            
         }
 
@@ -328,7 +328,7 @@ namespace evvotra
 
                     int i;
                     i = -1;
-                    var docpath = this.DotDota(Au.ToString());
+                    var docpath = this.LetterFilePath(Au.ToString());
                     var settings = new XmlReaderSettings();
                     settings.DtdProcessing = DtdProcessing.Parse;
                     settings.XmlResolver = null;
@@ -359,7 +359,7 @@ namespace evvotra
                     doc.Save(docpath);
                     this.op.Items.Clear();
                     this.ol.Items.Clear();
-                    this.FillPairs(true,0);
+                    this.LoadWordList(true,0);
                 }
             }
         }
@@ -381,7 +381,7 @@ namespace evvotra
             
             int i; // object's index
             i = -1;
-            var docpath = this.DotDota(Au.ToString());
+            var docpath = this.LetterFilePath(Au.ToString());
             
             
             var settings = new XmlReaderSettings();
@@ -420,7 +420,7 @@ namespace evvotra
             this.op.Items.Clear();
             this.ol.Items.Clear();
             
-            this.FillPairs(true,0);
+            this.LoadWordList(true,0);
             
             
         }

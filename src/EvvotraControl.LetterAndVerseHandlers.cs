@@ -378,13 +378,13 @@ namespace evvotra
         private void NextOffset_Click(object sender, EventArgs e)
         {
             of++;
-            ApplyOffset();
+            ShowEnteredWord();
         }
 
         private void PreviousOffset_Click(object sender, EventArgs e)
         {
             of--;
-            ApplyOffset();
+            ShowEnteredWord();
         }
 
         private void RepeatInsert_Click(object sender, EventArgs e)
@@ -409,12 +409,12 @@ namespace evvotra
             Word.Selection selection = Globals.ThisAddIn.Application.Selection;
             // Moves one character left without extending (wdCharacter, wdMove).
             selection.MoveLeft(1,1,0);
-            // Inserts rx.Text at each word and stops only when SelectWord returns false. The
+            // Inserts rx.Text at each word and stops only when EvvotraText returns false. The
             // second argument is false when type equals H().
             while (true)
             {
-                InsertText(rx.Text);
-                if (SelectWord(true, type != ia.ic.H()) == false) return;
+                WriteTranslation(rx.Text);
+                if (EvvotraText(true, type != ia.ic.H()) == false) return;
             }
         }
 
@@ -567,46 +567,46 @@ namespace evvotra
         
         private void InsertPhrase_Click(object sender, EventArgs e)
         {
-            InsertText(rx.Text);
+            WriteTranslation(rx.Text);
         }
 
         private void InsertTranslation_Click(object sender, EventArgs e)
         {
-            InsertText(rs.Text);
+            WriteTranslation(rs.Text);
         }
 
         private void InsertTranslationAndNext_Click(object sender, EventArgs e)
         {
-            InsertText(rs.Text.Replace(ia.ic.aO(), ia.ic.e()));
+            WriteTranslation(rs.Text.Replace(ia.ic.aO(), ia.ic.e()));
             Word.Selection selection = Globals.ThisAddIn.Application.Selection;
             // After inserting, moves one character right without extending, then selects the next
             // word.
             selection.MoveRight(1, 1, 0);
-            SelectWord(true, false);
+            EvvotraText(true, false);
         }
 
         private void InsertPhraseAndNext_Click(object sender, EventArgs e)
         {
-            InsertText(rx.Text);
+            WriteTranslation(rx.Text);
             Word.Selection selection = Globals.ThisAddIn.Application.Selection;
             selection.MoveRight(1, 1, 0);
-            SelectWord(true, false);
+            EvvotraText(true, false);
         }
 
         private void SkipForward_Click(object sender, EventArgs e)
         {
-            SelectWord(true, false);
+            EvvotraText(true, false);
         }
 
         private void NextWord_Click(object sender, EventArgs e)
         {
-            SelectWord(true);
+            FindNextWord(true);
         }
 
         private void PreviousWord_Click(object sender, EventArgs e)
         {
             Globals.ThisAddIn.Application.Selection.MoveLeft(1, 1, 0);
-            SelectWord(false);
+            FindNextWord(false);
         }
 
         /// <summary>
@@ -641,18 +641,18 @@ namespace evvotra
 
         private void SkipBackward_Click(object sender, EventArgs e)
         {
-            SelectWord(false, false);
+            EvvotraText(false, false);
         }
 
         private void InsertLecternAndBack_Click(object sender, EventArgs e)
         {
-            InsertText(sd.Text);
-            SelectWord(false, false); 
+            WriteTranslation(sd.Text);
+            EvvotraText(false, false); 
         }
 
         private void InsertLectern_Click(object sender, EventArgs e)
         {
-            InsertText(sd.Text);
+            WriteTranslation(sd.Text);
         }
     }
 }

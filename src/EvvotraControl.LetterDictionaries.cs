@@ -10,7 +10,7 @@ namespace evvotra
         /// removed. Dictionary forms whose points fit the mark's position are passed to A with pv.
         /// With two or more marks it also removes a second mark and requires both positions to fit.
         /// </summary>
-        private void b()
+        private void AddCandidatesWithoutMarks()
         {
             string word;
             word = WordHelper.NormalizeWord(py.Text); // lasiau
@@ -53,7 +53,7 @@ namespace evvotra
                         if (word.ToArray()[position].ToString() == aksents.jaat.av()) firstKind = true;
                         else firstKind = false;
                         word = word.Remove(position, 1);
-                        // As in E(), a one-character word is empty without its mark, and First()
+                        // As in AddPrefixedCandidatesWithoutMarks(), a one-character word is empty without its mark, and First()
                         // below would throw on it.
                         if (word == aksents.jaat.e()) continue;
                         // The first character left after the removal picks both the file and the
@@ -66,7 +66,7 @@ namespace evvotra
                         settings.DtdProcessing = System.Xml.DtdProcessing.Parse;
                         settings.XmlResolver = null;
                         System.Xml.XmlReader reader;
-                        reader = System.Xml.XmlReader.Create(DotDota(firstLetter.ToString()), settings);
+                        reader = System.Xml.XmlReader.Create(LetterFilePath(firstLetter.ToString()), settings);
                         reader.MoveToContent();
                         // no and i2 are fields shared with the other methods and are reset before
                         // every scan.
@@ -137,11 +137,11 @@ namespace evvotra
                                                                     // This pattern requires i() at position with J() two
                                                                     // places later. Separately, an av() mark needs I()
                                                                     // at position and a bA() mark needs h().
-                                                                    if (position == stripped.IndexOf(aksents.jaat.i()) && position + 2 == stripped.IndexOf(aksents.jaat.J())) A(entry, 2, pv);
+                                                                    if (position == stripped.IndexOf(aksents.jaat.i()) && position + 2 == stripped.IndexOf(aksents.jaat.J())) AddCandidate(entry, 2, pv);
                                                                     if (!firstKind && position == stripped.IndexOf(aksents.jaat.h()))
-                                                                        A(entry, 2, pv);
+                                                                        AddCandidate(entry, 2, pv);
                                                                     else if (firstKind && position == stripped.IndexOf(aksents.jaat.I()))
-                                                                            A(entry, 2, pv);
+                                                                            AddCandidate(entry, 2, pv);
                                                                     // pv turns blue once it holds any item, and this
                                                                     // method never turns it back.
                                                                     if (pv.Items.Count > 0) pv.ForeColor = System.Drawing.Color.Blue;
@@ -174,7 +174,7 @@ namespace evvotra
                                     else secondKind = false;
                                     shortened = shortened.Remove(secondPosition, 1);
                                     firstLetter = shortened.First();
-                                    reader = System.Xml.XmlReader.Create(DotDota(firstLetter.ToString()), settings);
+                                    reader = System.Xml.XmlReader.Create(LetterFilePath(firstLetter.ToString()), settings);
                                     reader.MoveToContent();
                                     no = 0;
                                     i2 = 0;
@@ -232,29 +232,29 @@ namespace evvotra
                                                                                 if (position == stripped.IndexOf(aksents.jaat.i()) && position + 2 == stripped.IndexOf(aksents.jaat.J()))
                                                                                 {
                                                                                     if (stripped.Length > secondPosition + 1)
-                                                                                        if (secondPosition == stripped.IndexOf(aksents.jaat.i()) && secondPosition + 2 == stripped.IndexOf(aksents.jaat.J())) A(entry, 2, pv);
+                                                                                        if (secondPosition == stripped.IndexOf(aksents.jaat.i()) && secondPosition + 2 == stripped.IndexOf(aksents.jaat.J())) AddCandidate(entry, 2, pv);
                                                                                     if (!secondKind && secondPosition == stripped.IndexOf(aksents.jaat.h()))
-                                                                                        A(entry, 2, pv);
+                                                                                        AddCandidate(entry, 2, pv);
                                                                                     else if (secondKind && secondPosition == stripped.IndexOf(aksents.jaat.I()))
-                                                                                            A(entry, 2, pv);
+                                                                                            AddCandidate(entry, 2, pv);
                                                                                 }
                                                                                 if (!firstKind && position == stripped.IndexOf(aksents.jaat.h()))
                                                                                 {
                                                                                     if (stripped.Length > secondPosition + 1)
-                                                                                        if (secondPosition == stripped.IndexOf(aksents.jaat.i()) && secondPosition + 2 == stripped.IndexOf(aksents.jaat.J())) A(entry, 2, pv);
+                                                                                        if (secondPosition == stripped.IndexOf(aksents.jaat.i()) && secondPosition + 2 == stripped.IndexOf(aksents.jaat.J())) AddCandidate(entry, 2, pv);
                                                                                     if (!secondKind && secondPosition == stripped.IndexOf(aksents.jaat.h()))
-                                                                                        A(entry, 2, pv);
+                                                                                        AddCandidate(entry, 2, pv);
                                                                                     else if (secondKind && secondPosition == stripped.IndexOf(aksents.jaat.I()))
-                                                                                            A(entry, 2, pv);
+                                                                                            AddCandidate(entry, 2, pv);
                                                                                 }
                                                                                 else if (firstKind && position == stripped.IndexOf(aksents.jaat.I()))
                                                                                     {
                                                                                         if (stripped.Length > secondPosition + 1)
-                                                                                            if (secondPosition == stripped.IndexOf(aksents.jaat.i()) && secondPosition + 2 == stripped.IndexOf(aksents.jaat.J())) A(entry, 2, pv);
+                                                                                            if (secondPosition == stripped.IndexOf(aksents.jaat.i()) && secondPosition + 2 == stripped.IndexOf(aksents.jaat.J())) AddCandidate(entry, 2, pv);
                                                                                         if (!secondKind && secondPosition == stripped.IndexOf(aksents.jaat.h()))
-                                                                                            A(entry, 2, pv);
+                                                                                            AddCandidate(entry, 2, pv);
                                                                                         else if (secondKind && secondPosition == stripped.IndexOf(aksents.jaat.I()))
-                                                                                                A(entry, 2, pv);
+                                                                                                AddCandidate(entry, 2, pv);
                                                                                     }
                                                                                 if (pv.Items.Count > 0) pv.ForeColor = System.Drawing.Color.Blue;
                                                                             }
@@ -273,11 +273,11 @@ namespace evvotra
         }
 
         /// <summary>
-        /// Does what b() does, once for each row of nn whose first column is a prefix of the
+        /// Does what AddCandidatesWithoutMarks() does, once for each row of nn whose first column is a prefix of the
         /// selection. The prefix is cut off before the lookup and passed, with the second column,
-        /// to the seven-argument A.
+        /// to AddPrefixedForms.
         /// </summary>
-        private void E()
+        private void AddPrefixedCandidatesWithoutMarks()
         {
             // nn is read as nn[row, 0] and nn[row, 1]. With two columns, Length / 2 is the number
             // of rows, so 8 elements give rows 0 to 3.
@@ -343,7 +343,7 @@ namespace evvotra
                                     settings.DtdProcessing = System.Xml.DtdProcessing.Parse;
                                     settings.XmlResolver = null;
                                     System.Xml.XmlReader reader;
-                                    reader = System.Xml.XmlReader.Create(DotDota(firstLetter.ToString()), settings);
+                                    reader = System.Xml.XmlReader.Create(LetterFilePath(firstLetter.ToString()), settings);
                                     reader.MoveToContent();
                                     no = 0;
                                     i2 = 0;
@@ -393,7 +393,7 @@ namespace evvotra
                                                                     }
                                                                     stripped = entry;
                                                                     copy = entry;
-                                                                    // This table differs from the one in b() and at 379.
+                                                                    // This table differs from the one in AddCandidatesWithoutMarks() and at 379.
                                                                     // Sheva, tsere and segol go to H(), and hataf qamats
                                                                     // and qamats go to I(). Only I() is tested, at 322.
                                                                     stripped = stripped.Replace('ְ'.ToString(), aksents.jaat.H());
@@ -418,13 +418,13 @@ namespace evvotra
                                                                     if (endMarked)
                                                                     {
                                                                         if (atnauja != key)
-                                                                            A(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
+                                                                            AddPrefixedForms(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
                                                                     }
                                                                     else if (!endMarked)
                                                                         if (atnauja == key)
                                                                         {
-                                                                            if (!firstKind) A(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
-                                                                            else if (firstKind && position.ToString() == stripped.IndexOf(aksents.jaat.I()).ToString()) A(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
+                                                                            if (!firstKind) AddPrefixedForms(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
+                                                                            else if (firstKind && position.ToString() == stripped.IndexOf(aksents.jaat.I()).ToString()) AddPrefixedForms(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
                                                                             if (pv.Items.Count > 0) pv.ForeColor = System.Drawing.Color.Blue;
                                                                         }
                                                                 }
@@ -456,7 +456,7 @@ namespace evvotra
                                                 else secondKind = false;
                                                 shortened = shortened.Remove(secondPosition, 1);
                                                 firstLetter = shortened.First();
-                                                reader = System.Xml.XmlReader.Create(DotDota(firstLetter.ToString()), settings);
+                                                reader = System.Xml.XmlReader.Create(LetterFilePath(firstLetter.ToString()), settings);
                                                 reader.MoveToContent();
                                                 no = 0;
                                                 i2 = 0;
@@ -483,7 +483,7 @@ namespace evvotra
                                                                                 }
                                                                                 // In this method the second pass applies the
                                                                                 // aO()/ak() filter that the first pass does not, and
-                                                                                // its table below matches b() rather than 298.
+                                                                                // its table below matches AddCandidatesWithoutMarks() rather than 298.
                                                                                 if (!innerMarked)
                                                                                     if (!endMarked && entry == entry.Replace(aksents.jaat.aO(), aksents.jaat.e()) && entry == entry.Replace(aksents.jaat.ak(), aksents.jaat.e()))
                                                                                     {
@@ -516,29 +516,29 @@ namespace evvotra
                                                                                             if (position == stripped.IndexOf(aksents.jaat.i()) && position + 2 == stripped.IndexOf(aksents.jaat.J()))
                                                                                             {
                                                                                                 if (stripped.Length > secondPosition + 1)
-                                                                                                    if (secondPosition == stripped.IndexOf(aksents.jaat.i()) && secondPosition + 2 == stripped.IndexOf(aksents.jaat.J())) A(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
+                                                                                                    if (secondPosition == stripped.IndexOf(aksents.jaat.i()) && secondPosition + 2 == stripped.IndexOf(aksents.jaat.J())) AddPrefixedForms(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
                                                                                                 if (!secondKind && secondPosition == stripped.IndexOf(aksents.jaat.h()))
-                                                                                                    A(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
+                                                                                                    AddPrefixedForms(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
                                                                                                 else if (secondKind && secondPosition == stripped.IndexOf(aksents.jaat.I()))
-                                                                                                        A(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
+                                                                                                        AddPrefixedForms(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
                                                                                             }
                                                                                         if (!firstKind && position == stripped.IndexOf(aksents.jaat.h()))
                                                                                         {
                                                                                             if (stripped.Length > secondPosition + 1)
-                                                                                                if (secondPosition == stripped.IndexOf(aksents.jaat.i()) && secondPosition + 2 == stripped.IndexOf(aksents.jaat.J())) A(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
+                                                                                                if (secondPosition == stripped.IndexOf(aksents.jaat.i()) && secondPosition + 2 == stripped.IndexOf(aksents.jaat.J())) AddPrefixedForms(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
                                                                                             if (!secondKind && secondPosition == stripped.IndexOf(aksents.jaat.h()))
-                                                                                                A(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
+                                                                                                AddPrefixedForms(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
                                                                                             else if (secondKind && secondPosition == stripped.IndexOf(aksents.jaat.I()))
-                                                                                                    A(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
+                                                                                                    AddPrefixedForms(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
                                                                                         }
                                                                                         else if (firstKind && position == stripped.IndexOf(aksents.jaat.I()))
                                                                                             {
                                                                                                 if (stripped.Length > secondPosition + 1)
-                                                                                                    if (secondPosition == stripped.IndexOf(aksents.jaat.i()) && secondPosition + 2 == stripped.IndexOf(aksents.jaat.J())) A(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
+                                                                                                    if (secondPosition == stripped.IndexOf(aksents.jaat.i()) && secondPosition + 2 == stripped.IndexOf(aksents.jaat.J())) AddPrefixedForms(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
                                                                                                 if (!secondKind && secondPosition == stripped.IndexOf(aksents.jaat.h()))
-                                                                                                    A(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
+                                                                                                    AddPrefixedForms(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
                                                                                                 else if (secondKind && secondPosition == stripped.IndexOf(aksents.jaat.I()))
-                                                                                                        A(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
+                                                                                                        AddPrefixedForms(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
                                                                                             }
                                                                                         if (pv.Items.Count > 0) pv.ForeColor = System.Drawing.Color.Blue;
                                                                                     }
@@ -559,36 +559,36 @@ namespace evvotra
         }
 
         /// <summary>
-        /// Builds the dictionary file path for one character. The lookups and the save in c() all
+        /// Builds the dictionary file path for one character. The lookups and the save in StoreSelectedForm() all
         /// use it, so a given character always reaches the same file.
         /// </summary>
-        public string DotDota(string fcher)
+        public string LetterFilePath(string letter)
         {
             // idd starts at 1, so a character matching none of the 22 values below resolves to the
             // same file as BX().
             int idd = 1;
-            if (fcher == aksents.jaat.BX()) idd = 1;
-            else if (fcher == aksents.jaat.Bx()) idd = 2;
-            else if (fcher == aksents.jaat.BY()) idd = 3;
-            else if (fcher == aksents.jaat.By()) idd = 4;
-            else if (fcher == aksents.jaat.aw()) idd = 5;
-            else if (fcher == aksents.jaat.av()) idd = 6;
-            else if (fcher == aksents.jaat.BZ()) idd = 7;
-            else if (fcher == aksents.jaat.aX()) idd = 8;
-            else if (fcher == aksents.jaat.Bz()) idd = 9;
-            else if (fcher == aksents.jaat.bA()) idd = 10;
-            else if (fcher == aksents.jaat.ba()) idd = 11;
-            else if (fcher == aksents.jaat.bB()) idd = 12;
-            else if (fcher == aksents.jaat.bb()) idd = 13;
-            else if (fcher == aksents.jaat.bC()) idd = 14;
-            else if (fcher == aksents.jaat.bc()) idd = 15;
-            else if (fcher == aksents.jaat.bD()) idd = 16;
-            else if (fcher == aksents.jaat.bd()) idd = 17;
-            else if (fcher == aksents.jaat.bE()) idd = 18;
-            else if (fcher == aksents.jaat.be()) idd = 19;
-            else if (fcher == aksents.jaat.bF()) idd = 20;
-            else if (fcher == aksents.jaat.aW()) idd = 21;
-            else if (fcher == aksents.jaat.bf()) idd = 22;
+            if (letter == aksents.jaat.BX()) idd = 1;
+            else if (letter == aksents.jaat.Bx()) idd = 2;
+            else if (letter == aksents.jaat.BY()) idd = 3;
+            else if (letter == aksents.jaat.By()) idd = 4;
+            else if (letter == aksents.jaat.aw()) idd = 5;
+            else if (letter == aksents.jaat.av()) idd = 6;
+            else if (letter == aksents.jaat.BZ()) idd = 7;
+            else if (letter == aksents.jaat.aX()) idd = 8;
+            else if (letter == aksents.jaat.Bz()) idd = 9;
+            else if (letter == aksents.jaat.bA()) idd = 10;
+            else if (letter == aksents.jaat.ba()) idd = 11;
+            else if (letter == aksents.jaat.bB()) idd = 12;
+            else if (letter == aksents.jaat.bb()) idd = 13;
+            else if (letter == aksents.jaat.bC()) idd = 14;
+            else if (letter == aksents.jaat.bc()) idd = 15;
+            else if (letter == aksents.jaat.bD()) idd = 16;
+            else if (letter == aksents.jaat.bd()) idd = 17;
+            else if (letter == aksents.jaat.bE()) idd = 18;
+            else if (letter == aksents.jaat.be()) idd = 19;
+            else if (letter == aksents.jaat.bF()) idd = 20;
+            else if (letter == aksents.jaat.aW()) idd = 21;
+            else if (letter == aksents.jaat.bf()) idd = 22;
             // For example, a match on BZ() gives nq + y() + "7" + Z().
             if (0 < idd && idd < 23) return nq + aksents.jaat.y() + idd.ToString() + aksents.jaat.Z();
             else return nq + aksents.jaat.z();
@@ -598,7 +598,7 @@ namespace evvotra
         /// Stores the selected pointed word as a new form in the dictionary of its first character,
         /// unless that form is already listed under its key.
         /// </summary>
-        private bool c()
+        private bool StoreSelectedForm()
         {
             Microsoft.Office.Interop.Word.Selection selection = Globals.ThisAddIn.Application.Selection;
             string selected = selection.Text;
@@ -632,7 +632,7 @@ namespace evvotra
                 settings.DtdProcessing = System.Xml.DtdProcessing.Parse;
                 settings.XmlResolver = null;
                 System.Xml.XmlReader reader;
-                reader = System.Xml.XmlReader.Create(DotDota(firstLetter.ToString()), settings);
+                reader = System.Xml.XmlReader.Create(LetterFilePath(firstLetter.ToString()), settings);
                 reader.MoveToContent();
                 no = 0;
                 i2 = 0;
@@ -686,7 +686,7 @@ namespace evvotra
                 System.Xml.XmlDocument document = new System.Xml.XmlDocument();
                 // As at 506, external resources named in the file are not fetched on Load.
                 document.XmlResolver = null;
-                document.Load(DotDota(firstLetter.ToString()));
+                document.Load(LetterFilePath(firstLetter.ToString()));
                 System.Xml.XmlElement wordElement = document.CreateElement(aksents.jaat.G());
                 System.Xml.XmlElement formElement = document.CreateElement(aksents.jaat.F());
                 // aY() is the only attribute set, so it becomes attribute 0, which the lookups
@@ -719,7 +719,7 @@ namespace evvotra
                     // new form as its only child.
                     letterNode.PrependChild(wordElement);
                 }
-                document.Save(DotDota(firstLetter.ToString()));
+                document.Save(LetterFilePath(firstLetter.ToString()));
                 return true;
             }
         }

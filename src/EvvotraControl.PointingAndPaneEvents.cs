@@ -19,11 +19,11 @@ namespace evvotra
     public partial class EvvotraControl : UserControl
     {
         
-        private void D()
+        private void AddPrefixedCandidates()
         {
            
             // nn is a two-column table, so Length / 2 is its row count. Column 0 holds a prefix
-            // and column 1 is passed on to the seven-argument A.
+            // and column 1 is passed on to AddPrefixedForms.
             for (int ax = 0; ax < (nn.Length / 2); ax++)
             {
                 
@@ -91,7 +91,7 @@ namespace evvotra
                     // opened.
                     char Y2 = k.First();//первая буква слова
                     XmlReaderSettings settings2 = new XmlReaderSettings { DtdProcessing = DtdProcessing.Parse };
-                    XmlReader reader2 = XmlReader.Create(DotDota(Y2.ToString()), settings2);
+                    XmlReader reader2 = XmlReader.Create(LetterFilePath(Y2.ToString()), settings2);
                     reader2.MoveToContent();
                     // The XML index and the form index restart for each matching row. They are
                     // stored below in TabIndex properties.
@@ -153,14 +153,14 @@ namespace evvotra
                                                     {
                                                         if (name2 != kl)
                                                         {
-                                                            A(nn[ax,0], b2, code2, nn[ax,1], 1, flag2, pv);
+                                                            AddPrefixedForms(nn[ax,0], b2, code2, nn[ax,1], 1, flag2, pv);
                                                         }
                                                     }
                                                     else if (!flag)
                                                     {
                                                         if (name2 == kl)
                                                         {
-                                                            A(nn[ax,0], b2,code2, nn[ax,1], 1, flag2, pv);
+                                                            AddPrefixedForms(nn[ax,0], b2,code2, nn[ax,1], 1, flag2, pv);
                                                         }
 
                                                     }
@@ -196,10 +196,10 @@ namespace evvotra
                 
             }
         }
-        private void A(int Code) // вставка шрифта Karamelki
+        private void combinator(int Code) // вставка шрифта Karamelki
         {
             // Callers pass the glyph number without the 1264 offset. For example, 204 becomes
-            // 1468, which the six-argument A treats specially.
+            // 1468, which InsertGlyph treats specially.
             Code += 1264; //добавление реальных кодов
             Word.Selection Selection=   Globals.ThisAddIn.Application.Selection;
             XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Parse };
@@ -333,7 +333,7 @@ namespace evvotra
                 // i3 is the az() setting and chooses how the second-to-last position is handled.
                 if (i3 == 0)// без автовязки
                 {
-                    A(Code, i1, i2, i4, i5, i6);
+                    InsertGlyph(Code, i1, i2, i4, i5, i6);
                     WordHelper.SelectNextWord(false,0,true);
                     oe = 0;
                     CostForm.FnAddWCost();
@@ -345,7 +345,7 @@ namespace evvotra
                     // is one of these four. Otherwise the glyph is simply inserted right after oe.
                     if ((Selection.Text.Last().ToString() == ia.ic.aw()) || (Selection.Text.Last().ToString() == ia.ic.ax()) || (Selection.Text.Last().ToString() == ia.ic.aW()) || (Selection.Text.Last().ToString() == ia.ic.bf()))
                     {
-                        A(Code, i1, i2, i4, i5, i6);
+                        InsertGlyph(Code, i1, i2, i4, i5, i6);
                         WordHelper.SelectNextWord(false, 0, true);
                         oe = 0;
                         CostForm.FnAddWCost();
@@ -364,14 +364,14 @@ namespace evvotra
                     // With the setting at 2, oe is not reset and neither SelectNextWord nor FnAddWCost is
                     // called, unless a skip has taken oe past the last character: then the word
                     // is done, as at the end.
-                    A(Code, i1, i2,i4, i5, i6);
+                    InsertGlyph(Code, i1, i2,i4, i5, i6);
                     if (oe == Selection.Text.Length) { WordHelper.SelectNextWord(false, 0, true); oe = 0; CostForm.FnAddWCost(); }
                 }
                
           }
             else
             {
-                A(Code, i1, i2, i4, i5, i6);
+                InsertGlyph(Code, i1, i2, i4, i5, i6);
             }
             // Checked before indexing. After the reset above, oe is 0, so the indicator shows the
             // first character.
@@ -390,7 +390,7 @@ namespace evvotra
         /// leaves it on the glyph, so the next glyph follows immediately. With box, the glyph goes
         /// into that box instead of the Word selection.
         /// </summary>
-        private void A(int k, int kl, int kr,  int ll,int lll,int t42, TextBox box = null)
+        private void InsertGlyph(int k, int kl, int kr,  int ll,int lll,int t42, TextBox box = null)
         {
             PointedText Selection = new PointedText(box);
             // k already includes the 1264 offset. Parameters map to settings: kl is ay(), kr is
@@ -501,7 +501,7 @@ namespace evvotra
         }
 
         /// <summary>
-        /// The text that A(int, int, int, int, int, int, TextBox) points: the box, or the Word
+        /// The text that InsertGlyph points: the box, or the Word
         /// selection when there is none.
         /// </summary>
         class PointedText
@@ -515,7 +515,7 @@ namespace evvotra
             }
         }
 
-        private void d()
+        private void ApplySelectedItem()
         {
             // добавляет в word
             Word.Selection Selection = Globals.ThisAddIn.Application.Selection;
@@ -530,7 +530,7 @@ namespace evvotra
             // The per-letter file is chosen by the suggestion's first letter, not by the typed
             // word's.
             char Y = kl3.First(); // первая буква
-            XmlReader reader = XmlReader.Create(DotDota(Y.ToString()), settings);
+            XmlReader reader = XmlReader.Create(LetterFilePath(Y.ToString()), settings);
             string name = ia.ic.e();
             int i = 0, i2 = 0;
             
@@ -572,7 +572,7 @@ namespace evvotra
             i2--;
             XmlDocument xDoc = new XmlDocument();
             // Загружаем XML документ
-            xDoc.Load(DotDota(Y.ToString()));
+            xDoc.Load(LetterFilePath(Y.ToString()));
             // GetElementsByTagName returns elements in document order, the same order the reader
             // walked, so i2 addresses the same element.
             XmlNodeList nodes = xDoc.GetElementsByTagName(ia.ic.F());
@@ -580,12 +580,12 @@ namespace evvotra
             // Adds one to the stored choice count.
             node.Attributes[0].Value = ((i) + 1).ToString();
             // The whole dictionary file is rewritten on every pick.
-            xDoc.Save(DotDota(Y.ToString()));
+            xDoc.Save(LetterFilePath(Y.ToString()));
         }
 
-        private void a(int k) // вставка шрифта Karamelki
+        private void InsertVowel(int k) // вставка шрифта Karamelki
         {
-            // Same offset as in A(int): 196 becomes 1460, 203 becomes 1467 and 209 becomes 1473.
+            // Same offset as in combinator: 196 becomes 1460, 203 becomes 1467 and 209 becomes 1473.
             k += 1264; //добавление реальных кодов
             Word.Selection Selection = Globals.ThisAddIn.Application.Selection;
             XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Parse };
@@ -713,7 +713,7 @@ namespace evvotra
             {
                 if (i3 == 0)// без автовязки
                 {
-                    A(k, i1, i2,i4, i5, i6);
+                    InsertGlyph(k, i1, i2,i4, i5, i6);
                     WordHelper.SelectNextWord(false,0,true);
                     oe = 0;
                     CostForm.FnAddWCost();
@@ -723,7 +723,7 @@ namespace evvotra
                     
                     if ((Selection.Text.Last().ToString() == ia.ic.aw()) || (Selection.Text.Last().ToString() == ia.ic.ax()) || (Selection.Text.Last().ToString() == ia.ic.aW()) || (Selection.Text.Last().ToString() == ia.ic.bf()))
                     {
-                        A(k, i1, i2,i4, i5, i6);
+                        InsertGlyph(k, i1, i2,i4, i5, i6);
                         WordHelper.SelectNextWord(false, 0, true);
                         oe = 0;
                         CostForm.FnAddWCost();
@@ -739,14 +739,14 @@ namespace evvotra
                 }
                 else
                 {
-                    A(k, i1, i2,i4, i5, i6);
+                    InsertGlyph(k, i1, i2,i4, i5, i6);
                     if (oe == Selection.Text.Length) { WordHelper.SelectNextWord(false, 0, true); oe = 0; CostForm.FnAddWCost(); }
                 }
 
             }
             else
             {
-                A(k, i1, i2,i4, i5, i6);
+                InsertGlyph(k, i1, i2,i4, i5, i6);
             }
             if (Selection.Text != ia.ic.e())//обновление индикатора последней буквы
             {
@@ -758,7 +758,7 @@ namespace evvotra
         }
 
         //вставка шрифта Karamelki в поле ov
-        private void B(int k) 
+        private void InsertVowelPoint(int k) 
         {
             // Writes into ov instead of the document, and never calls FnAddWCost.
             k += 1264; //добавление реальных кодов
@@ -887,7 +887,7 @@ namespace evvotra
             {
                 if (i3 == 0)// без автовязки
                 {
-                    A(k, i1, i2, i4, i5, i6, ov);
+                    InsertGlyph(k, i1, i2, i4, i5, i6, ov);
                     WordHelper.SelectNextWord(false, 0, false);
                     oe = 0;
                 }
@@ -896,7 +896,7 @@ namespace evvotra
 
                     if ((ov.Text.Last().ToString() == ia.ic.aw()) || (ov.Text.Last().ToString() == ia.ic.ax()) || (ov.Text.Last().ToString() == ia.ic.aW()) || (ov.Text.Last().ToString() == ia.ic.bf()))
                     {
-                        A(k, i1, i2, i4, i5, i6, ov);
+                        InsertGlyph(k, i1, i2, i4, i5, i6, ov);
                         WordHelper.SelectNextWord(false, 0, false);
                         oe = 0;
                     }
@@ -910,19 +910,19 @@ namespace evvotra
                 }
                 else
                 {
-                    A(k, i1, i2, i4, i5, i6, ov);
+                    InsertGlyph(k, i1, i2, i4, i5, i6, ov);
                     if (oe == ov.Text.Length) { WordHelper.SelectNextWord(false, 0, false); oe = 0; }
                 }
 
             }
             else
             {
-                A(k, i1, i2, i4, i5, i6, ov);
+                InsertGlyph(k, i1, i2, i4, i5, i6, ov);
             }
            
 
         }
-        private void A(object sender, TabControlCancelEventArgs e) //загрузка вкладок
+        private void TabControl1_Selecting(object sender, TabControlCancelEventArgs e) //загрузка вкладок
         {
             
             Word.Selection Selection = Globals.ThisAddIn.Application.Selection;
@@ -939,7 +939,7 @@ namespace evvotra
                     oq.Enabled = true;
                     om.Enabled = true;
                 }
-                a();
+                UpdateAllButton();
             }
          
             if (e.TabPageIndex == 1) // транслитератор
@@ -965,8 +965,8 @@ namespace evvotra
                 count = 1;
                 extend = 1;
                 Selection4.MoveLeft(ref unit, ref count, ref extend);
-                // The selection must already be set to the word before A(true, 0) runs.
-                A(true, 0);
+                // The selection must already be set to the word before LoadWordList(true, 0) runs.
+                LoadWordList(true, 0);
                 pv.Focus();
                 XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Parse };
                 XmlReader reader = XmlReader.Create(nr, settings);
@@ -1038,7 +1038,7 @@ namespace evvotra
 
             }
         }
-        private void A(object sender, EventArgs e) // добавление подсказок и стайла
+        private void EvvotraControl_Load(object sender, EventArgs e) // добавление подсказок и стайла
         {
             // With OwnerDrawFixed, pv's items are painted only by a DrawItem handler.
             pv.DrawMode = DrawMode.OwnerDrawFixed;
@@ -1100,7 +1100,7 @@ namespace evvotra
             rc.SetToolTip(st, ia.ic.Ea());
             
         }
-    private void a(object sender, EventArgs e) //нажатие правого списка - выделение левого
+    private void op_SelectedIndexChanged(object sender, EventArgs e) //нажатие правого списка - выделение левого
         {
             // Guarded so that an empty left list is not indexed.
             if (ol.Items.Count > 0)
@@ -1108,28 +1108,28 @@ namespace evvotra
                 ol.SelectedIndex = op.SelectedIndex;
             }
         }
-        private void B(object sender, EventArgs e) //нажатие левого списка - выделение правого
+        private void ol_SelectedIndexChanged(object sender, EventArgs e) //нажатие левого списка - выделение правого
         {
             op.SelectedIndex = ol.SelectedIndex;
         }
-        private void b(object sender, EventArgs e)
+        private void LookUpButton_Click(object sender, EventArgs e)
         {
-            A(true, true, true);
+            LookUpSelection(true, true, true);
         }
-        private void E(object sender, EventArgs e)
+        private void AddToListButton_Click(object sender, EventArgs e)
         {
             if (sm.Checked == true )
             {
                 // When sm is checked, the list is filled twice with different arguments.
-                A(true, true, true);//добавить слово\правило в список
-                A(true, false, false);//добавить слово\правило в список
+                LookUpSelection(true, true, true);//добавить слово\правило в список
+                LookUpSelection(true, false, false);//добавить слово\правило в список
             }
             else
             {
-                A(true, true, true);//добавить слово\правило в список
+                LookUpSelection(true, true, true);//добавить слово\правило в список
             }
         }
-        private void c(object sender, EventArgs e) // очистка формы
+        private void ClearAndBackButton_Click(object sender, EventArgs e) // очистка формы
         {
             Word.Selection Selection = Globals.ThisAddIn.Application.Selection;
             Word.Selection Selection4 = Selection;
@@ -1139,20 +1139,20 @@ namespace evvotra
             // Moves one character left without extending, which collapses the selection before the
             // form is cleared.
             Selection4.MoveLeft(ref unit, ref count, ref extend);
-            a(false);
-            A(false, true, true);
+            FindNextWord(false);
+            LookUpSelection(false, true, true);
         }
-        private void D(object sender, EventArgs e)
+        private void UndoButton_Click(object sender, EventArgs e)
         {
             Word.Selection Selection = Globals.ThisAddIn.Application.Selection;
             Word.Application oWord = Globals.ThisAddIn.Application;
             // Reverts the last action in the active document before the form is refilled from the
             // selection.
             oWord.ActiveDocument.Undo();
-            A(true, true, true);
+            LookUpSelection(true, true, true);
             pf.Text = Selection.Text;
         }
-        private void d(object sender, EventArgs e) //переход к настройкам
+        private void SettingsButton_Click(object sender, EventArgs e) //переход к настройкам
         {
             // A new settings window opens on every click and is not modal.
             SetingAForm f8 = new SetingAForm();

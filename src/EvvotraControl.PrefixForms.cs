@@ -11,14 +11,14 @@ namespace evvotra
     {
         /// <summary>
         /// Builds every pointed spelling of prefix plus word for one prefix and passes each one to
-        /// the three-argument A overload with level and resultList. One call can pass on zero, one
+        /// AddCandidate with level and resultList. One call can pass on zero, one
         /// or several spellings. letters must hold at least three characters, because letters[1]
         /// and letters[2] are read on every path and a shorter array throws
         /// IndexOutOfRangeException. The Remove and Insert calls on word use the same indexes that
         /// are tested on letters, so letters is expected to hold word's characters in the same
         /// order.
         /// </summary>
-        private void A(string prefix, char[] letters, string word, string vocalizedPrefix, int level, bool separated, ListBox resultList)
+        private void AddPrefixedForms(string prefix, char[] letters, string word, string vocalizedPrefix, int level, bool separated, ListBox resultList)
         {
             // The length test only guards this first early return. The check on the next line
             // reads letters[2] without it.
@@ -52,15 +52,15 @@ namespace evvotra
                         {
                             if (letters[1] == 'ְ')
                             {
-                                A(ia.ic.av() + 'ִ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
+                                AddCandidate(ia.ic.av() + 'ִ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
                             }
                             else if (letters[2] == 'ְ')
                             {
-                                A(ia.ic.av() + 'ִ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
+                                AddCandidate(ia.ic.av() + 'ִ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
                             }
                             else
                             {
-                                A(ia.ic.av() + 'ְ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                AddCandidate(ia.ic.av() + 'ְ'.ToString() + ia.ic.aO() + word, level, resultList);
                             }
 
                         }
@@ -71,15 +71,15 @@ namespace evvotra
                             // removed.
                             if (letters[1] == 'ּ')
                             {
-                                A(ia.ic.av() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
+                                AddCandidate(ia.ic.av() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
                             }
                             else if (letters[2] == 'ּ')
                             {
-                                A(ia.ic.av() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
+                                AddCandidate(ia.ic.av() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
                             }
                             else
                             {
-                                A(ia.ic.av() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                AddCandidate(ia.ic.av() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
                             }
                         }
 
@@ -88,40 +88,40 @@ namespace evvotra
                     {
                         if (letters[1] == 1457)
                             if (letters[2] == 1468)
-                                A(ia.ic.av() + 'ֶ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
+                                AddCandidate(ia.ic.av() + 'ֶ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
                             else
-                                A(ia.ic.av() + 'ֶ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                AddCandidate(ia.ic.av() + 'ֶ'.ToString() + ia.ic.aO() + word, level, resultList);
                         else if (letters[1] == 1458)
                             if (letters[2] == 1468)
-                                A(ia.ic.av() + 'ַ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
+                                AddCandidate(ia.ic.av() + 'ַ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
                             else
-                                A(ia.ic.av() + 'ַ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                AddCandidate(ia.ic.av() + 'ַ'.ToString() + ia.ic.aO() + word, level, resultList);
                         else
                         {
                             if (letters[2] == 1468)
-                                A(ia.ic.av() + 'ָ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
+                                AddCandidate(ia.ic.av() + 'ָ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
                             else
-                                A(ia.ic.av() + 'ָ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                AddCandidate(ia.ic.av() + 'ָ'.ToString() + ia.ic.aO() + word, level, resultList);
                         }
                     }
                     else if (letters[2] == 1457 || letters[2] == 1458 || letters[2] == 1459)
                     {
                         if (letters[2] == 1457)
                             if (letters[1] == 1468)
-                                A(ia.ic.av() + 'ֶ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
+                                AddCandidate(ia.ic.av() + 'ֶ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
                             else
-                                A(ia.ic.av() + 'ֶ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                AddCandidate(ia.ic.av() + 'ֶ'.ToString() + ia.ic.aO() + word, level, resultList);
                         else if (letters[2] == 1458)
                             if (letters[1] == 1468)
-                                A(ia.ic.av() + 'ַ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
+                                AddCandidate(ia.ic.av() + 'ַ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
                             else
-                                A(ia.ic.av() + 'ַ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                AddCandidate(ia.ic.av() + 'ַ'.ToString() + ia.ic.aO() + word, level, resultList);
                         else
                         {
                             if (letters[1] == 1468)
-                                A(ia.ic.av() + 'ָ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
+                                AddCandidate(ia.ic.av() + 'ָ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
                             else
-                                A(ia.ic.av() + 'ָ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                AddCandidate(ia.ic.av() + 'ָ'.ToString() + ia.ic.aO() + word, level, resultList);
                         }
                     }
                     else
@@ -130,13 +130,13 @@ namespace evvotra
                         // removed. A dagesh at index 2 is removed unless letters[1] is 1493
                         // (U+05D5).
                         if (letters[1] == 1468)
-                            A(ia.ic.av() + 'ְ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
+                            AddCandidate(ia.ic.av() + 'ְ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
                         else
                         {
                             if (letters[2] == 1468 && letters[1] != 1493)
-                                A(ia.ic.av() + 'ְ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
+                                AddCandidate(ia.ic.av() + 'ְ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
                             else
-                                A(ia.ic.av() + 'ְ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                AddCandidate(ia.ic.av() + 'ְ'.ToString() + ia.ic.aO() + word, level, resultList);
                         }
                     }
                 }
@@ -152,14 +152,14 @@ namespace evvotra
                             // equals bA, index 1 of the word is removed in both cases.
                             if (letters[1] == 'ְ' || letters[2] == 'ְ')
                                 if (letters[0].ToString() == ia.ic.bA())
-                                    A(prefix + 'ִ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
+                                    AddCandidate(prefix + 'ִ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
                                 else
-                                    A(prefix + 'ִ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                    AddCandidate(prefix + 'ִ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
                             else if (letters[2] == 1460)
                                 if (letters[0].ToString() == ia.ic.bA())
-                                    A(prefix + 'ִ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
+                                    AddCandidate(prefix + 'ִ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
                                 else
-                                    A(prefix + 'ִ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(1, 1).Insert(1, 'ְ'.ToString()), level, resultList);
+                                    AddCandidate(prefix + 'ִ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(1, 1).Insert(1, 'ְ'.ToString()), level, resultList);
                             else
                             {
                                 // Hataf handling is the same as in the av branch, with the dagesh
@@ -167,20 +167,20 @@ namespace evvotra
                                 if (letters[1] == 1457 || letters[1] == 1458 || letters[1] == 1459)
                                     if (letters[1] == 1457)
                                         if (letters[2] == 1468)
-                                            A(prefix + 'ֶ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
+                                            AddCandidate(prefix + 'ֶ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
                                         else
-                                            A(prefix + 'ֶ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                            AddCandidate(prefix + 'ֶ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
                                     else if (letters[1] == 1458)
                                         if (letters[2] == 1468)
-                                            A(prefix + 'ַ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
+                                            AddCandidate(prefix + 'ַ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
                                         else
-                                            A(prefix + 'ַ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                            AddCandidate(prefix + 'ַ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
                                     else
                                     {
                                         if (letters[2] == 1468)
-                                            A(prefix + 'ָ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
+                                            AddCandidate(prefix + 'ָ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
                                         else
-                                            A(prefix + 'ָ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                            AddCandidate(prefix + 'ָ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
                                     }
                                 else
                                 {
@@ -188,20 +188,20 @@ namespace evvotra
                                     {
                                         if (letters[2] == 1457)
                                             if (letters[1] == 1468)
-                                                A(prefix + 'ֶ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
+                                                AddCandidate(prefix + 'ֶ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
                                             else
-                                                A(prefix + 'ֶ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                                AddCandidate(prefix + 'ֶ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
                                         else if (letters[2] == 1458)
                                             if (letters[1] == 1468)
-                                                A(prefix + 'ַ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
+                                                AddCandidate(prefix + 'ַ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
                                             else
-                                                A(prefix + 'ַ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                                AddCandidate(prefix + 'ַ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
                                         else
                                         {
                                             if (letters[1] == 1468)
-                                                A(prefix + 'ָ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
+                                                AddCandidate(prefix + 'ָ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
                                             else
-                                                A(prefix + 'ָ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                                AddCandidate(prefix + 'ָ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
                                         }
                                     }
                                     else
@@ -210,12 +210,12 @@ namespace evvotra
                                         // 1, or for one at index 2. A dagesh at index 2 is kept in
                                         // the word when letters[1] equals av().
                                         if (letters[1] == 1468)
-                                            A(prefix + 'ְ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
+                                            AddCandidate(prefix + 'ְ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
                                         else if (letters[2] == 1468)
                                             if (letters[1].ToString() != ia.ic.av())
-                                                A(prefix + 'ְ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
+                                                AddCandidate(prefix + 'ְ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
                                             else
-                                                A(prefix + 'ְ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                                AddCandidate(prefix + 'ְ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
                                     }
                                 }
                             }
@@ -228,7 +228,7 @@ namespace evvotra
                                 // A first letter of BX, bD or bF gives qamats.
                                 if (letters[0].ToString() == ia.ic.BX() || letters[0].ToString() == ia.ic.bD() || letters[0].ToString() == ia.ic.bF())
                                 {
-                                    A(prefix + 'ָ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                    AddCandidate(prefix + 'ָ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
                                 }
                                 else if (letters[0].ToString() == ia.ic.aX())
                                 {
@@ -236,21 +236,21 @@ namespace evvotra
                                     // hataf qamats (1459), and patah otherwise.
                                     if (letters[1] == 1464 || letters[1] == 1459)
                                     {
-                                        A(prefix + 'ֶ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                        AddCandidate(prefix + 'ֶ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
                                     }
                                     else
                                     {
-                                        A(prefix + 'ַ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                        AddCandidate(prefix + 'ַ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
                                     }
                                 }
                                 else if (letters[0].ToString() == ia.ic.aw())
                                     if (letters[1] == 1464)
                                     {
-                                        A(prefix + 'ֶ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                        AddCandidate(prefix + 'ֶ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
                                     }
                                     else
                                     {
-                                        A(prefix + 'ַ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                        AddCandidate(prefix + 'ַ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
                                     }
                             }
                             else
@@ -262,11 +262,11 @@ namespace evvotra
                                 // [c, patah, ...] becomes [c, dagesh, patah, ...].
                                 if (letters[1] == 1468 || letters[2] == 1468 && letters[1].ToString() != ia.ic.av())
                                 {
-                                    A(prefix + 'ַ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                    AddCandidate(prefix + 'ַ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word, level, resultList);
                                 }
                                 else
                                 {
-                                    A(prefix + 'ַ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Insert(1, 'ּ'.ToString()), level, resultList);
+                                    AddCandidate(prefix + 'ַ'.ToString() + 'ּ'.ToString() + ia.ic.aO() + word.Insert(1, 'ּ'.ToString()), level, resultList);
                                 }
 
                             }
@@ -277,33 +277,33 @@ namespace evvotra
                             // the prefix vowel.
                             if (letters[1] == 1456 || letters[2] == 1456)
                                 if (letters[0].ToString() == ia.ic.bA())
-                                    A(prefix + 'ִ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
+                                    AddCandidate(prefix + 'ִ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
                                 else
-                                    A(prefix + 'ִ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                    AddCandidate(prefix + 'ִ'.ToString() + ia.ic.aO() + word, level, resultList);
                             else if (letters[2] == 1460)
                                 if (letters[0].ToString() == ia.ic.bA())
-                                    A(prefix + 'ִ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
+                                    AddCandidate(prefix + 'ִ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
                                 else
-                                    A(prefix + 'ִ'.ToString() + ia.ic.aO() + word.Remove(1, 1).Insert(1, 'ְ'.ToString()), level, resultList);
+                                    AddCandidate(prefix + 'ִ'.ToString() + ia.ic.aO() + word.Remove(1, 1).Insert(1, 'ְ'.ToString()), level, resultList);
                             else
                             {
                                 if (letters[1] == 1457 || letters[1] == 1458 || letters[1] == 1459)
                                     if (letters[1] == 1457)
                                         if (letters[2] == 1468)
-                                            A(prefix + 'ֶ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
+                                            AddCandidate(prefix + 'ֶ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
                                         else
-                                            A(prefix + 'ֶ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                            AddCandidate(prefix + 'ֶ'.ToString() + ia.ic.aO() + word, level, resultList);
                                     else if (letters[1] == 1458)
                                         if (letters[2] == 1468)
-                                            A(prefix + 'ַ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
+                                            AddCandidate(prefix + 'ַ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
                                         else
-                                            A(prefix + 'ַ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                            AddCandidate(prefix + 'ַ'.ToString() + ia.ic.aO() + word, level, resultList);
                                     else
                                     {
                                         if (letters[2] == 1468)
-                                            A(prefix + 'ָ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
+                                            AddCandidate(prefix + 'ָ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
                                         else
-                                            A(prefix + 'ָ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                            AddCandidate(prefix + 'ָ'.ToString() + ia.ic.aO() + word, level, resultList);
                                     }
                                 else
                                 {
@@ -311,30 +311,30 @@ namespace evvotra
                                     {
                                         if (letters[2] == 1457)
                                             if (letters[1] == 1468)
-                                                A(prefix + 'ֶ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
+                                                AddCandidate(prefix + 'ֶ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
                                             else
-                                                A(prefix + 'ֶ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                                AddCandidate(prefix + 'ֶ'.ToString() + ia.ic.aO() + word, level, resultList);
                                         else if (letters[2] == 1458)
                                             if (letters[1] == 1468)
-                                                A(prefix + 'ַ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
+                                                AddCandidate(prefix + 'ַ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
                                             else
-                                                A(prefix + 'ַ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                                AddCandidate(prefix + 'ַ'.ToString() + ia.ic.aO() + word, level, resultList);
                                         else
                                         {
                                             if (letters[1] == 1468)
-                                                A(prefix + 'ָ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
+                                                AddCandidate(prefix + 'ָ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
                                             else
-                                                A(prefix + 'ָ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                                AddCandidate(prefix + 'ָ'.ToString() + ia.ic.aO() + word, level, resultList);
                                         }
                                     }
                                     else
                                     {
                                         if (letters[1] == 1468)
-                                            A(prefix + 'ְ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
+                                            AddCandidate(prefix + 'ְ'.ToString() + ia.ic.aO() + word.Remove(1, 1), level, resultList);
                                         else if (letters[2] == 1468)
-                                            A(prefix + 'ְ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
+                                            AddCandidate(prefix + 'ְ'.ToString() + ia.ic.aO() + word.Remove(2, 1), level, resultList);
                                         else
-                                            A(prefix + 'ְ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                            AddCandidate(prefix + 'ְ'.ToString() + ia.ic.aO() + word, level, resultList);
                                     }
                                 }
                             }
@@ -344,27 +344,27 @@ namespace evvotra
                             {
                                 if (letters[0].ToString() == ia.ic.BX() || letters[0].ToString() == ia.ic.bD() || letters[0].ToString() == ia.ic.bF())
                                 {
-                                    A(prefix + 'ָ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                    AddCandidate(prefix + 'ָ'.ToString() + ia.ic.aO() + word, level, resultList);
                                 }
                                 else if (letters[0].ToString() == ia.ic.aX())
                                 {
                                     if (letters[1] == 1464 || letters[1] == 1459)
                                     {
-                                        A(prefix + 'ֶ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                        AddCandidate(prefix + 'ֶ'.ToString() + ia.ic.aO() + word, level, resultList);
                                     }
                                     else
                                     {
-                                        A(prefix + 'ַ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                        AddCandidate(prefix + 'ַ'.ToString() + ia.ic.aO() + word, level, resultList);
                                     }
                                 }
                                 else if (letters[0].ToString() == ia.ic.aw())
                                     if (letters[1] == 1464)
                                     {
-                                        A(prefix + 'ֶ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                        AddCandidate(prefix + 'ֶ'.ToString() + ia.ic.aO() + word, level, resultList);
                                     }
                                     else
                                     {
-                                        A(prefix + 'ַ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                        AddCandidate(prefix + 'ַ'.ToString() + ia.ic.aO() + word, level, resultList);
                                     }
                             }
                             else
@@ -373,7 +373,7 @@ namespace evvotra
                                 // 1, or has its dagesh at index 2 while letters[1] equals av().
                                 if (letters[1] == 1468 || letters[2] == 1468 && letters[1].ToString() != ia.ic.av())
                                 {
-                                    A(prefix + 'ַ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                    AddCandidate(prefix + 'ַ'.ToString() + ia.ic.aO() + word, level, resultList);
                                 }
                             }
                         }
@@ -388,11 +388,11 @@ namespace evvotra
                             // holds a sheva (1456, U+05B0), and hataf patah (U+05B2) otherwise.
                             if (letters[0].ToString() == ia.ic.bF())
                             {
-                                A(prefix + 'ָ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                AddCandidate(prefix + 'ָ'.ToString() + ia.ic.aO() + word, level, resultList);
                                 if (letters[1] == 1456)
-                                    A(prefix + 'ַ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                    AddCandidate(prefix + 'ַ'.ToString() + ia.ic.aO() + word, level, resultList);
                                 else
-                                    A(prefix + 'ֲ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                    AddCandidate(prefix + 'ֲ'.ToString() + ia.ic.aO() + word, level, resultList);
                             }
                             else
                             {
@@ -402,25 +402,25 @@ namespace evvotra
                                 // segol spelling and then a patah spelling.
                                 if (letters[1] == 1464)
                                 {
-                                    A(prefix + 'ֶ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                    AddCandidate(prefix + 'ֶ'.ToString() + ia.ic.aO() + word, level, resultList);
                                 }
                                 if (letters[0].ToString() == ia.ic.aX() && letters[1] == 1459)
                                 {
-                                    A(prefix + 'ֶ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                    AddCandidate(prefix + 'ֶ'.ToString() + ia.ic.aO() + word, level, resultList);
                                 }
-                                A(prefix + 'ַ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                AddCandidate(prefix + 'ַ'.ToString() + ia.ic.aO() + word, level, resultList);
                                 // bD gets a qamats spelling only when letters[1] is not already
                                 // qamats.
                                 if (letters[0].ToString() == ia.ic.bD())
                                 {
                                     if (letters[1] != 1464)
                                     {
-                                        A(prefix + 'ָ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                        AddCandidate(prefix + 'ָ'.ToString() + ia.ic.aO() + word, level, resultList);
                                     }
                                 }
                                 if (letters[0].ToString() == ia.ic.BX())
                                 {
-                                    A(prefix + 'ָ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                    AddCandidate(prefix + 'ָ'.ToString() + ia.ic.aO() + word, level, resultList);
                                 }
                             }
 
@@ -433,19 +433,19 @@ namespace evvotra
                             // when the word has none.
                             if (letters[1] == 1456 || letters[2] == 1456)
                             {
-                                A(prefix + 'ַ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                AddCandidate(prefix + 'ַ'.ToString() + ia.ic.aO() + word, level, resultList);
                             }
                             else
                             {
-                                A(prefix + 'ֲ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                AddCandidate(prefix + 'ֲ'.ToString() + ia.ic.aO() + word, level, resultList);
                             }
                             if (letters[1] == 1468 || letters[2] == 1468 && letters[1].ToString() != ia.ic.av())
                             {
-                                A(prefix + 'ַ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                AddCandidate(prefix + 'ַ'.ToString() + ia.ic.aO() + word, level, resultList);
                             }
                             else
                             {
-                                A(prefix + 'ַ'.ToString() + ia.ic.aO() + word.Insert(1, 'ּ'.ToString()), level, resultList);
+                                AddCandidate(prefix + 'ַ'.ToString() + ia.ic.aO() + word.Insert(1, 'ּ'.ToString()), level, resultList);
                             }
                         }
                     }
@@ -456,7 +456,7 @@ namespace evvotra
 
                             // The shin dot and segol both go before the value of ia.ic.aO(), as in
                             // every other separated spelling.
-                            A(prefix + 'ׁ'.ToString() + 'ֶ'.ToString() + ia.ic.aO() + word, level, resultList);
+                            AddCandidate(prefix + 'ׁ'.ToString() + 'ֶ'.ToString() + ia.ic.aO() + word, level, resultList);
                         }
                         else
                         {
@@ -466,9 +466,9 @@ namespace evvotra
                             if (letters.Count() > 3)
                             {
                                 if (letters[1] == 1468 || letters[2] == 1468 && letters[1].ToString() != ia.ic.av())
-                                    A(prefix + 'ׁ'.ToString() + 'ֶ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                    AddCandidate(prefix + 'ׁ'.ToString() + 'ֶ'.ToString() + ia.ic.aO() + word, level, resultList);
                                 else
-                                    A(prefix + 'ׁ'.ToString() + 'ֶ'.ToString() + ia.ic.aO() + word.Insert(1, 'ּ'.ToString()), level, resultList);
+                                    AddCandidate(prefix + 'ׁ'.ToString() + 'ֶ'.ToString() + ia.ic.aO() + word.Insert(1, 'ּ'.ToString()), level, resultList);
                             }
                         }
                     }
@@ -477,20 +477,20 @@ namespace evvotra
                         // bb gives tsere (U+05B5) before a first letter from the set.
                         if (letters[0].ToString() == ia.ic.BX() || letters[0].ToString() == ia.ic.aw() || letters[0].ToString() == ia.ic.aX() || letters[0].ToString() == ia.ic.bD() || letters[0].ToString() == ia.ic.bF())
                         {
-                            A(prefix + 'ֵ'.ToString() + ia.ic.aO() + word, level, resultList);
+                            AddCandidate(prefix + 'ֵ'.ToString() + ia.ic.aO() + word, level, resultList);
                         }
                         else
                         {
                             // bA with a sheva at index 1 gives hiriq, and no dagesh is inserted
                             // into the word.
                             if (letters[0].ToString() == ia.ic.bA() && letters[1] == 1456)
-                                A(prefix + 'ִ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                AddCandidate(prefix + 'ִ'.ToString() + ia.ic.aO() + word, level, resultList);
                             else
                             {
                                 if (letters[1] == 1468 || letters[2] == 1468 && letters[1].ToString() != ia.ic.av())
-                                    A(prefix + 'ִ'.ToString() + ia.ic.aO() + word, level, resultList);
+                                    AddCandidate(prefix + 'ִ'.ToString() + ia.ic.aO() + word, level, resultList);
                                 else
-                                    A(prefix + 'ִ'.ToString() + ia.ic.aO() + word.Insert(1, 'ּ'.ToString()), level, resultList);
+                                    AddCandidate(prefix + 'ִ'.ToString() + ia.ic.aO() + word.Insert(1, 'ּ'.ToString()), level, resultList);
                             }
                         }
                     }
@@ -499,22 +499,22 @@ namespace evvotra
                         // By gives hiriq when index 1 or 2 holds a sheva, and sheva otherwise. The
                         // word is never changed.
                         if (letters[1] == 1456 || letters[2] == 1456)
-                            A(prefix + 'ִ'.ToString() + ia.ic.aO() + word, level, resultList);
+                            AddCandidate(prefix + 'ִ'.ToString() + ia.ic.aO() + word, level, resultList);
                         else
-                            A(prefix + 'ְ'.ToString() + ia.ic.aO() + word, level, resultList);
+                            AddCandidate(prefix + 'ְ'.ToString() + ia.ic.aO() + word, level, resultList);
                     }
                     else
                     {
                         // Any other prefix uses vocalizedPrefix as given. The word only goes
                         // through the dagesh removal, with the same 1493 exception at index 1.
                         if (letters[1] == 1468)
-                            A(vocalizedPrefix + ia.ic.aO() + word.Remove(1, 1), level, resultList);
+                            AddCandidate(vocalizedPrefix + ia.ic.aO() + word.Remove(1, 1), level, resultList);
                         else
                         {
                             if (letters[2] == 1468 && letters[1] != 1493)
-                                A(vocalizedPrefix + ia.ic.aO() + word.Remove(2, 1), level, resultList);
+                                AddCandidate(vocalizedPrefix + ia.ic.aO() + word.Remove(2, 1), level, resultList);
                             else
-                                A(vocalizedPrefix + ia.ic.aO() + word, level, resultList);
+                                AddCandidate(vocalizedPrefix + ia.ic.aO() + word, level, resultList);
                         }
                     }
                 }
@@ -528,63 +528,63 @@ namespace evvotra
                     if (letters[1] == 1456 || letters[2] == 1456 || letters[0].ToString() == ia.ic.Bx() || letters[0].ToString() == ia.ic.av() || letters[0].ToString() == ia.ic.bb() || letters[0].ToString() == ia.ic.bd())
                         if (letters[0].ToString() == ia.ic.bA())
                             if (letters[1] == 1456)
-                                A(ia.ic.av() + 'ִ' + word.Remove(1, 1), level, resultList);
+                                AddCandidate(ia.ic.av() + 'ִ' + word.Remove(1, 1), level, resultList);
                             else if (letters[2] == 1456)
-                                A(ia.ic.av() + 'ִ' + word.Remove(2, 1), level, resultList);
+                                AddCandidate(ia.ic.av() + 'ִ' + word.Remove(2, 1), level, resultList);
                             else
-                                A(ia.ic.av() + 'ְ' + word, level, resultList);
+                                AddCandidate(ia.ic.av() + 'ְ' + word, level, resultList);
                         else
                         {
                             if (letters[1] == 1468)
-                                A(ia.ic.av() + 'ּ' + word.Remove(1, 1), level, resultList);
+                                AddCandidate(ia.ic.av() + 'ּ' + word.Remove(1, 1), level, resultList);
                             else if (letters[2] == 1468)
-                                A(ia.ic.av() + 'ּ' + word.Remove(2, 1), level, resultList);
+                                AddCandidate(ia.ic.av() + 'ּ' + word.Remove(2, 1), level, resultList);
                             else
-                                A(ia.ic.av() + 'ּ' + word, level, resultList);
+                                AddCandidate(ia.ic.av() + 'ּ' + word, level, resultList);
                         }
                     else if (letters[1] == 1457 || letters[1] == 1458 || letters[1] == 1459)
                     {
                         if (letters[1] == 1457)
                             if (letters[2] == 1468)
-                                A(ia.ic.av() + 'ֶ' + word.Remove(2, 1), level, resultList);
+                                AddCandidate(ia.ic.av() + 'ֶ' + word.Remove(2, 1), level, resultList);
                             else
-                                A(ia.ic.av() + 'ֶ' + word, level, resultList);
+                                AddCandidate(ia.ic.av() + 'ֶ' + word, level, resultList);
                         else if (letters[1] == 1458)
                             if (letters[2] == 1468)
-                                A(ia.ic.av() + 'ַ' + word.Remove(2, 1), level, resultList);
+                                AddCandidate(ia.ic.av() + 'ַ' + word.Remove(2, 1), level, resultList);
                             else
-                                A(ia.ic.av() + 'ַ' + word, level, resultList);
+                                AddCandidate(ia.ic.av() + 'ַ' + word, level, resultList);
                         else
                             if (letters[2] == 1468)
-                                A(ia.ic.av() + 'ָ' + word.Remove(2, 1), level, resultList);
+                                AddCandidate(ia.ic.av() + 'ָ' + word.Remove(2, 1), level, resultList);
                             else
-                                A(ia.ic.av() + 'ָ' + word, level, resultList);
+                                AddCandidate(ia.ic.av() + 'ָ' + word, level, resultList);
                     }
                     else if (letters[2] == 1457 || letters[2] == 1458 || letters[2] == 1459)
                     {
                         if (letters[2] == 1457)
                             if (letters[1] == 1468)
-                                A(ia.ic.av() + 'ֶ' + word.Remove(1, 1), level, resultList);
+                                AddCandidate(ia.ic.av() + 'ֶ' + word.Remove(1, 1), level, resultList);
                             else
-                                A(ia.ic.av() + 'ֶ' + word, level, resultList);
+                                AddCandidate(ia.ic.av() + 'ֶ' + word, level, resultList);
                         else if (letters[2] == 1458)
                             if (letters[1] == 1468)
-                                A(ia.ic.av() + 'ַ' + word.Remove(1, 1), level, resultList);
+                                AddCandidate(ia.ic.av() + 'ַ' + word.Remove(1, 1), level, resultList);
                             else
-                                A(ia.ic.av() + 'ַ' + word, level, resultList);
+                                AddCandidate(ia.ic.av() + 'ַ' + word, level, resultList);
                         else
                             if (letters[1] == 1468)
-                                A(ia.ic.av() + 'ָ' + word.Remove(1, 1), level, resultList);
+                                AddCandidate(ia.ic.av() + 'ָ' + word.Remove(1, 1), level, resultList);
                             else
-                                A(ia.ic.av() + 'ָ' + word, level, resultList);
+                                AddCandidate(ia.ic.av() + 'ָ' + word, level, resultList);
                     }
                     else
                         if (letters[1] == 1468)
-                            A(ia.ic.av() + 'ְ' + word.Remove(1, 1), level, resultList);
+                            AddCandidate(ia.ic.av() + 'ְ' + word.Remove(1, 1), level, resultList);
                         else if (letters[2] == 1468 && letters[1] != 1493)
-                            A(ia.ic.av() + 'ְ' + word.Remove(2, 1), level, resultList);
+                            AddCandidate(ia.ic.av() + 'ְ' + word.Remove(2, 1), level, resultList);
                         else
-                            A(ia.ic.av() + 'ְ' + word, level, resultList);
+                            AddCandidate(ia.ic.av() + 'ְ' + word, level, resultList);
                 }
                 else
                     if (prefix == ia.ic.Bx() || prefix == ia.ic.ba() || prefix == ia.ic.bB())
@@ -593,34 +593,34 @@ namespace evvotra
                         {
                             if (letters[1] == 1456 || letters[2] == 1456)
                                 if (letters[0].ToString() == ia.ic.bA())
-                                    A(prefix + 'ִ' + 'ּ' + word.Remove(1, 1), level, resultList);
+                                    AddCandidate(prefix + 'ִ' + 'ּ' + word.Remove(1, 1), level, resultList);
                                 else
-                                    A(prefix + 'ִ' + 'ּ' + word, level, resultList);
+                                    AddCandidate(prefix + 'ִ' + 'ּ' + word, level, resultList);
                             else
                                 if (letters[2] == 1460)
                                     if (letters[0].ToString() == ia.ic.bA())
-                                        A(prefix + 'ִ' + 'ּ' + word.Remove(1, 1), level, resultList);
+                                        AddCandidate(prefix + 'ִ' + 'ּ' + word.Remove(1, 1), level, resultList);
                                     else
-                                        A(prefix + 'ִ' + 'ּ' + word.Remove(1, 1).Insert(1, 'ְ'.ToString()), level, resultList);
+                                        AddCandidate(prefix + 'ִ' + 'ּ' + word.Remove(1, 1).Insert(1, 'ְ'.ToString()), level, resultList);
                                 else
                                 {
                                     if (letters[1] == 1457 || letters[1] == 1458 || letters[1] == 1459)
                                         if (letters[1] == 1457)
                                             if (letters[2] == 1468)
-                                                A(prefix + 'ֶ' + 'ּ' + word.Remove(2, 1), level, resultList);
+                                                AddCandidate(prefix + 'ֶ' + 'ּ' + word.Remove(2, 1), level, resultList);
                                             else
-                                                A(prefix + 'ֶ' + 'ּ' + word, level, resultList);
+                                                AddCandidate(prefix + 'ֶ' + 'ּ' + word, level, resultList);
                                         else if (letters[1] == 1458)
                                             if (letters[2] == 1468)
-                                                A(prefix + 'ַ' + 'ּ' + word.Remove(2, 1), level, resultList);
+                                                AddCandidate(prefix + 'ַ' + 'ּ' + word.Remove(2, 1), level, resultList);
                                             else
-                                                A(prefix + 'ַ' + 'ּ' + word, level, resultList);
+                                                AddCandidate(prefix + 'ַ' + 'ּ' + word, level, resultList);
                                         else
                                         {
                                             if (letters[2] == 1468)
-                                                A(prefix + 'ָ' + 'ּ' + word.Remove(2, 1), level, resultList);
+                                                AddCandidate(prefix + 'ָ' + 'ּ' + word.Remove(2, 1), level, resultList);
                                             else
-                                                A(prefix + 'ָ' + 'ּ' + word, level, resultList);
+                                                AddCandidate(prefix + 'ָ' + 'ּ' + word, level, resultList);
                                         }
                                     else
                                     {
@@ -628,31 +628,31 @@ namespace evvotra
                                         {
                                             if (letters[2] == 1457)
                                                 if (letters[1] == 1468)
-                                                    A(prefix + 'ֶ' + 'ּ' + word.Remove(1, 1), level, resultList);
+                                                    AddCandidate(prefix + 'ֶ' + 'ּ' + word.Remove(1, 1), level, resultList);
                                                 else
-                                                    A(prefix + 'ֶ' + 'ּ' + word, level, resultList);
+                                                    AddCandidate(prefix + 'ֶ' + 'ּ' + word, level, resultList);
                                             else if (letters[2] == 1458)
                                                 if (letters[1] == 1468)
-                                                    A(prefix + 'ַ' + 'ּ' + word.Remove(1, 1), level, resultList);
+                                                    AddCandidate(prefix + 'ַ' + 'ּ' + word.Remove(1, 1), level, resultList);
                                                 else
-                                                    A(prefix + 'ַ' + 'ּ' + word, level, resultList);
+                                                    AddCandidate(prefix + 'ַ' + 'ּ' + word, level, resultList);
                                             else
                                             {
                                                 if (letters[1] == 1468)
-                                                    A(prefix + 'ָ' + 'ּ' + word.Remove(1, 1), level, resultList);
+                                                    AddCandidate(prefix + 'ָ' + 'ּ' + word.Remove(1, 1), level, resultList);
                                                 else
-                                                    A(prefix + 'ָ' + 'ּ' + word, level, resultList);
+                                                    AddCandidate(prefix + 'ָ' + 'ּ' + word, level, resultList);
                                             }
                                         }
                                         else
                                         {
                                             if (letters[1] == 1468)
-                                                A(prefix + 'ְ' + 'ּ' + word.Remove(1, 1), level, resultList);
+                                                AddCandidate(prefix + 'ְ' + 'ּ' + word.Remove(1, 1), level, resultList);
                                             else if (letters[2] == 1468)
                                                 if (letters[1].ToString() != ia.ic.av())
-                                                    A(prefix + 'ְ' + 'ּ' + word.Remove(2, 1), level, resultList);
+                                                    AddCandidate(prefix + 'ְ' + 'ּ' + word.Remove(2, 1), level, resultList);
                                                 else
-                                                    A(prefix + 'ְ' + 'ּ' + word, level, resultList);
+                                                    AddCandidate(prefix + 'ְ' + 'ּ' + word, level, resultList);
                                         }
                                     }
                                 }
@@ -662,38 +662,38 @@ namespace evvotra
                             {
                                 if (letters[0].ToString() == ia.ic.BX() || letters[0].ToString() == ia.ic.bD() || letters[0].ToString() == ia.ic.bF())
                                 {
-                                    A(prefix + 'ָ' + 'ּ' + word, level, resultList);
+                                    AddCandidate(prefix + 'ָ' + 'ּ' + word, level, resultList);
                                 }
                                 else
                                     if (letters[0].ToString() == ia.ic.aX())
                                         if (letters[1] == 1464 || letters[1] == 1459)
                                         {
-                                            A(prefix + 'ֶ' + 'ּ' + word, level, resultList);
+                                            AddCandidate(prefix + 'ֶ' + 'ּ' + word, level, resultList);
                                         }
                                         else
                                         {
-                                            A(prefix + 'ַ' + 'ּ' + word, level, resultList);
+                                            AddCandidate(prefix + 'ַ' + 'ּ' + word, level, resultList);
                                         }
                                     else
                                         if (letters[0].ToString() == ia.ic.aw())
                                             if (letters[1] == 1464)
                                             {
-                                                A(prefix + 'ֶ' + 'ּ' + word, level, resultList);
+                                                AddCandidate(prefix + 'ֶ' + 'ּ' + word, level, resultList);
                                             }
                                             else
                                             {
-                                                A(prefix + 'ַ' + 'ּ' + word, level, resultList);
+                                                AddCandidate(prefix + 'ַ' + 'ּ' + word, level, resultList);
                                             }
                             }
                             else
                             {
                                 if (letters[1] == 1468 || letters[2] == 1468 && letters[1].ToString() != ia.ic.av())
                                 {
-                                    A(prefix + 'ַ' + 'ּ' + word, level, resultList);
+                                    AddCandidate(prefix + 'ַ' + 'ּ' + word, level, resultList);
                                 }
                                 else
                                 {
-                                    A(prefix + 'ַ' + 'ּ' + word.Insert(1, 'ּ'.ToString()), level, resultList);
+                                    AddCandidate(prefix + 'ַ' + 'ּ' + word.Insert(1, 'ּ'.ToString()), level, resultList);
                                 }
 
                             }
@@ -702,34 +702,34 @@ namespace evvotra
                         {
                             if (letters[1] == 1456 || letters[2] == 1456)
                                 if (letters[0].ToString() == ia.ic.bA())
-                                    A(prefix + 'ִ' + word.Remove(1, 1), level, resultList);
+                                    AddCandidate(prefix + 'ִ' + word.Remove(1, 1), level, resultList);
                                 else
-                                    A(prefix + 'ִ' + word, level, resultList);
+                                    AddCandidate(prefix + 'ִ' + word, level, resultList);
                             else
                                 if (letters[2] == 1460)
                                     if (letters[0].ToString() == ia.ic.bA())
-                                        A(prefix + 'ִ' + word.Remove(1, 1), level, resultList);
+                                        AddCandidate(prefix + 'ִ' + word.Remove(1, 1), level, resultList);
                                     else
-                                        A(prefix + 'ִ' + word.Remove(1, 1).Insert(1, 'ְ'.ToString()), level, resultList);
+                                        AddCandidate(prefix + 'ִ' + word.Remove(1, 1).Insert(1, 'ְ'.ToString()), level, resultList);
                                 else
                                 {
                                     if (letters[1] == 1457 || letters[1] == 1458 || letters[1] == 1459)
                                         if (letters[1] == 1457)
                                             if (letters[2] == 1468)
-                                                A(prefix + 'ֶ' + word.Remove(2, 1), level, resultList);
+                                                AddCandidate(prefix + 'ֶ' + word.Remove(2, 1), level, resultList);
                                             else
-                                                A(prefix + 'ֶ' + word, level, resultList);
+                                                AddCandidate(prefix + 'ֶ' + word, level, resultList);
                                         else if (letters[1] == 1458)
                                             if (letters[2] == 1468)
-                                                A(prefix + 'ַ' + word.Remove(2, 1), level, resultList);
+                                                AddCandidate(prefix + 'ַ' + word.Remove(2, 1), level, resultList);
                                             else
-                                                A(prefix + 'ַ' + word, level, resultList);
+                                                AddCandidate(prefix + 'ַ' + word, level, resultList);
                                         else
                                         {
                                             if (letters[2] == 1468)
-                                                A(prefix + 'ָ' + word.Remove(2, 1), level, resultList);
+                                                AddCandidate(prefix + 'ָ' + word.Remove(2, 1), level, resultList);
                                             else
-                                                A(prefix + 'ָ' + word, level, resultList);
+                                                AddCandidate(prefix + 'ָ' + word, level, resultList);
                                         }
                                     else
                                     {
@@ -737,31 +737,31 @@ namespace evvotra
                                         {
                                             if (letters[2] == 1457)
                                                 if (letters[1] == 1468)
-                                                    A(prefix + 'ֶ' + word.Remove(1, 1), level, resultList);
+                                                    AddCandidate(prefix + 'ֶ' + word.Remove(1, 1), level, resultList);
                                                 else
-                                                    A(prefix + 'ֶ' + word, level, resultList);
+                                                    AddCandidate(prefix + 'ֶ' + word, level, resultList);
                                             else if (letters[2] == 1458)
                                                 if (letters[1] == 1468)
-                                                    A(prefix + 'ַ' + word.Remove(1, 1), level, resultList);
+                                                    AddCandidate(prefix + 'ַ' + word.Remove(1, 1), level, resultList);
                                                 else
-                                                    A(prefix + 'ַ' + word, level, resultList);
+                                                    AddCandidate(prefix + 'ַ' + word, level, resultList);
                                             else
                                             {
                                                 if (letters[1] == 1468)
-                                                    A(prefix + 'ָ' + word.Remove(1, 1), level, resultList);
+                                                    AddCandidate(prefix + 'ָ' + word.Remove(1, 1), level, resultList);
                                                 else
-                                                    A(prefix + 'ָ' + word, level, resultList);
+                                                    AddCandidate(prefix + 'ָ' + word, level, resultList);
                                             }
                                         }
                                         else
                                         {
                                             if (letters[1] == 1468)
-                                                A(prefix + 'ְ' + word.Remove(1, 1), level, resultList);
+                                                AddCandidate(prefix + 'ְ' + word.Remove(1, 1), level, resultList);
                                             else if (letters[2] == 1468)
                                                 if (letters[1].ToString() != ia.ic.av())
-                                                    A(prefix + 'ְ' + word.Remove(2, 1), level, resultList);
+                                                    AddCandidate(prefix + 'ְ' + word.Remove(2, 1), level, resultList);
                                                 else
-                                                    A(prefix + 'ְ' + word, level, resultList);
+                                                    AddCandidate(prefix + 'ְ' + word, level, resultList);
                                         }
                                     }
                                 }
@@ -769,40 +769,40 @@ namespace evvotra
                             {
                                 if (letters[0].ToString() == ia.ic.BX() || letters[0].ToString() == ia.ic.bD() || letters[0].ToString() == ia.ic.bF())
                                 {
-                                    A(prefix + 'ָ' + word, level, resultList);
+                                    AddCandidate(prefix + 'ָ' + word, level, resultList);
                                 }
                                 else
                                     if (letters[0].ToString() == ia.ic.aX())
                                         if (letters[1] == 1464 || letters[1] == 1459)
                                         {
-                                            A(prefix + 'ֶ' + word, level, resultList);
+                                            AddCandidate(prefix + 'ֶ' + word, level, resultList);
                                         }
                                         else
                                         {
-                                            A(prefix + 'ַ' + word, level, resultList);
+                                            AddCandidate(prefix + 'ַ' + word, level, resultList);
                                         }
                                     else
                                         if (letters[0].ToString() == ia.ic.aw())
                                             if (letters[1] == 1464)
                                             {
-                                                A(prefix + 'ֶ' + word, level, resultList);
+                                                AddCandidate(prefix + 'ֶ' + word, level, resultList);
                                             }
                                             else
                                             {
-                                                A(prefix + 'ַ' + word, level, resultList);
+                                                AddCandidate(prefix + 'ַ' + word, level, resultList);
                                             }
                             }
                             else
                             {
                                 if (letters[1] == 1468 || letters[2] == 1468 && letters[1].ToString() != ia.ic.av())
                                 {
-                                    A(prefix + 'ַ' + word, level, resultList);
+                                    AddCandidate(prefix + 'ַ' + word, level, resultList);
                                 }
                                 else
                                 {
                                     // As bB takes no dagesh after its vowel, only the word gets one,
                                     // at index 1.
-                                    A(prefix + 'ַ' + word.Insert(1, 'ּ'.ToString()), level, resultList);
+                                    AddCandidate(prefix + 'ַ' + word.Insert(1, 'ּ'.ToString()), level, resultList);
                                 }
                             }
                         }
@@ -814,17 +814,17 @@ namespace evvotra
                             {
                                 if (letters[0].ToString() == ia.ic.bF())
                                 {
-                                    A(prefix + 'ָ' + word, level, resultList);
+                                    AddCandidate(prefix + 'ָ' + word, level, resultList);
                                     if (letters[1] == 1456)
-                                        A(prefix + 'ַ' + word, level, resultList);
+                                        AddCandidate(prefix + 'ַ' + word, level, resultList);
                                     else
-                                        A(prefix + 'ֲ' + word, level, resultList);
+                                        AddCandidate(prefix + 'ֲ' + word, level, resultList);
                                 }
                                 else
                                 {
                                     if (letters[1] == 1464)
                                     {
-                                        A(prefix + 'ֶ' + word, level, resultList);
+                                        AddCandidate(prefix + 'ֶ' + word, level, resultList);
                                     }
                                 }
                                 // These checks sit outside the else above, so they also run when
@@ -832,17 +832,17 @@ namespace evvotra
                                 // patah or hataf patah, and then the patah spelling below as well.
                                 if (letters[0].ToString() == ia.ic.aX() && letters[1] == 1459)
                                 {
-                                    A(prefix + 'ֶ' + word, level, resultList);
+                                    AddCandidate(prefix + 'ֶ' + word, level, resultList);
                                 }
-                                A(prefix + 'ַ' + word, level, resultList);
+                                AddCandidate(prefix + 'ַ' + word, level, resultList);
                                 if (letters[0].ToString() == ia.ic.bD())
                                     if (letters[1] != 1464)
                                     {
-                                        A(prefix + 'ָ' + word, level, resultList);
+                                        AddCandidate(prefix + 'ָ' + word, level, resultList);
                                     }
                                 if (letters[0].ToString() == ia.ic.BX())
                                 {
-                                    A(prefix + 'ָ' + word, level, resultList);
+                                    AddCandidate(prefix + 'ָ' + word, level, resultList);
                                 }
 
                             }
@@ -850,19 +850,19 @@ namespace evvotra
                             {
                                 if (letters[1] == 1456 || letters[2] == 1456)
                                 {
-                                    A(prefix + 'ַ' + word, level, resultList);
+                                    AddCandidate(prefix + 'ַ' + word, level, resultList);
                                 }
                                 else
                                 {
-                                    A(prefix + 'ֲ' + word, level, resultList);
+                                    AddCandidate(prefix + 'ֲ' + word, level, resultList);
                                 }
                                 if (letters[1] == 1468 || letters[2] == 1468 && letters[1].ToString() != ia.ic.av())
                                 {
-                                    A(prefix + 'ַ' + word, level, resultList);
+                                    AddCandidate(prefix + 'ַ' + word, level, resultList);
                                 }
                                 else
                                 {
-                                    A(prefix + 'ַ' + word.Insert(1, 'ּ'.ToString()), level, resultList);
+                                    AddCandidate(prefix + 'ַ' + word.Insert(1, 'ּ'.ToString()), level, resultList);
                                 }
                             }
                         }
@@ -874,7 +874,7 @@ namespace evvotra
 
                                     // Without separation, the segol directly follows the shin dot
                                     // (U+05C1).
-                                    A(prefix + 'ׁ'.ToString() + 'ֶ'.ToString() + word, level, resultList);
+                                    AddCandidate(prefix + 'ׁ'.ToString() + 'ֶ'.ToString() + word, level, resultList);
                                 }
                                 else
                                 {
@@ -883,9 +883,9 @@ namespace evvotra
                                     if (letters.Count() > 3)
                                     {
                                         if (letters[1] == 1468 || letters[2] == 1468 && letters[1].ToString() != ia.ic.av())
-                                            A(prefix + 'ׁ' + 'ֶ' + word, level, resultList);
+                                            AddCandidate(prefix + 'ׁ' + 'ֶ' + word, level, resultList);
                                         else
-                                            A(prefix + 'ׁ' + 'ֶ' + word.Insert(1, 'ּ'.ToString()), level, resultList);
+                                            AddCandidate(prefix + 'ׁ' + 'ֶ' + word.Insert(1, 'ּ'.ToString()), level, resultList);
                                     }
                                 }
                             }
@@ -894,18 +894,18 @@ namespace evvotra
                                 {
                                     if (letters[0].ToString() == ia.ic.BX() || letters[0].ToString() == ia.ic.aw() || letters[0].ToString() == ia.ic.aX() || letters[0].ToString() == ia.ic.bD() || letters[0].ToString() == ia.ic.bF())
                                     {
-                                        A(prefix + 'ֵ'.ToString() + word, level, resultList);
+                                        AddCandidate(prefix + 'ֵ'.ToString() + word, level, resultList);
                                     }
                                     else
                                     {
                                         if (letters[0].ToString() == ia.ic.bA() && letters[1] == 1456)
-                                            A(prefix + 'ִ'.ToString() + word, level, resultList);
+                                            AddCandidate(prefix + 'ִ'.ToString() + word, level, resultList);
                                         else
                                         {
                                             if (letters[1] == 1468 || letters[2] == 1468 && letters[1].ToString() != ia.ic.av())
-                                                A(prefix + 'ִ' + word, level, resultList);
+                                                AddCandidate(prefix + 'ִ' + word, level, resultList);
                                             else
-                                                A(prefix + 'ִ' + word.Insert(1, 'ּ'.ToString()), level, resultList);
+                                                AddCandidate(prefix + 'ִ' + word.Insert(1, 'ּ'.ToString()), level, resultList);
                                         }
                                     }
                                 }
@@ -913,21 +913,21 @@ namespace evvotra
                                     if (prefix == ia.ic.By())
                                     {
                                         if (letters[1] == 1456 || letters[2] == 1456)
-                                            A(prefix + 'ִ'.ToString() + word, level, resultList);
+                                            AddCandidate(prefix + 'ִ'.ToString() + word, level, resultList);
                                         else
-                                            A(prefix + 'ְ'.ToString() + word, level, resultList);
+                                            AddCandidate(prefix + 'ְ'.ToString() + word, level, resultList);
                                     }
                                     else
                                     {
                                         // Same dagesh removal as the separated default, without
                                         // ia.ic.aO() between prefix and word.
                                         if (letters[1] == 1468)
-                                            A(vocalizedPrefix + word.Remove(1, 1), level, resultList);
+                                            AddCandidate(vocalizedPrefix + word.Remove(1, 1), level, resultList);
                                         else
                                             if (letters[2] == 1468 && letters[1] != 1493)
-                                                A(vocalizedPrefix + word.Remove(2, 1), level, resultList);
+                                                AddCandidate(vocalizedPrefix + word.Remove(2, 1), level, resultList);
                                             else
-                                                A(vocalizedPrefix + word, level, resultList);
+                                                AddCandidate(vocalizedPrefix + word, level, resultList);
                                     }
             }
         }

@@ -512,41 +512,41 @@ namespace evvotra
                 nw = true;
                 if (sk.Checked)
                 {
-                    A(ia.ic.cu(), original);
-                    A(ia.ic.cK(), original);
-                    A(ia.ic.Dl(), original);
-                    A(ia.ic.cM(), original);
-                    A(ia.ic.DM(), original);
-                    A(ia.ic.Dm(), original);
-                    A(ia.ic.DN(), original);
-                    A(ia.ic.Dn(), original);
-                    A(ia.ic.DO(), original);
-                    A(ia.ic.cQ(), original);
-                    A(ia.ic.Do(), original);
-                    A(ia.ic.DP(), original);
-                    A(ia.ic.cR(), original);
-                    A(ia.ic.Dp(), original);
-                    A(ia.ic.cT(), original);
-                    A(ia.ic.DQ(), original);
-                    A(ia.ic.Dq(), original);
+                    LookUpAfterPrefix(ia.ic.cu(), original);
+                    LookUpAfterPrefix(ia.ic.cK(), original);
+                    LookUpAfterPrefix(ia.ic.Dl(), original);
+                    LookUpAfterPrefix(ia.ic.cM(), original);
+                    LookUpAfterPrefix(ia.ic.DM(), original);
+                    LookUpAfterPrefix(ia.ic.Dm(), original);
+                    LookUpAfterPrefix(ia.ic.DN(), original);
+                    LookUpAfterPrefix(ia.ic.Dn(), original);
+                    LookUpAfterPrefix(ia.ic.DO(), original);
+                    LookUpAfterPrefix(ia.ic.cQ(), original);
+                    LookUpAfterPrefix(ia.ic.Do(), original);
+                    LookUpAfterPrefix(ia.ic.DP(), original);
+                    LookUpAfterPrefix(ia.ic.cR(), original);
+                    LookUpAfterPrefix(ia.ic.Dp(), original);
+                    LookUpAfterPrefix(ia.ic.cT(), original);
+                    LookUpAfterPrefix(ia.ic.DQ(), original);
+                    LookUpAfterPrefix(ia.ic.Dq(), original);
                 }
                 else
                 {
-                    A(ia.ic.av(), original);
-                    A(ia.ic.ck(), original);
-                    A(ia.ic.cl(), original);
-                    A(ia.ic.aW(), original);
-                    A(ia.ic.DR(), original);
-                    A(ia.ic.aw(), original);
-                    A(ia.ic.Dr(), original);
-                    A(ia.ic.cO(), original);
-                    A(ia.ic.By(), original);
-                    A(ia.ic.Cs(), original);
-                    A(ia.ic.Bx(), original);
-                    A(ia.ic.cr(), original);
-                    A(ia.ic.bB(), original);
-                    A(ia.ic.ct(), original);
-                    A(ia.ic.bb(), original);
+                    LookUpAfterPrefix(ia.ic.av(), original);
+                    LookUpAfterPrefix(ia.ic.ck(), original);
+                    LookUpAfterPrefix(ia.ic.cl(), original);
+                    LookUpAfterPrefix(ia.ic.aW(), original);
+                    LookUpAfterPrefix(ia.ic.DR(), original);
+                    LookUpAfterPrefix(ia.ic.aw(), original);
+                    LookUpAfterPrefix(ia.ic.Dr(), original);
+                    LookUpAfterPrefix(ia.ic.cO(), original);
+                    LookUpAfterPrefix(ia.ic.By(), original);
+                    LookUpAfterPrefix(ia.ic.Cs(), original);
+                    LookUpAfterPrefix(ia.ic.Bx(), original);
+                    LookUpAfterPrefix(ia.ic.cr(), original);
+                    LookUpAfterPrefix(ia.ic.bB(), original);
+                    LookUpAfterPrefix(ia.ic.ct(), original);
+                    LookUpAfterPrefix(ia.ic.bb(), original);
                 }
             }
 

@@ -431,7 +431,7 @@ namespace evvotra
                                         // words, so power ranges from 3 to 53. check1 is the
                                         // candidate, and from the second pass on check holds the
                                         // last sequence that matched. On the first mismatch
-                                        // WordHelper.a(true, 0, false) is called and the loop stops.
+                                        // WordHelper.SelectPreviousWord(true, 0, false) is called and the loop stops.
                                         for (int i = 1; i < 51; i++)
                                         {
                                             WordHelper.SelectNextWord(true, 0, false);

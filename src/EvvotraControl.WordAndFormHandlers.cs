@@ -38,19 +38,19 @@ namespace evvotra
 
         private void RefreshButton_Click(object sender, EventArgs e)
         {
-            SelectWord(true);
+            FindNextWord(true);
             // With sm checked, both lists are cleared first and filled by two passes that differ
             // only in the last flag.
             if (sm.Checked)
             {
                 op.Items.Clear();
                 ol.Items.Clear();
-                LoadSuggestions(true, false, true);
-                LoadSuggestions(true, false, false);
+                LookUpSelection(true, false, true);
+                LookUpSelection(true, false, false);
             }
             else
             {
-                LoadSuggestions(true, true, true);
+                LookUpSelection(true, true, true);
             }
         }
 
@@ -58,7 +58,7 @@ namespace evvotra
         {
             if (TabControl1.SelectedIndex == 0)
             {
-                LoadSuggestions(true, true, true);
+                LookUpSelection(true, true, true);
             }
         }
 
@@ -89,8 +89,8 @@ namespace evvotra
                     if (reader.GetAttribute(0) == expectedValue)
                     {
                         selection.Text = op.Text;
-                        SelectWord(true);
-                        LoadSuggestions(true, true, true);
+                        FindNextWord(true);
+                        LookUpSelection(true, true, true);
                         CostForm.FnAddWCost();
                     }
                 }
@@ -124,8 +124,8 @@ namespace evvotra
         {
             Word.Selection selection = Globals.ThisAddIn.Application.Selection;
             selection.Text = op.Text;
-            SelectWord(true);
-            LoadSuggestions(true, true, true);
+            FindNextWord(true);
+            LookUpSelection(true, true, true);
             CostForm.FnAddWCost();
         }
 
@@ -174,7 +174,7 @@ namespace evvotra
             // Both lists are cleared so the reload does not append to the old items.
             op.Items.Clear();
             ol.Items.Clear();
-            LoadSuggestions(true, true, true);
+            LookUpSelection(true, true, true);
         }
 
         private void SuggestionList_KeyDown(object sender, KeyEventArgs e)
@@ -187,15 +187,15 @@ namespace evvotra
                 if (op.Items.Count > 0)
                 {
                     selection.Text = op.Text;
-                    SelectWord(true);
-                    LoadSuggestions(true, true, true);
+                    FindNextWord(true);
+                    LookUpSelection(true, true, true);
                     CostForm.FnAddWCost();
                 }
             }
             if (e.KeyCode == Keys.Left)
             {
-                SelectWord(true);
-                LoadSuggestions(true, true, true);
+                FindNextWord(true);
+                LookUpSelection(true, true, true);
             }
             if (e.KeyCode == Keys.Right)
             {
@@ -203,17 +203,17 @@ namespace evvotra
                 object count = 1;
                 object extend = Word.WdMovementType.wdMove;
                 // The caret moves one character left and the selection collapses before
-                // SelectWord(false) runs.
+                // FindNextWord(false) runs.
                 selection.MoveLeft(ref unit, ref count, ref extend);
-                SelectWord(false);
-                LoadSuggestions(true, true, true);
+                FindNextWord(false);
+                LookUpSelection(true, true, true);
             }
             if (e.KeyCode == Keys.Z && Control.ModifierKeys == Keys.Control)
             {
                 Word.Document document = Globals.ThisAddIn.Application.ActiveDocument;
                 object missing = Type.Missing;
                 ((Word._Document)document).Undo(ref missing);
-                LoadSuggestions(true, true, true);
+                LookUpSelection(true, true, true);
                 pf.Text = selection.Text;
                 op.Select();
             }
@@ -224,24 +224,24 @@ namespace evvotra
         /// </summary>
         private void OptionChanged1(object sender, EventArgs e)
         {
-            UpdateFilter();
+            RefreshLookup();
         }
 
-        private void OptionChanged2(object sender, EventArgs e) => UpdateFilter();
+        private void OptionChanged2(object sender, EventArgs e) => RefreshLookup();
 
-        private void OptionChanged3(object sender, EventArgs e) => UpdateFilter();
+        private void OptionChanged3(object sender, EventArgs e) => RefreshLookup();
 
-        private void OptionChanged4(object sender, EventArgs e) => UpdateFilter();
+        private void OptionChanged4(object sender, EventArgs e) => RefreshLookup();
 
-        private void OptionChanged5(object sender, EventArgs e) => UpdateFilter();
+        private void OptionChanged5(object sender, EventArgs e) => RefreshLookup();
 
-        private void OptionChanged6(object sender, EventArgs e) => UpdateFilter();
+        private void OptionChanged6(object sender, EventArgs e) => RefreshLookup();
 
-        private void OptionChanged7(object sender, EventArgs e) => UpdateFilter();
+        private void OptionChanged7(object sender, EventArgs e) => RefreshLookup();
 
-        private void OptionChanged8(object sender, EventArgs e) => UpdateFilter();
+        private void OptionChanged8(object sender, EventArgs e) => RefreshLookup();
 
-        private void OptionChanged9(object sender, EventArgs e) => UpdateFilter();
+        private void OptionChanged9(object sender, EventArgs e) => RefreshLookup();
 
         private void SaveEntryButton_Click(object sender, EventArgs e)
         {
@@ -265,7 +265,7 @@ namespace evvotra
             // Ignoring a word saves it mapped to itself, with DefaultText as the category and
             // false as the last argument.
             SaveEntry(pf.Text, pf.Text, Strings.DefaultText(), false);
-            LoadSuggestions(true, true, true);
+            LookUpSelection(true, true, true);
         }
 
         private void CharacterKeyDown(object sender, KeyEventArgs e)
@@ -393,7 +393,7 @@ namespace evvotra
             dictionary.XmlResolver = null;
             // The dictionary file is chosen by the first letter of the word. The same path is used
             // again when saving.
-            dictionary.Load(DotDota(firstLetter.ToString()));
+            dictionary.Load(LetterFilePath(firstLetter.ToString()));
 
             XmlElement wordElement = dictionary.CreateElement(Strings.WordTag());
             wordElement.SetAttribute(Strings.WordAttribute(), word);
@@ -425,7 +425,7 @@ namespace evvotra
             {
                 existing[0].PrependChild(suggestion);
             }
-            dictionary.Save(DotDota(firstLetter.ToString()));
+            dictionary.Save(LetterFilePath(firstLetter.ToString()));
 
             // The selection is replaced only after the dictionary file has been saved.
             selection.Text = translation;
