@@ -83,19 +83,19 @@ namespace evvotra
             op = List(f0, new ListBox(), 150); ol = List(f0, new ListBox(), 150);
             op.SelectedIndexChanged += op_SelectedIndexChanged; ol.SelectedIndexChanged += ol_SelectedIndexChanged;
             op.KeyDown += SuggestionList_KeyDown; ol.KeyDown += List_KeyDown;
-            Bn(f0, ref oo, nameof(LookUpButton_Click), LookUpButton_Click); Bn(f0, ref sh, nameof(AddToListButton_Click), AddToListButton_Click);
-            Bn(f0, ref pb, nameof(ClearAndBackButton_Click), ClearAndBackButton_Click); Bn(f0, ref sn, nameof(UndoButton_Click), UndoButton_Click);
-            Bn(f0, ref px, nameof(SettingsButton_Click), SettingsButton_Click); Bn(f0, ref tf, nameof(RefreshButton_Click), RefreshButton_Click);
-            Bn(f0, ref om, nameof(ReplaceSelection_Click), ReplaceSelection_Click); Bn(f0, ref oq, nameof(DeleteSuggestion_Click), DeleteSuggestion_Click);
-            Bn(f0, ref ou, nameof(ReplaceAllButton_Click), ReplaceAllButton_Click);
-            Bn(f0, ref os, nameof(ReplaceInFirstMode_Click), ReplaceInFirstMode_Click); Bn(f0, ref ps, nameof(ReplaceInSecondMode_Click), ReplaceInSecondMode_Click);
+            AddButton(f0, ref oo, nameof(LookUpButton_Click), LookUpButton_Click); AddButton(f0, ref sh, nameof(AddToListButton_Click), AddToListButton_Click);
+            AddButton(f0, ref pb, nameof(ClearAndBackButton_Click), ClearAndBackButton_Click); AddButton(f0, ref sn, nameof(UndoButton_Click), UndoButton_Click);
+            AddButton(f0, ref px, nameof(SettingsButton_Click), SettingsButton_Click); AddButton(f0, ref tf, nameof(RefreshButton_Click), RefreshButton_Click);
+            AddButton(f0, ref om, nameof(ReplaceSelection_Click), ReplaceSelection_Click); AddButton(f0, ref oq, nameof(DeleteSuggestion_Click), DeleteSuggestion_Click);
+            AddButton(f0, ref ou, nameof(ReplaceAllButton_Click), ReplaceAllButton_Click);
+            AddButton(f0, ref os, nameof(ReplaceInFirstMode_Click), ReplaceInFirstMode_Click); AddButton(f0, ref ps, nameof(ReplaceInSecondMode_Click), ReplaceInSecondMode_Click);
             oz = Box(f0, new TextBox()); oz.KeyDown += textBox1_KeyDown;
-            Bn(f0, ref ow, nameof(InsertCustomText_Click), InsertCustomText_Click);
+            AddButton(f0, ref ow, nameof(InsertCustomText_Click), InsertCustomText_Click);
             re = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
             re.Items.AddRange(new object[] { ia.ic.u(), ia.ic.t(), ia.ic.s(), ia.ic.r(), ia.ic.Dk(), ia.ic.p(), ia.ic.DL(), ia.ic.m() });
             re.SelectedIndex = 0; f0.Controls.Add(re);
-            Bn(f0, ref pq, nameof(SaveEntryButton_Click), SaveEntryButton_Click); Bn(f0, ref pt, nameof(IgnoreWordButton_Click), IgnoreWordButton_Click);
-            Bn(f0, ref si, nameof(ChangeDictionaryButton_Click), ChangeDictionaryButton_Click); Bn(f0, ref button82, nameof(ToggleOptions), ToggleOptions);
+            AddButton(f0, ref pq, nameof(SaveEntryButton_Click), SaveEntryButton_Click); AddButton(f0, ref pt, nameof(IgnoreWordButton_Click), IgnoreWordButton_Click);
+            AddButton(f0, ref si, nameof(ChangeDictionaryButton_Click), ChangeDictionaryButton_Click); AddButton(f0, ref button82, nameof(ToggleOptions), ToggleOptions);
             EventHandler[] options = { OptionChanged1, OptionChanged2, OptionChanged3, OptionChanged4, OptionChanged5, OptionChanged6, OptionChanged7, OptionChanged8, OptionChanged9 };
             CheckBox[] boxes = { pg = new CheckBox(), ph = new CheckBox(), pi = new CheckBox(), pj = new CheckBox(), pk = new CheckBox(), pl = new CheckBox(), pm = new CheckBox(), sk = new CheckBox(), sm = new CheckBox() };
             string[] kinds = { ia.ic.u(), ia.ic.t(), ia.ic.s(), ia.ic.DL(), ia.ic.r(), ia.ic.Dk(), ia.ic.p(), ia.ic.Dj(), ia.ic.DK() };
@@ -114,14 +114,14 @@ namespace evvotra
             py = Box(f1, new Label()); pu = Box(f1, new Label());
             pv = List(f1, new ListBox { Name = ia.ic.DY() }, 300);
             pv.DrawItem += pv_DrawItem; pv.KeyDown += WordList_KeyDown; pv.MouseDoubleClick += WordList_MouseDoubleClick;
-            Bn(f1, ref pp, nameof(Button5_Click), Button5_Click); Bn(f1, ref pn, nameof(Button4_Click), Button4_Click);
-            Bn(f1, ref pr, nameof(Button6_Click), Button6_Click); Bn(f1, ref rw, nameof(Button7_Click), Button7_Click);
-            Bn(f1, ref rr, nameof(ButtonTestWholeMac_Click), ButtonTestWholeMac_Click);
-            Bn(f1, ref button6, nameof(button6_Click), button6_Click); Bn(f1, ref button7, nameof(button7_Click), button7_Click);
-            Bn(f1, ref button8, nameof(button8_Click), button8_Click); Bn(f1, ref button9, nameof(button9_Click), button9_Click);
-            Bn(f1, ref button10, nameof(button10_Click), button10_Click); Bn(f1, ref qa, nameof(FocusWordList_Click), FocusWordList_Click);
-            Bn(f1, ref rp, nameof(PreviousWordButton_Click), PreviousWordButton_Click); Bn(f1, ref ro, nameof(NextWordButton_Click), NextWordButton_Click);
-            Bn(f1, ref rz, nameof(ApplyAndNextButton_Click), ApplyAndNextButton_Click);
+            AddButton(f1, ref pp, nameof(Button5_Click), Button5_Click); AddButton(f1, ref pn, nameof(Button4_Click), Button4_Click);
+            AddButton(f1, ref pr, nameof(Button6_Click), Button6_Click); AddButton(f1, ref rw, nameof(Button7_Click), Button7_Click);
+            AddButton(f1, ref rr, nameof(ButtonTestWholeMac_Click), ButtonTestWholeMac_Click);
+            AddButton(f1, ref button6, nameof(button6_Click), button6_Click); AddButton(f1, ref button7, nameof(button7_Click), button7_Click);
+            AddButton(f1, ref button8, nameof(button8_Click), button8_Click); AddButton(f1, ref button9, nameof(button9_Click), button9_Click);
+            AddButton(f1, ref button10, nameof(button10_Click), button10_Click); AddButton(f1, ref qa, nameof(FocusWordList_Click), FocusWordList_Click);
+            AddButton(f1, ref rp, nameof(PreviousWordButton_Click), PreviousWordButton_Click); AddButton(f1, ref ro, nameof(NextWordButton_Click), NextWordButton_Click);
+            AddButton(f1, ref rz, nameof(ApplyAndNextButton_Click), ApplyAndNextButton_Click);
             tc = new GroupBox { Text = nameof(tc), AutoSize = true };
             FlowLayoutPanel t = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true, MaximumSize = new Size(290, 0) };
             tc.Controls.Add(t); f1.Controls.Add(tc);
@@ -129,10 +129,10 @@ namespace evvotra
             Button[] vowels = new Button[14];
             EventHandler[] vowelClicks = { button13_Click, button12_Click, button15_Click, button14_Click, button17_Click, button16_Click, button19_Click, button18_Click, button21_Click, button20_Click, button23_Click, button22_Click, button25_Click, button24_Click };
             int[] codes = { 192, 193, 194, 195, 196, 197, 198, 199, 200, 201, 203, 204, 209, 210 };
-            for (int i = 0; i < vowels.Length; i++) Bn(t, ref vowels[i], "\u25CC" + char.ConvertFromUtf32(codes[i] + 1264), vowelClicks[i]);
+            for (int i = 0; i < vowels.Length; i++) AddButton(t, ref vowels[i], "\u25CC" + char.ConvertFromUtf32(codes[i] + 1264), vowelClicks[i]);
             button13 = vowels[0]; button12 = vowels[1]; button15 = vowels[2]; button14 = vowels[3]; button17 = vowels[4]; button16 = vowels[5]; button19 = vowels[6];
             button18 = vowels[7]; button21 = vowels[8]; button20 = vowels[9]; button23 = vowels[10]; button22 = vowels[11]; button25 = vowels[12]; button24 = vowels[13];
-            Bn(t, ref sr, nameof(AddEntryButton_Click), AddEntryButton_Click);
+            AddButton(t, ref sr, nameof(AddEntryButton_Click), AddEntryButton_Click);
 
             // Tab 2: pointing letter by letter.
             qc = Box(f2, new TextBox()); qc.MouseClick += evvotraBox_MouseClick;
@@ -146,34 +146,34 @@ namespace evvotra
             for (int i = 0; i < marks.Length; i++)
             {
                 int code;
-                Bn(f2, ref marks[i], int.TryParse(markTexts[i], out code) ? "\u25CC" + char.ConvertFromUtf32(code + 1264) : markTexts[i], markClicks[i]);
+                AddButton(f2, ref marks[i], int.TryParse(markTexts[i], out code) ? "\u25CC" + char.ConvertFromUtf32(code + 1264) : markTexts[i], markClicks[i]);
                 marks[i].Enabled = false;
             }
             qh = marks[0]; qj = marks[1]; qk = marks[2]; ql = marks[3]; qm = marks[4]; qn = marks[5]; qo = marks[6]; qp = marks[7]; qq = marks[8]; qr = marks[9];
             qs = marks[10]; qt = marks[11]; qu = marks[12]; qv = marks[13]; qw = marks[14]; qx = marks[15]; qy = marks[16]; qz = marks[17]; ra = marks[18]; rb = marks[19];
-            Bn(f2, ref ss, nameof(ToggleVowelMode_Click), ToggleVowelMode_Click); Bn(f2, ref st, nameof(RemoveCantillation_Click), RemoveCantillation_Click);
-            Bn(f2, ref su, nameof(DotSettings_Click), DotSettings_Click);
+            AddButton(f2, ref ss, nameof(ToggleVowelMode_Click), ToggleVowelMode_Click); AddButton(f2, ref st, nameof(RemoveCantillation_Click), RemoveCantillation_Click);
+            AddButton(f2, ref su, nameof(DotSettings_Click), DotSettings_Click);
 
             // Tab 3: verses and prayers.
             ry = Box(f3, new TextBox()); sd = Box(f3, new TextBox());
             rv = Box(f3, new Label()); rm = Box(f3, new Label()); rx = Box(f3, new Label()); rn = Box(f3, new Label()); rs = Box(f3, new Label());
             textBox17 = Box(f3, new TextBox()); textBox23 = Box(f3, new TextBox()); wordBefore = Box(f3, new TextBox());
             te = new CheckBox { Text = ia.ic.cV(), AutoSize = true }; te.CheckedChanged += AlternateTranslation_CheckedChanged; f3.Controls.Add(te);
-            Bn(f3, ref sv, nameof(LookUpSelection_Click), LookUpSelection_Click); Bn(f3, ref sw, nameof(NextOffset_Click), NextOffset_Click);
-            Bn(f3, ref sx, nameof(PreviousOffset_Click), PreviousOffset_Click); Bn(f3, ref sy, nameof(SkipForward_Click), SkipForward_Click);
-            Bn(f3, ref sz, nameof(SkipBackward_Click), SkipBackward_Click); Bn(f3, ref so, nameof(NextWord_Click), NextWord_Click);
-            Bn(f3, ref ta, nameof(PreviousWord_Click), PreviousWord_Click); Bn(f3, ref tb, nameof(InsertPhrase_Click), InsertPhrase_Click);
-            Bn(f3, ref button76, nameof(InsertTranslation_Click), InsertTranslation_Click); Bn(f3, ref button77, nameof(InsertLectern_Click), InsertLectern_Click);
-            Bn(f3, ref button78, nameof(InsertTranslationAndNext_Click), InsertTranslationAndNext_Click);
-            Bn(f3, ref button79, nameof(InsertPhraseAndNext_Click), InsertPhraseAndNext_Click);
-            Bn(f3, ref button80, nameof(InsertLecternAndBack_Click), InsertLecternAndBack_Click); Bn(f3, ref button81, nameof(RepeatInsert_Click), RepeatInsert_Click);
-            Bn(f3, ref sp, nameof(ImportBook_Click), ImportBook_Click); Bn(f3, ref sq, nameof(PsukimSettings_Click), PsukimSettings_Click);
+            AddButton(f3, ref sv, nameof(LookUpSelection_Click), LookUpSelection_Click); AddButton(f3, ref sw, nameof(NextOffset_Click), NextOffset_Click);
+            AddButton(f3, ref sx, nameof(PreviousOffset_Click), PreviousOffset_Click); AddButton(f3, ref sy, nameof(SkipForward_Click), SkipForward_Click);
+            AddButton(f3, ref sz, nameof(SkipBackward_Click), SkipBackward_Click); AddButton(f3, ref so, nameof(NextWord_Click), NextWord_Click);
+            AddButton(f3, ref ta, nameof(PreviousWord_Click), PreviousWord_Click); AddButton(f3, ref tb, nameof(InsertPhrase_Click), InsertPhrase_Click);
+            AddButton(f3, ref button76, nameof(InsertTranslation_Click), InsertTranslation_Click); AddButton(f3, ref button77, nameof(InsertLectern_Click), InsertLectern_Click);
+            AddButton(f3, ref button78, nameof(InsertTranslationAndNext_Click), InsertTranslationAndNext_Click);
+            AddButton(f3, ref button79, nameof(InsertPhraseAndNext_Click), InsertPhraseAndNext_Click);
+            AddButton(f3, ref button80, nameof(InsertLecternAndBack_Click), InsertLecternAndBack_Click); AddButton(f3, ref button81, nameof(RepeatInsert_Click), RepeatInsert_Click);
+            AddButton(f3, ref sp, nameof(ImportBook_Click), ImportBook_Click); AddButton(f3, ref sq, nameof(PsukimSettings_Click), PsukimSettings_Click);
 
             // Tab 4: the book lists and the tray setting.
             comboBox2 = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 250 };
             f4.Controls.Add(comboBox2);
             WordHelper.FillBookLists(this);
-            Bn(f4, ref removeEntry, nameof(RemoveSelectedEntry), RemoveSelectedEntry);
+            AddButton(f4, ref removeEntry, nameof(RemoveSelectedEntry), RemoveSelectedEntry);
             cb_showtray = new CheckBox { Text = evvotra.Values.client_ext.showTrayElement(), AutoSize = true };
             f4.Controls.Add(cb_showtray);
 
@@ -209,7 +209,7 @@ namespace evvotra
             return list;
         }
 
-        static void Bn(Control parent, ref Button button, string text, EventHandler click)
+        static void AddButton(Control parent, ref Button button, string text, EventHandler click)
         {
             button = new Button { Text = text, AutoSize = true };
             button.Click += click;
