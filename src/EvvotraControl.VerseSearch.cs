@@ -24,7 +24,7 @@ namespace evvotra
             // character on and the three-word window is cleared.
             if (wordString == wordSelection.Text)
             {
-                wordSelection.MoveRight(1, 1);
+                wordSelection.MoveRight(WdUnits.wdCharacter, 1);
                 textBefore = ia.ic.e();
                 wordIn = ia.ic.e();
                 wordAfter = ia.ic.e();
@@ -102,14 +102,14 @@ namespace evvotra
                 }
             }
             // A negative count makes this allocation throw OverflowException.
-            string[] counte = new string[counters];
+            string[] counterItems = new string[counters];
             if (counters == 0)
             {
 
             }
             else if (counters == 1)
             {
-                counte[0] = counterHelp;
+                counterItems[0] = counterHelp;
             }
             else
             {
@@ -121,12 +121,12 @@ namespace evvotra
                 {
                     if (counterHelp.Contains(ia.ic.aK()))
                     {
-                        counte[i] = counterHelp.Remove(counterHelp.IndexOf(ia.ic.aK()));
+                        counterItems[i] = counterHelp.Remove(counterHelp.IndexOf(ia.ic.aK()));
                         counterHelp = counterHelp.Remove(0, counterHelp.IndexOf(ia.ic.aK()) + 1);
                     }
                     else
                     {
-                        counte[i] = counterHelp;
+                        counterItems[i] = counterHelp;
                     }
 
                 }
@@ -228,36 +228,35 @@ namespace evvotra
                 wordIn = ia.ic.e();
                 wordAfter = ia.ic.e();
                 //move back right to cover whole search word
-                wordSelection.MoveRight(1, 2, 0);
+                wordSelection.MoveRight(WdUnits.wdCharacter, 2, WdMovementType.wdMove);
             }
-            // amount counts passes. wouldMax is the word count of the selection when more than one
+            // amount counts passes. maxPasses is the word count of the selection when more than one
             // character is selected, and 50000 for a single character or fewer than 3 words. A
             // 7-word selection allows at most 7 passes, while a 2-word one allows 50000.
             int amount = 0;
-            int wouldMax = 50000;
+            int maxPasses = 50000;
             if (wordSelection.Text.Length != 1)
             {
-                wouldMax = wordSelection.Range.ComputeStatistics(WdStatistic.wdStatisticWords);
+                maxPasses = wordSelection.Range.ComputeStatistics(WdStatistic.wdStatisticWords);
             }
-            if (wouldMax < 3)
+            if (maxPasses < 3)
             {
-                wouldMax = 50000;
+                maxPasses = 50000;
             }
             // Collapses the selection by moving one character left.
-            wordSelection.MoveLeft(1, 1, 0);
-            // Runs until a match clears onTop or amount reaches wouldMax. onTop is set true above,
+            wordSelection.MoveLeft(WdUnits.wdCharacter, 1, WdMovementType.wdMove);
+            // Runs until a match clears onTop or amount reaches maxPasses. onTop is set true above,
             // so there is always at least one pass.
             while (onTop)//autmotically multiple calls
             {
                 amount++;
-                if (amount == wouldMax)
+                if (amount == maxPasses)
                 {
                     onTop = false;
                 }
                 textBefore1.Text = ia.ic.e();
                 WordHelper.SelectNextWord(true, 0, false);
-                Microsoft.Office.Interop.Word.Range ha = wordSelection.Range;
-                string neighbourText = ha.Next(1, 1)?.Text;
+                string neighbourText = wordSelection.Range.Next(WdUnits.wdCharacter, 1)?.Text;
                 returnValue = true;
 
                 //structurelogic: wordIn is the thing we search for, place according to the configuration after the input of textBefore
@@ -267,11 +266,10 @@ namespace evvotra
                     wordIn = textBefore;
                 }
                 textBefore = WordHelper.CleanWord(wordSelection.Text);
-                Microsoft.Office.Interop.Word.Range kh = wordSelection.Range;
                 // wordInTo adds the character after the selection. If configOpen appears only
                 // there, textBefore takes wordInTo so the mark is kept. configOpen is rewritten to
                 // ia.ic.cZ() when joined and to ia.ic.cz() otherwise.
-                wordInTo = textBefore + kh.Next(1, 1)?.Text;
+                wordInTo = textBefore + wordSelection.Range.Next(WdUnits.wdCharacter, 1)?.Text;
                 if (configJoin == ia.ic.ac())
                 {
                     if (wordInTo.Contains(configOpen))
@@ -341,16 +339,16 @@ namespace evvotra
                 }
                 textBox17.Text = check;
                 power = 3;
-                string erg;
-                char[] cr0;
+                string nextWord;
+                char[] matchFindChars;
                 string alternative = ia.ic.e();
                 string original = ia.ic.e();
                 string originalSplit = ia.ic.e();
-                int number = 0;
+                int checkPosition = 0;
                 int closeCount = 0;
                 int last = 0;
                 int lastRepl = 0;
-                string check1 = ia.ic.e();
+                string candidateCheck = ia.ic.e();
 
                 // begin false searches the XML list chosen in comboBox2, and begin true searches
                 // VerseTable.Rows.
@@ -358,8 +356,8 @@ namespace evvotra
                 {
                     // SelectedIndex is 0-based and the file key is 1-based. With nothing selected
                     // (-1) the key is "0".
-                    XmlReader xmlReader1 = XmlReader.Create(FilePath((comboBox2.SelectedIndex + 1).ToString()), xmlSettings);
-                    xmlReader1.MoveToContent();
+                    XmlReader listReader = XmlReader.Create(FilePath((comboBox2.SelectedIndex + 1).ToString()), xmlSettings);
+                    listReader.MoveToContent();
                     // In the XML branch CurrentRow counts elements with the searched name. In the
                     // table branch it counts examined rows.
                     VerseTable.CurrentRow = 0;
@@ -368,14 +366,14 @@ namespace evvotra
                     {
                         name = ia.ic.bO();
                     }
-                    while (xmlReader1.Read())
+                    while (listReader.Read())
                     {
-                        if (xmlReader1.NodeType == XmlNodeType.Element)
+                        if (listReader.NodeType == XmlNodeType.Element)
                         {
-                            if (xmlReader1.Name == name)
+                            if (listReader.Name == name)
                             {
                                 VerseTable.CurrentRow++;
-                                matchFind = ia.ic.e().Insert(0, xmlReader1.GetAttribute(0));
+                                matchFind = ia.ic.e().Insert(0, listReader.GetAttribute(0));
                                 // Edge av() and bA() are parked as the DA() and Da() markers.
                                 // Every other av() and bA() is then removed and the markers are
                                 // restored, so only a leading or trailing one survives. The DB()
@@ -415,47 +413,47 @@ namespace evvotra
                                 {
                                     if (matchFind.Contains(ia.ic.ak() + check + ia.ic.ak()) || (matchFind.Contains(check + ia.ic.ak()) && matchFind.IndexOf(check) == 0) || ((matchFind.Contains(ia.ic.ak() + check)) && matchFind.Length == matchFind.LastIndexOf(check) + check.Length))
                                     {
-                                        textBox54.Text = xmlReader1.GetAttribute(1);
+                                        textBox54.Text = listReader.GetAttribute(1);
                                         original = textBox54.Text;
                                         // Indexes found in originalSplit are later used to cut
                                         // original, so ia.ic.aL() and ia.ic.ak() must have the
                                         // same length for those positions to line up.
                                         originalSplit = textBox54.Text.Replace(ia.ic.aL(), ia.ic.ak());
-                                        alternative = alternative.Insert(0, xmlReader1.GetAttribute(1));
+                                        alternative = alternative.Insert(0, listReader.GetAttribute(1));
                                         alternative = alternative.Replace(ia.ic.DF(), configClose);
                                         // changeString and onTop record the match. onTop false
                                         // ends the outer loop after this pass.
                                         changeString = 1;
                                         onTop = false;
                                         // Extends the match one following word at a time, up to 50
-                                        // words, so power ranges from 3 to 53. check1 is the
+                                        // words, so power ranges from 3 to 53. candidateCheck is the
                                         // candidate, and from the second pass on check holds the
                                         // last sequence that matched. On the first mismatch
                                         // WordHelper.SelectPreviousWord(true, 0, false) is called and the loop stops.
                                         for (int i = 1; i < 51; i++)
                                         {
                                             WordHelper.SelectNextWord(true, 0, false);
-                                            erg = wordSelection.Text;
-                                            erg = WordHelper.CleanWord(erg);
+                                            nextWord = wordSelection.Text;
+                                            nextWord = WordHelper.CleanWord(nextWord);
                                             if (configJoin == ia.ic.ac()) {
-                                            if (erg.LastIndexOf(ia.ic.av()) == erg.Count() - 1)
+                                            if (nextWord.LastIndexOf(ia.ic.av()) == nextWord.Count() - 1)
                                             {
-                                                erg = erg.Remove(erg.Count() - 1, 1).Insert(erg.Count() - 1, ia.ic.DA());
+                                                nextWord = nextWord.Remove(nextWord.Count() - 1, 1).Insert(nextWord.Count() - 1, ia.ic.DA());
                                             }
-                                            if (erg.IndexOf(ia.ic.av()) == 0)
+                                            if (nextWord.IndexOf(ia.ic.av()) == 0)
                                             {
-                                                erg = erg.Remove(0, 1).Insert(0, ia.ic.DA());
+                                                nextWord = nextWord.Remove(0, 1).Insert(0, ia.ic.DA());
                                             }
-                                            if (erg.LastIndexOf(ia.ic.bA()) == erg.Count() - 1)
+                                            if (nextWord.LastIndexOf(ia.ic.bA()) == nextWord.Count() - 1)
                                             {
-                                                erg = erg.Remove(erg.Count() - 1, 1).Insert(erg.Count() - 1, ia.ic.Da());
+                                                nextWord = nextWord.Remove(nextWord.Count() - 1, 1).Insert(nextWord.Count() - 1, ia.ic.Da());
                                             }
-                                            if (erg.IndexOf(ia.ic.bA()) == 0)
+                                            if (nextWord.IndexOf(ia.ic.bA()) == 0)
                                             {
-                                                erg = erg.Remove(0, 1).Insert(0, ia.ic.Da());
+                                                nextWord = nextWord.Remove(0, 1).Insert(0, ia.ic.Da());
                                             }
-                                            erg = erg.Replace(ia.ic.av(), ia.ic.e()).Replace(ia.ic.bA(), ia.ic.e());
-                                            erg = erg.Replace(ia.ic.DA(), ia.ic.av()).Replace(ia.ic.Da(), ia.ic.bA());
+                                            nextWord = nextWord.Replace(ia.ic.av(), ia.ic.e()).Replace(ia.ic.bA(), ia.ic.e());
+                                            nextWord = nextWord.Replace(ia.ic.DA(), ia.ic.av()).Replace(ia.ic.Da(), ia.ic.bA());
                                                 if (matchFind.LastIndexOf(ia.ic.av()) == matchFind.Count() - 1)
                                                 {
                                                     matchFind = matchFind.Remove(matchFind.Count() - 1, 1).Insert(matchFind.Count() - 1, ia.ic.DA());
@@ -477,14 +475,14 @@ namespace evvotra
                                             }
                                             if (i == 1)
                                             {
-                                                check1 = check.Insert(check.Length, ia.ic.ak() + erg);
+                                                candidateCheck = check.Insert(check.Length, ia.ic.ak() + nextWord);
                                             }
                                             else
                                             {
-                                                check = check1;
-                                                check1 = check.Insert(check.Length, ia.ic.ak() + erg);
+                                                check = candidateCheck;
+                                                candidateCheck = check.Insert(check.Length, ia.ic.ak() + nextWord);
                                             }
-                                            if (matchFind.Contains(ia.ic.ak() + check1 + ia.ic.ak()) || (matchFind.Contains(check1 + ia.ic.ak()) && matchFind.IndexOf(check1) == 0) || ((matchFind.Contains(ia.ic.ak() + check1)) && matchFind.Length == matchFind.LastIndexOf(check1) + check1.Length))
+                                            if (matchFind.Contains(ia.ic.ak() + candidateCheck + ia.ic.ak()) || (matchFind.Contains(candidateCheck + ia.ic.ak()) && matchFind.IndexOf(candidateCheck) == 0) || ((matchFind.Contains(ia.ic.ak() + candidateCheck)) && matchFind.Length == matchFind.LastIndexOf(candidateCheck) + candidateCheck.Length))
                                             {
                                                 power++;
                                                 textBox17.Text = textBox17.Text.Insert(textBox17.Text.Length, ia.ic.ak() + wordSelection.Text);
@@ -495,16 +493,16 @@ namespace evvotra
                                                 break;
                                             }
                                         }
-                                        number = matchFind.IndexOf(check);
-                                        cr0 = matchFind.ToArray();
+                                        checkPosition = matchFind.IndexOf(check);
+                                        matchFindChars = matchFind.ToArray();
                                         // closeCount counts separators in matchFind from its start
                                         // through the first character of the match, which is the
                                         // number of words before it. With separator S, matchFind
                                         // "aSbScSd" and check "bSc" at index 2, indexes 0 to 2
                                         // hold one separator, so closeCount is 1.
-                                        for (int ind = 0; ind <= number; ind++)
+                                        for (int index = 0; index <= checkPosition; index++)
                                         {
-                                            if (cr0[ind].ToString() == ia.ic.ak())
+                                            if (matchFindChars[index].ToString() == ia.ic.ak())
                                             {
                                                 closeCount++;
                                             }
@@ -519,7 +517,7 @@ namespace evvotra
                                         }
                                         else
                                         {
-                                            for (int tri = 1; tri <= closeCount; tri++)
+                                            for (int separatorNumber = 1; separatorNumber <= closeCount; separatorNumber++)
                                             {
                                                 // last and lastRepl become the positions of the
                                                 // closeCount-th separator, just before the matched
@@ -531,15 +529,15 @@ namespace evvotra
                                         }
 
                                         // From the span start, power more separators are skipped,
-                                        // so kStart and endRepl mark the end of a span of power
+                                        // so end and endRepl mark the end of a span of power
                                         // words.
-                                        int kStart = last + 1;
+                                        int end = last + 1;
                                         int endRepl = lastRepl + 1;
-                                        for (int tri = 1; tri <= power; tri++)
+                                        for (int separatorNumber = 1; separatorNumber <= power; separatorNumber++)
                                         {
                                             // IndexOf returns -1 when no separator remains, and
                                             // that -1 stays: the span then runs to the end.
-                                            if (kStart >= 0) kStart = alternative.IndexOf(ia.ic.ak(), kStart + 1);
+                                            if (end >= 0) end = alternative.IndexOf(ia.ic.ak(), end + 1);
                                             if (endRepl >= 0) endRepl = originalSplit.IndexOf(ia.ic.ak(), endRepl + 1);
                                         }
                                         // A value of 0 means there is no preceding word. Setting
@@ -554,9 +552,9 @@ namespace evvotra
                                         if (choiceClose == ia.ic.H())
                                         {
                                             // choiceClose decides which field gets the alternative
-                                            // and which gets the original. kStart -1 means the
+                                            // and which gets the original. end -1 means the
                                             // span runs to the end of the string.
-                                            if (kStart == -1)
+                                            if (end == -1)
                                             {
                                                 wordBefore.Text = alternative.Substring(last + 1, alternative.Length - last - 1);
                                                 textBox16.Text = original.Substring(lastRepl + 1, original.Length - lastRepl - 1);
@@ -564,14 +562,14 @@ namespace evvotra
                                             }
                                             else
                                             {
-                                                wordBefore.Text = alternative.Substring(last + 1, kStart - last - 1);
+                                                wordBefore.Text = alternative.Substring(last + 1, end - last - 1);
                                                 textBox16.Text = endRepl == -1 ? original.Substring(lastRepl + 1) : original.Substring(lastRepl + 1, endRepl - lastRepl);
                                                 textBox23.Text = alternative;
                                             }
                                         }
                                         else
                                         {
-                                            if (kStart == -1)
+                                            if (end == -1)
                                             {
                                                 textBox16.Text = alternative.Substring(last + 1, alternative.Length - last - 1);
                                                 wordBefore.Text = original.Substring(lastRepl + 1, original.Length - lastRepl - 1);
@@ -579,7 +577,7 @@ namespace evvotra
                                             }
                                             else
                                             {
-                                                textBox16.Text = alternative.Substring(last + 1, kStart - last);
+                                                textBox16.Text = alternative.Substring(last + 1, end - last);
                                                 wordBefore.Text = endRepl == -1 ? original.Substring(lastRepl + 1) : original.Substring(lastRepl + 1, endRepl - lastRepl - 1);
                                                 textBox23.Text = original;
                                             }
@@ -588,33 +586,33 @@ namespace evvotra
                                         // Unit 1 is wdCharacter and 2 is wdWord. Extend 0 moves
                                         // and 1 extends. One character right collapses the
                                         // selection before it steps back over power words.
-                                        wordSelection.MoveRight(1, 1, 0);
-                                        int numbe = power;
-                                        for (int ey = 0; ey < power; ey++)
+                                        wordSelection.MoveRight(WdUnits.wdCharacter, 1, WdMovementType.wdMove);
+                                        int reselectWordCount = power;
+                                        for (int step = 0; step < power; step++)
                                         {
-                                            wordSelection.MoveLeft(2, 1, 1);
+                                            wordSelection.MoveLeft(WdUnits.wdWord, 1, WdMovementType.wdExtend);
                                             // Each listed character found in the extended span
-                                            // costs an extra word step. numbe grows by one and the
-                                            // cursor moves one more word left, so numbe ends as
+                                            // costs an extra word step. reselectWordCount grows by one and the
+                                            // cursor moves one more word left, so reselectWordCount ends as
                                             // the word count used to reselect the span.
                                             if (wordSelection.Range.Text.Contains(ia.ic.aP()) || wordSelection.Range.Text.Contains(ia.ic.ao()) || wordSelection.Range.Text.Contains(ia.ic.aV()) || wordSelection.Range.Text.Contains(ia.ic.aR()) || wordSelection.Range.Text.Contains(ia.ic.aq()) || wordSelection.Range.Text.Contains(ia.ic.aQ()) || wordSelection.Range.Text.Contains(ia.ic.Df()) || wordSelection.Range.Text.Contains(ia.ic.DG()) || wordSelection.Range.Text.Contains(ia.ic.aM()) || wordSelection.Range.Text.Contains(ia.ic.ap()) || wordSelection.Range.Text.Contains(ia.ic.aO()))
                                             {
-                                                numbe++;
-                                                wordSelection.MoveLeft(2, 1, 0);
+                                                reselectWordCount++;
+                                                wordSelection.MoveLeft(WdUnits.wdWord, 1, WdMovementType.wdMove);
                                             }
-                                            wordSelection.MoveLeft(2, 1, 0);
+                                            wordSelection.MoveLeft(WdUnits.wdWord, 1, WdMovementType.wdMove);
                                         }
-                                        // Reselects the matched span forward over numbe word
+                                        // Reselects the matched span forward over reselectWordCount word
                                         // units.
-                                        wordSelection.MoveRight(2, numbe, 1);
+                                        wordSelection.MoveRight(WdUnits.wdWord, reselectWordCount, WdMovementType.wdExtend);
                                         // A trailing separator is dropped from the selection, and
                                         // then a trailing ia.ic.an() before it.
                                         if (wordSelection.Text.Last().ToString() == ia.ic.ak())
                                         {
-                                            wordSelection.MoveLeft(1, 1, 1);
+                                            wordSelection.MoveLeft(WdUnits.wdCharacter, 1, WdMovementType.wdExtend);
                                             if (wordSelection.Text.Last().ToString() == ia.ic.an())
                                             {
-                                                wordSelection.MoveLeft(1, 1, 1);
+                                                wordSelection.MoveLeft(WdUnits.wdCharacter, 1, WdMovementType.wdExtend);
                                             }
                                         }
                                         // Leaves the XML read loop after the first accepted entry,
@@ -627,7 +625,7 @@ namespace evvotra
                         }
                        lineCount = lineCount + 1; ;
                     }
-                    xmlReader1.Close();
+                    listReader.Close();
 
                 }
                 else
@@ -673,43 +671,41 @@ namespace evvotra
                                 for (int i = 1; i < 51; i++)
                                 {
                                     WordHelper.SelectNextWord(true, 0, false);
-                                    string dd = configOpen;
-                                    Microsoft.Office.Interop.Word.Range pt = wordSelection.Range;
                                     // If the selection plus the next character equals configOpen,
                                     // the selection extends by one character so the mark travels
                                     // with the word.
-                                    if (dd == wordSelection.Text + pt.Next(1, 1)?.Text)
+                                    if (configOpen == wordSelection.Text + wordSelection.Range.Next(WdUnits.wdCharacter, 1)?.Text)
                                     {
-                                        wordSelection.MoveRight(1, 1, 1);
+                                        wordSelection.MoveRight(WdUnits.wdCharacter, 1, WdMovementType.wdExtend);
                                     }
-                                    erg = wordSelection.Text;
+                                    nextWord = wordSelection.Text;
                                     if (configJoin == ia.ic.ac())
                                     {
-                                        // Brings erg, check and matchFind to one cZ() form and
+                                        // Brings nextWord, check and matchFind to one cZ() form and
                                         // strips av() and bA() before the comparison.
-                                        erg = erg.Replace(configOpen, ia.ic.cZ()).Replace(ia.ic.av(), ia.ic.e()).Replace(ia.ic.bA(), ia.ic.e());
+                                        nextWord = nextWord.Replace(configOpen, ia.ic.cZ()).Replace(ia.ic.av(), ia.ic.e()).Replace(ia.ic.bA(), ia.ic.e());
                                         check = check.Replace(configOpen, ia.ic.cZ()).Replace(ia.ic.av(), ia.ic.e()).Replace(ia.ic.bA(), ia.ic.e());
                                         matchFind = matchFind.Replace(ia.ic.cz(), ia.ic.cZ()).Replace(ia.ic.av(), ia.ic.e()).Replace(ia.ic.bA(), ia.ic.e());
                                     }
                                     else
                                     {
                                         check = check.Replace(configOpen, ia.ic.cz());
-                                        erg = erg.Replace(configOpen, ia.ic.cz());
+                                        nextWord = nextWord.Replace(configOpen, ia.ic.cz());
                                     }
                                     if (i == 1)
                                     {
-                                        check1 = check.Insert(check.Length, ia.ic.ak() + erg);
+                                        candidateCheck = check.Insert(check.Length, ia.ic.ak() + nextWord);
                                     }
                                     else
                                     {
-                                        check = check1;
-                                        check1 = check.Insert(check.Length, ia.ic.ak() + erg);
+                                        check = candidateCheck;
+                                        candidateCheck = check.Insert(check.Length, ia.ic.ak() + nextWord);
                                     }
-                                    check1 = WordHelper.CleanWord(check1);
+                                    candidateCheck = WordHelper.CleanWord(candidateCheck);
 
                                     // Unlike the first test, an exact match of the whole entry
                                     // also counts here.
-                                    if (matchFind.Contains(ia.ic.ak() + check1 + ia.ic.ak()) || (matchFind.Contains(check1 + ia.ic.ak()) && matchFind.IndexOf(check1) == 0) || ((matchFind.Contains(ia.ic.ak() + check1)) && matchFind.Length == matchFind.LastIndexOf(check1) + check1.Length) || matchFind == check1)
+                                    if (matchFind.Contains(ia.ic.ak() + candidateCheck + ia.ic.ak()) || (matchFind.Contains(candidateCheck + ia.ic.ak()) && matchFind.IndexOf(candidateCheck) == 0) || ((matchFind.Contains(ia.ic.ak() + candidateCheck)) && matchFind.Length == matchFind.LastIndexOf(candidateCheck) + candidateCheck.Length) || matchFind == candidateCheck)
                                     {
                                         power++;
                                             textBox17.Text = textBox17.Text.Insert(textBox17.Text.Length, ia.ic.ak() + wordSelection.Text);
@@ -722,13 +718,13 @@ namespace evvotra
                                     }
                                 }
 
-                                number = matchFind.IndexOf(check);
-                                cr0 = matchFind.ToArray();
+                                checkPosition = matchFind.IndexOf(check);
+                                matchFindChars = matchFind.ToArray();
                                 // With matchFind "aSbScSd" and check "bSc", closeCount is 1 here,
                                 // so last becomes the first separator position in alternative.
-                                for (int ind = 0; ind <= number; ind++)
+                                for (int index = 0; index <= checkPosition; index++)
                                 {
-                                    if (cr0[ind].ToString() == ia.ic.ak())
+                                    if (matchFindChars[index].ToString() == ia.ic.ak())
                                     {
                                         closeCount++;
                                     }
@@ -740,18 +736,18 @@ namespace evvotra
                                 }
                                 else
                                 {
-                                for (int tri = 1; tri <= closeCount; tri++)
+                                for (int separatorNumber = 1; separatorNumber <= closeCount; separatorNumber++)
                                 {
                                     last = alternative.IndexOf(ia.ic.ak(), last + 1);
                                     lastRepl = originalSplit.IndexOf(ia.ic.ak(), lastRepl + 1);
                                 }    
                                 }
 
-                                int kStart = last + 1;
+                                int end = last + 1;
                                 int endRepl = lastRepl + 1;
-                                for (int tri = 1; tri <= power; tri++)
+                                for (int separatorNumber = 1; separatorNumber <= power; separatorNumber++)
                                 {
-                                    if (kStart >= 0) kStart = alternative.IndexOf(ia.ic.ak(), kStart + 1);
+                                    if (end >= 0) end = alternative.IndexOf(ia.ic.ak(), end + 1);
                                     if (endRepl >= 0) endRepl = originalSplit.IndexOf(ia.ic.ak(), endRepl + 1);
                                 }
                                 if (last == 0)
@@ -763,7 +759,7 @@ namespace evvotra
 
                                 if (choiceClose == ia.ic.H())
                                 {
-                                    if (kStart == -1)
+                                    if (end == -1)
                                     {
                                         textBefore1.Text = alternative.Substring(last + 1, alternative.Length - last - 1);
                                         textBox16.Text = original.Substring(lastRepl + 1, original.Length - lastRepl - 1);
@@ -771,14 +767,14 @@ namespace evvotra
                                     }
                                     else
                                     {
-                                        textBefore1.Text = alternative.Substring(last + 1, kStart - last - 1);
+                                        textBefore1.Text = alternative.Substring(last + 1, end - last - 1);
                                         textBox16.Text = endRepl == -1 ? original.Substring(lastRepl + 1) : original.Substring(lastRepl + 1, endRepl - lastRepl);
                                         textBox24.Text = alternative;
                                     }
                                 }
                                 else
                                 {
-                                    if (kStart == -1)
+                                    if (end == -1)
                                     {
                                         textBox16.Text = alternative.Substring(last + 1, alternative.Length - last - 1);
                                         textBefore1.Text = original.Substring(lastRepl + 1, original.Length - lastRepl - 1);
@@ -786,57 +782,57 @@ namespace evvotra
                                     }
                                     else
                                     {
-                                        textBox16.Text = alternative.Substring(last + 1, kStart - last);
+                                        textBox16.Text = alternative.Substring(last + 1, end - last);
                                         textBefore1.Text = endRepl == -1 ? original.Substring(lastRepl + 1) : original.Substring(lastRepl + 1, endRepl - lastRepl - 1);
                                         textBox24.Text = original;
                                     }
                                 }
                                 textBox54.Text = original;
-                                wordSelection.MoveRight(1, 1, 0);
-                                int numbe = power;
-                                for (int ey = 0; ey < power; ey++)
+                                wordSelection.MoveRight(WdUnits.wdCharacter, 1, WdMovementType.wdMove);
+                                int reselectWordCount = power;
+                                for (int step = 0; step < power; step++)
                                 {
-                                    wordSelection.MoveLeft(2, 1, 1);
+                                    wordSelection.MoveLeft(WdUnits.wdWord, 1, WdMovementType.wdExtend);
                                     if (wordSelection.Range.Text.Contains(ia.ic.aP()) || wordSelection.Range.Text.Contains(ia.ic.ao()) || wordSelection.Range.Text.Contains(ia.ic.aV()) || wordSelection.Range.Text.Contains(ia.ic.aR()) || wordSelection.Range.Text.Contains(ia.ic.aq()) || wordSelection.Range.Text.Contains(ia.ic.aQ()) || wordSelection.Range.Text.Contains(ia.ic.Df()) || wordSelection.Range.Text.Contains(ia.ic.DG()) || wordSelection.Range.Text.Contains(ia.ic.aM()) || wordSelection.Range.Text.Contains(ia.ic.aO()) || wordSelection.Range.Text.Contains(ia.ic.ap()) || wordSelection.Range.Text.Contains(char.ConvertFromUtf32(1479)))
                                     {
                                         // A character with code point 1479 costs two extra word
                                         // steps instead of one.
                                         if (wordSelection.Range.Text.Contains(char.ConvertFromUtf32(1479)))
                                         {
-                                            numbe++;
-                                            wordSelection.MoveLeft(2, 1, 0);
+                                            reselectWordCount++;
+                                            wordSelection.MoveLeft(WdUnits.wdWord, 1, WdMovementType.wdMove);
                                         }
-                                        numbe++;
-                                        wordSelection.MoveLeft(2, 1, 0);
-                                        wordSelection.MoveLeft(2, 1, 1);
+                                        reselectWordCount++;
+                                        wordSelection.MoveLeft(WdUnits.wdWord, 1, WdMovementType.wdMove);
+                                        wordSelection.MoveLeft(WdUnits.wdWord, 1, WdMovementType.wdExtend);
                                         // A second listed character right after the first adds
                                         // another word step. It also raises power, which lengthens
                                         // this loop.
                                         if (wordSelection.Range.Text.Contains(ia.ic.aP()) || wordSelection.Range.Text.Contains(ia.ic.ao()) || wordSelection.Range.Text.Contains(ia.ic.aV()) || wordSelection.Range.Text.Contains(ia.ic.aR()) || wordSelection.Range.Text.Contains(ia.ic.aq()) || wordSelection.Range.Text.Contains(ia.ic.aQ()) || wordSelection.Range.Text.Contains(ia.ic.Df()) || wordSelection.Range.Text.Contains(ia.ic.DG()) || wordSelection.Range.Text.Contains(ia.ic.aM()) || wordSelection.Range.Text.Contains(ia.ic.aO()) || wordSelection.Range.Text.Contains(ia.ic.ap()) || wordSelection.Range.Text.Contains(char.ConvertFromUtf32(1479)))
                                         {
-                                            numbe++;
+                                            reselectWordCount++;
                                             power++;
                                         }
                                     }
-                                    wordSelection.MoveLeft(1, 1, 0);
+                                    wordSelection.MoveLeft(WdUnits.wdCharacter, 1, WdMovementType.wdMove);
                                 }
                                 // If the cursor landed on ia.ic.an(), it steps past it so the
                                 // selection does not start with it.
                                 if (wordSelection.Text == ia.ic.an())
                                 {
-                                    wordSelection.MoveRight(1, 1, 0);
+                                    wordSelection.MoveRight(WdUnits.wdCharacter, 1, WdMovementType.wdMove);
                                 }
-                                wordSelection.MoveRight(2, numbe, 1);
+                                wordSelection.MoveRight(WdUnits.wdWord, reselectWordCount, WdMovementType.wdExtend);
                                 if (wordSelection.Text.Last().ToString() == ia.ic.an())
                                 {
-                                    wordSelection.MoveLeft(1, 1, 1);
+                                    wordSelection.MoveLeft(WdUnits.wdCharacter, 1, WdMovementType.wdExtend);
                                 }
                                 if (wordSelection.Text.Last().ToString() == ia.ic.ak())
                                 {
-                                    wordSelection.MoveLeft(1, 1, 1);
+                                    wordSelection.MoveLeft(WdUnits.wdCharacter, 1, WdMovementType.wdExtend);
                                     if (wordSelection.Text.Last().ToString() == ia.ic.an())
                                     {
-                                        wordSelection.MoveLeft(1, 1, 1);
+                                        wordSelection.MoveLeft(WdUnits.wdCharacter, 1, WdMovementType.wdExtend);
                                     }
                                 }
                                 break;
