@@ -59,7 +59,7 @@ namespace evvotra
             if (trimSetting == ia.ic.H()) { translation = translation.Replace(ia.ic.ap(), ia.ic.e()); }
 
             var range = selection.Range;
-            object nextUnit = 1;
+            object nextUnit = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
             object nextCount = 1;
             // Next(1, 1) is the character after the selection, since unit 1 is wdCharacter. When
             // that character is ia.ic.an() and the selection ends with the marker's last
@@ -68,9 +68,9 @@ namespace evvotra
             // its Replace must be non-empty.
             if (range.Next(ref nextUnit, ref nextCount)?.Text == ia.ic.an() && selection.Text.Last().ToString() == marker.Replace(ia.ic.an(), ia.ic.e()).Last().ToString())
             {
-                object skipUnit = 1;
+                object skipUnit = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
                 object skipCount = 1;
-                object skipExtend = 1;
+                object skipExtend = Microsoft.Office.Interop.Word.WdMovementType.wdExtend;
                 selection.MoveRight(ref skipUnit, ref skipCount, ref skipExtend);
             }
 
@@ -81,9 +81,9 @@ namespace evvotra
             if (placement == ia.ic.ac())
             {
                 selection.Text = rv.Text + ia.ic.ak() + translation;
-                object afterUnit = 1;
+                object afterUnit = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
                 object afterCount = 1;
-                object afterExtend = 0; 
+                object afterExtend = Microsoft.Office.Interop.Word.WdMovementType.wdMove; 
                 selection.MoveRight(ref afterUnit, ref afterCount, ref afterExtend);
             }
             else if (placement == ia.ic.H())
@@ -93,9 +93,9 @@ namespace evvotra
             else
             {
                 selection.Text = translation + ia.ic.ak() + rv.Text;
-                object endUnit = 1;
+                object endUnit = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
                 object endCount = 1;
-                object endExtend = 0;
+                object endExtend = Microsoft.Office.Interop.Word.WdMovementType.wdMove;
                 selection.MoveRight(ref endUnit, ref endCount, ref endExtend);
             }
 
@@ -273,34 +273,34 @@ namespace evvotra
 
                     rm.Text = targetLine;
 
-                    object collapseUnit = 1;
+                    object collapseUnit = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
                     object collapseCount = 1;
-                    object collapseExtend = 0;
+                    object collapseExtend = Microsoft.Office.Interop.Word.WdMovementType.wdMove;
                     // Unit 1 is wdCharacter and 2 is wdWord; extend 0 moves and 1 extends. These
                     // steps leave the selection, step back oh words, then select oh words forward.
                     selection.MoveRight(ref collapseUnit, ref collapseCount, ref collapseExtend);
-                    object leftUnit = 2;
+                    object leftUnit = Microsoft.Office.Interop.Word.WdUnits.wdWord;
                     object leftCount = oh;
-                    object leftExtend = 0;
+                    object leftExtend = Microsoft.Office.Interop.Word.WdMovementType.wdMove;
                     selection.MoveLeft(ref leftUnit, ref leftCount, ref leftExtend);
-                    object rightUnit = 2;
+                    object rightUnit = Microsoft.Office.Interop.Word.WdUnits.wdWord;
                     object rightCount = oh;
-                    object rightExtend = 1;
+                    object rightExtend = Microsoft.Office.Interop.Word.WdMovementType.wdExtend;
                     selection.MoveRight(ref rightUnit, ref rightCount, ref rightExtend);
 
                     // Trims a trailing separator off the selection, and then one trailing
                     // ia.ic.an() before it.
                     if (selection.Text.Last().ToString() == ia.ic.ak())
                     {
-                        object trimUnit = 1;
+                        object trimUnit = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
                         object trimCount = 1;
-                        object trimExtend = 1;
+                        object trimExtend = Microsoft.Office.Interop.Word.WdMovementType.wdExtend;
                         selection.MoveLeft(ref trimUnit, ref trimCount, ref trimExtend);
                         if (selection.Text.Last().ToString() == ia.ic.an())
                         {
-                            object markUnit = 1;
+                            object markUnit = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
                             object markCount = 1;
-                            object markExtend = 1;
+                            object markExtend = Microsoft.Office.Interop.Word.WdMovementType.wdExtend;
                             selection.MoveLeft(ref markUnit, ref markCount, ref markExtend);
                         }
                     }
@@ -407,9 +407,9 @@ namespace evvotra
                                         reader.Close();
                                         if (!forward)
                                         {
-                                            object backUnit = 1;
+                                            object backUnit = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
                                             object backCount = 1;
-                                            object backExtend = 0;
+                                            object backExtend = Microsoft.Office.Interop.Word.WdMovementType.wdMove;
                                             selection.MoveLeft(ref backUnit, ref backCount, ref backExtend);
                                         }
                                         // clear and original are reset to true for the next word,
@@ -595,9 +595,9 @@ namespace evvotra
             selection.Find.Wrap = Microsoft.Office.Interop.Word.WdFindWrap.wdFindAsk;
             selection.Find.MatchWildcards = true;
 
-            object startUnit = 1;
+            object startUnit = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
             object startCount = 1;
-            object startExtend = 0;
+            object startExtend = Microsoft.Office.Interop.Word.WdMovementType.wdMove;
             // Steps one character past the current selection so the same word is not found again.
             selection.MoveRight(ref startUnit, ref startCount, ref startExtend);
 
@@ -629,9 +629,9 @@ namespace evvotra
 
             if (found == ia.ic.aO())
             {
-                object nextUnit = 1;
+                object nextUnit = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
                 object nextCount = 1;
-                object nextExtend = 1;
+                object nextExtend = Microsoft.Office.Interop.Word.WdMovementType.wdExtend;
                 selection.MoveRight(ref nextUnit, ref nextCount, ref nextExtend);
                 // If the character after the hit is one of these, the hit is rejected and the
                 // search goes on. Going backward first steps two characters left so the search
@@ -640,18 +640,18 @@ namespace evvotra
                 {
                     if (forward) { FindNextWord(forward); } else
                     {
-                        object backUnit1 = 1;
+                        object backUnit1 = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
                         object backCount1 = 2;
-                        object backExtend1 = 0;
+                        object backExtend1 = Microsoft.Office.Interop.Word.WdMovementType.wdMove;
                         selection.MoveLeft(ref backUnit1, ref backCount1, ref backExtend1);
                         FindNextWord(forward);
                     }
                 }
                 else
                 {
-                    object afterUnit = 1;
+                    object afterUnit = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
                     object afterCount = 1;
-                    object afterExtend = 1;
+                    object afterExtend = Microsoft.Office.Interop.Word.WdMovementType.wdExtend;
                     selection.MoveRight(ref afterUnit, ref afterCount, ref afterExtend);
 
                     // Same rejection when the next character is in this set, which includes the
@@ -665,29 +665,29 @@ namespace evvotra
                     {
                         if (forward) { FindNextWord(forward); } else
                         {
-                            object backUnit2 = 1;
+                            object backUnit2 = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
                             object backCount2 = 2;
-                            object backExtend2 = 0;
+                            object backExtend2 = Microsoft.Office.Interop.Word.WdMovementType.wdMove;
                             selection.MoveLeft(ref backUnit2, ref backCount2, ref backExtend2);
                             FindNextWord(forward);
                         }
                     }
                     else
                     {
-                        object collapseUnit = 1;
+                        object collapseUnit = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
                         object collapseCount = 1;
-                        object collapseExtend = 0;
+                        object collapseExtend = Microsoft.Office.Interop.Word.WdMovementType.wdMove;
                         selection.MoveRight(ref collapseUnit, ref collapseCount, ref collapseExtend);
 
                         // Selects three words back from one character before the hit; a separator
                         // inside that text rejects the hit.
-                        object returnUnit = 1;
+                        object returnUnit = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
                         object returnCount = 1;
-                        object returnExtend = 0;
+                        object returnExtend = Microsoft.Office.Interop.Word.WdMovementType.wdMove;
                         selection.MoveLeft(ref returnUnit, ref returnCount, ref returnExtend);
-                        object readUnit = 2;
+                        object readUnit = Microsoft.Office.Interop.Word.WdUnits.wdWord;
                         object readCount = 3;
-                        object readExtend = 1;
+                        object readExtend = Microsoft.Office.Interop.Word.WdMovementType.wdExtend;
                         selection.MoveLeft(ref readUnit, ref readCount, ref readExtend);
                         string withoutSpaces = selection.Text.Replace(ia.ic.ak(), ia.ic.e());
 
@@ -695,9 +695,9 @@ namespace evvotra
                         {
                             if (forward) { FindNextWord(forward); } else
                             {
-                                object backUnit3 = 1;
+                                object backUnit3 = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
                                 object backCount3 = 2;
-                                object backExtend3 = 0;
+                                object backExtend3 = Microsoft.Office.Interop.Word.WdMovementType.wdMove;
                                 selection.MoveLeft(ref backUnit3, ref backCount3, ref backExtend3);
                                 FindNextWord(forward);
                             }
@@ -707,23 +707,23 @@ namespace evvotra
             }
             else
             {
-                object endUnit = 1;
+                object endUnit = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
                 object endCount = 1;
-                object endExtend = 0;
+                object endExtend = Microsoft.Office.Interop.Word.WdMovementType.wdMove;
                 // Collapses to the end and selects one word back. A hit whose word is exactly
                 // ia.ic.an() is skipped.
                 selection.MoveRight(ref endUnit, ref endCount, ref endExtend);
-                object prevUnit = 2;
+                object prevUnit = Microsoft.Office.Interop.Word.WdUnits.wdWord;
                 object prevCount = 1;
-                object prevExtend = 1;
+                object prevExtend = Microsoft.Office.Interop.Word.WdMovementType.wdExtend;
                 selection.MoveLeft(ref prevUnit, ref prevCount, ref prevExtend);
                 if (selection.Text == ia.ic.an())
                 {
                     if (forward) { FindNextWord(forward); } else
                     {
-                        object backUnit4 = 1;
+                        object backUnit4 = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
                         object backCount4 = 1;
-                        object backExtend4 = 0;
+                        object backExtend4 = Microsoft.Office.Interop.Word.WdMovementType.wdMove;
                         selection.MoveLeft(ref backUnit4, ref backCount4, ref backExtend4);
                         FindNextWord(forward);
                     }
@@ -732,7 +732,7 @@ namespace evvotra
             // Every recursion level reaches here after its inner call returns, so the label is
             // rewritten once per level from the same final selection.
             var contextLabel = pd;
-            object wordUnit = 2;
+            object wordUnit = Microsoft.Office.Interop.Word.WdUnits.wdWord;
             object twoBack = -2;
             object oneBack = -1;
             object oneAhead = 1;
