@@ -153,11 +153,11 @@ namespace evvotra
                     i2 = 0;
                     while (reader.Read())
                     {
-                        if (reader.NodeType == XmlNodeType.Element && reader.Name.ToString() == ia.ic.f())
+                        if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.f())
                         {
                             // Only the first attribute is compared, so the letter attribute must
                             // come first in each group element.
-                            if (reader.GetAttribute(0).ToString() == groupLetter.ToString())
+                            if (reader.GetAttribute(0) == groupLetter.ToString())
                             {
                                 // This loop runs on to the end of the document. no therefore only
                                 // advances for groups read before the matching one.
@@ -166,18 +166,18 @@ namespace evvotra
                                     // i2 is not reset per group. It equals the entry's index
                                     // inside the group because counting starts at that group's
                                     // opening tag.
-                                    if (reader.NodeType == XmlNodeType.Element && reader.Name.ToString() == ia.ic.G())
+                                    if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.G())
                                     {
-                                        if (reader.GetAttribute(0).ToString() == word)
+                                        if (reader.GetAttribute(0) == word)
                                         {
                                             oo.TabIndex = no;
                                             oq.TabIndex = i2;
                                             while (reader.Read())
                                             {
-                                                if (reader.NodeType == XmlNodeType.Element && reader.Name.ToString() == ia.ic.F())
+                                                if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.F())
                                                 {
                                                     string form = ia.ic.e();
-                                                    string category = reader.GetAttribute(0).ToString();
+                                                    string category = reader.GetAttribute(0);
                                                     // With sk ticked on the ns file, an entry carrying a
                                                     // second attribute is listed by its Dj value instead
                                                     // of its text.
@@ -267,7 +267,7 @@ namespace evvotra
                                                 }
                                                 // Reaching an element named G, or its end tag, ends
                                                 // the current entry's forms.
-                                                if (reader.Name.ToString() == ia.ic.G())
+                                                if (reader.Name == ia.ic.G())
                                                 {
                                                     break;
                                                 }
