@@ -166,7 +166,7 @@ namespace evvotra
                             // index 0 is never tried as the second mark.
                             for (int secondPosition = 1; secondPosition < word.Count(); secondPosition++)
                             {
-                                string shortened = word.ToString();
+                                string shortened = word;
                                 if (shortened.ToArray()[secondPosition].ToString() == aksents.jaat.av() || shortened.ToArray()[secondPosition].ToString() == aksents.jaat.bA())
                                 {
                                     bool secondKind = false;
@@ -371,13 +371,13 @@ namespace evvotra
                                                                 if (reader.NodeType == System.Xml.XmlNodeType.Element && reader.Name == aksents.jaat.F())
                                                                 {
                                                                     string entry = aksents.jaat.e().Insert(0, reader.ReadElementString());
-                                                                    string atnauja = entry;
+                                                                    string unpointedEntry = entry;
                                                                     // 0xC0 + 0x4F0 = 0x5B0 and 0xD2 + 0x4F0 = 0x5C2, so
                                                                     // every code point from U+05B0 to U+05C2 is replaced
                                                                     // with e(). That span holds the points mapped below
                                                                     // and also others, such as U+05BD, which the tables
                                                                     // leave alone.
-                                                                    for (int code = 0xc0; code <= 0xd2; code++) { atnauja = atnauja.Replace(char.ConvertFromUtf32(code + 0x4f0), aksents.jaat.e()); }
+                                                                    for (int code = 0xc0; code <= 0xd2; code++) { unpointedEntry = unpointedEntry.Replace(char.ConvertFromUtf32(code + 0x4f0), aksents.jaat.e()); }
                                                                     // letters holds the dictionary entry from here on,
                                                                     // no longer the selection.
                                                                     letters = entry.ToArray();
@@ -417,11 +417,11 @@ namespace evvotra
                                                                     // mark only when I() sits at position.
                                                                     if (endMarked)
                                                                     {
-                                                                        if (atnauja != key)
+                                                                        if (unpointedEntry != key)
                                                                             AddPrefixedForms(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
                                                                     }
                                                                     else if (!endMarked)
-                                                                        if (atnauja == key)
+                                                                        if (unpointedEntry == key)
                                                                         {
                                                                             if (!firstKind) AddPrefixedForms(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
                                                                             else if (firstKind && position.ToString() == stripped.IndexOf(aksents.jaat.I()).ToString()) AddPrefixedForms(nn[index, 0], letters, entry, nn[index, 1], 2, innerMarked, pv);
@@ -448,7 +448,7 @@ namespace evvotra
                                     {
                                         for (int secondPosition = 1; secondPosition < word.Count(); secondPosition++)
                                         {
-                                            string shortened = word.ToString();
+                                            string shortened = word;
                                             if (shortened.ToArray()[secondPosition].ToString() == aksents.jaat.av() || shortened.ToArray()[secondPosition].ToString() == aksents.jaat.bA())
                                             {
                                                 bool secondKind = false;
@@ -471,8 +471,8 @@ namespace evvotra
                                                                             if (reader.NodeType == System.Xml.XmlNodeType.Element && reader.Name == aksents.jaat.F())
                                                                             {
                                                                                 string entry = aksents.jaat.e().Insert(0, reader.ReadElementString());
-                                                                                string atnauja = entry;
-                                                                                for (int code = 0xc0; code <= 0xd2; code++) { atnauja = atnauja.Replace(char.ConvertFromUtf32(code + 0x4f0), aksents.jaat.e()); }
+                                                                                string unpointedEntry = entry;
+                                                                                for (int code = 0xc0; code <= 0xd2; code++) { unpointedEntry = unpointedEntry.Replace(char.ConvertFromUtf32(code + 0x4f0), aksents.jaat.e()); }
                                                                                 letters = entry.ToArray();
                                                                                 if (letters.Count() < 3)
                                                                                 {
@@ -564,33 +564,33 @@ namespace evvotra
         /// </summary>
         public string LetterFilePath(string letter)
         {
-            // idd starts at 1, so a character matching none of the 22 values below resolves to the
+            // fileNumber starts at 1, so a character matching none of the 22 values below resolves to the
             // same file as BX().
-            int idd = 1;
-            if (letter == aksents.jaat.BX()) idd = 1;
-            else if (letter == aksents.jaat.Bx()) idd = 2;
-            else if (letter == aksents.jaat.BY()) idd = 3;
-            else if (letter == aksents.jaat.By()) idd = 4;
-            else if (letter == aksents.jaat.aw()) idd = 5;
-            else if (letter == aksents.jaat.av()) idd = 6;
-            else if (letter == aksents.jaat.BZ()) idd = 7;
-            else if (letter == aksents.jaat.aX()) idd = 8;
-            else if (letter == aksents.jaat.Bz()) idd = 9;
-            else if (letter == aksents.jaat.bA()) idd = 10;
-            else if (letter == aksents.jaat.ba()) idd = 11;
-            else if (letter == aksents.jaat.bB()) idd = 12;
-            else if (letter == aksents.jaat.bb()) idd = 13;
-            else if (letter == aksents.jaat.bC()) idd = 14;
-            else if (letter == aksents.jaat.bc()) idd = 15;
-            else if (letter == aksents.jaat.bD()) idd = 16;
-            else if (letter == aksents.jaat.bd()) idd = 17;
-            else if (letter == aksents.jaat.bE()) idd = 18;
-            else if (letter == aksents.jaat.be()) idd = 19;
-            else if (letter == aksents.jaat.bF()) idd = 20;
-            else if (letter == aksents.jaat.aW()) idd = 21;
-            else if (letter == aksents.jaat.bf()) idd = 22;
+            int fileNumber = 1;
+            if (letter == aksents.jaat.BX()) fileNumber = 1;
+            else if (letter == aksents.jaat.Bx()) fileNumber = 2;
+            else if (letter == aksents.jaat.BY()) fileNumber = 3;
+            else if (letter == aksents.jaat.By()) fileNumber = 4;
+            else if (letter == aksents.jaat.aw()) fileNumber = 5;
+            else if (letter == aksents.jaat.av()) fileNumber = 6;
+            else if (letter == aksents.jaat.BZ()) fileNumber = 7;
+            else if (letter == aksents.jaat.aX()) fileNumber = 8;
+            else if (letter == aksents.jaat.Bz()) fileNumber = 9;
+            else if (letter == aksents.jaat.bA()) fileNumber = 10;
+            else if (letter == aksents.jaat.ba()) fileNumber = 11;
+            else if (letter == aksents.jaat.bB()) fileNumber = 12;
+            else if (letter == aksents.jaat.bb()) fileNumber = 13;
+            else if (letter == aksents.jaat.bC()) fileNumber = 14;
+            else if (letter == aksents.jaat.bc()) fileNumber = 15;
+            else if (letter == aksents.jaat.bD()) fileNumber = 16;
+            else if (letter == aksents.jaat.bd()) fileNumber = 17;
+            else if (letter == aksents.jaat.bE()) fileNumber = 18;
+            else if (letter == aksents.jaat.be()) fileNumber = 19;
+            else if (letter == aksents.jaat.bF()) fileNumber = 20;
+            else if (letter == aksents.jaat.aW()) fileNumber = 21;
+            else if (letter == aksents.jaat.bf()) fileNumber = 22;
             // For example, a match on BZ() gives nq + y() + "7" + Z().
-            if (0 < idd && idd < 23) return nq + aksents.jaat.y() + idd.ToString() + aksents.jaat.Z();
+            if (0 < fileNumber && fileNumber < 23) return nq + aksents.jaat.y() + fileNumber.ToString() + aksents.jaat.Z();
             else return nq + aksents.jaat.z();
         }
 
