@@ -24,143 +24,143 @@ namespace evvotra
            
             // nn is a two-column table, so Length / 2 is its row count. Column 0 holds a prefix
             // and column 1 is passed on to AddPrefixedForms.
-            for (int ax = 0; ax < (nn.Length / 2); ax++)
+            for (int row = 0; row < (nn.Length / 2); row++)
             {
                 
                 
-                // The typed text is normalised afresh for every row, because k is rewritten
+                // The typed text is normalised afresh for every row, because typedWord is rewritten
                 // further down in each pass.
-                string k = WordHelper.NormalizeWord(py.Text);
+                string typedWord = WordHelper.NormalizeWord(py.Text);
                 // This return leaves the whole method, so rows after an exact match are never
                 // examined.
-                if (nn[ax, 0] == k) { return; }
+                if (nn[row, 0] == typedWord) { return; }
                 
                 
-                    bool flag = false;
-                    bool flag2 = false;
+                    bool separatorBeforeLastCharacter = false;
+                    bool separated = false;
                     
-                    // flag is set only when the first occurrence of aO() begins two characters
-                    // from the end. Any other position sets flag2, and with no occurrence both
+                    // separatorBeforeLastCharacter is set only when the first occurrence of aO() begins two characters
+                    // from the end. Any other position sets separated, and with no occurrence both
                     // stay false.
-                    if (k != k.Replace(ia.ic.aO(),ia.ic.e()))
+                    if (typedWord != typedWord.Replace(ia.ic.aO(),ia.ic.e()))
                     {
-                        if(k.IndexOf(ia.ic.aO()) == (k.Length - 2))
+                        if(typedWord.IndexOf(ia.ic.aO()) == (typedWord.Length - 2))
                         {
-                            flag = true;
+                            separatorBeforeLastCharacter = true;
                         }
                         else
                         {
-                            flag2 = true;
+                            separated = true;
                         }
                         
                     }
                     // All occurrences are replaced before the prefix test, so the prefix is
                     // matched against the text without them.
-                    k = k.Replace(ia.ic.aO(), ia.ic.e());
-                    char[] w = k.ToArray();
-                    int length1 = k.Count();
-                    char[] Y = nn[ax, 0].ToArray();
-                    bool fr1 = false;
-                    bool fr2 = false;
-                    // Only one- or two-character prefixes can match: fr1 needs a one-character
-                    // row, fr2 a two-character row. Rows with longer prefixes never fire.
-                    // An empty k, a word of points alone, matches no row.
-                    if (k.FirstOrDefault() == nn[ax, 0].First() && nn[ax, 0].Count() == 1) { fr1 = true; }
-                    if (nn[ax, 0].Count() > 1 && k.Length > 1)
+                    typedWord = typedWord.Replace(ia.ic.aO(), ia.ic.e());
+                    char[] typedChars = typedWord.ToArray();
+                    int typedLength = typedWord.Count();
+                    char[] prefixChars = nn[row, 0].ToArray();
+                    bool oneCharacterPrefixMatches = false;
+                    bool twoCharacterPrefixMatches = false;
+                    // Only one- or two-character prefixes can match: oneCharacterPrefixMatches needs a one-character
+                    // row, twoCharacterPrefixMatches a two-character row. Rows with longer prefixes never fire.
+                    // An empty typedWord, a word of points alone, matches no row.
+                    if (typedWord.FirstOrDefault() == nn[row, 0].First() && nn[row, 0].Count() == 1) { oneCharacterPrefixMatches = true; }
+                    if (nn[row, 0].Count() > 1 && typedWord.Length > 1)
                     {
-                        if (Y[0] == w[0] && Y[1] == w[1] && nn[ax, 0].Count() == 2)
+                        if (prefixChars[0] == typedChars[0] && prefixChars[1] == typedChars[1] && nn[row, 0].Count() == 2)
                         {
-                            fr2 = true;
+                            twoCharacterPrefixMatches = true;
                         }
                     }
                     
 
                 
                     
-                if (fr1 || fr2)
+                if (oneCharacterPrefixMatches || twoCharacterPrefixMatches)
                 {
                
-                    k = ia.ic.e();
+                    typedWord = ia.ic.e();
                     // This keeps what follows the prefix. With prefix "ab" and word "abcd", the
                     // loop appends "cd".
-                    for (int i = 0; i < (length1 - nn[ax, 0].Count()); i++)
+                    for (int i = 0; i < (typedLength - nn[row, 0].Count()); i++)
                     {
-                        k += w[i + nn[ax, 0].Count()].ToString();
+                        typedWord += typedChars[i + nn[row, 0].Count()].ToString();
                     }
                     // The remainder's first letter chooses which per-letter dictionary file is
                     // opened.
-                    char Y2 = k.First();//первая буква слова
-                    XmlReaderSettings settings2 = new XmlReaderSettings { DtdProcessing = DtdProcessing.Parse };
-                    XmlReader reader2 = XmlReader.Create(LetterFilePath(Y2.ToString()), settings2);
-                    reader2.MoveToContent();
+                    char firstLetter = typedWord.First();//первая буква слова
+                    XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Parse };
+                    XmlReader reader = XmlReader.Create(LetterFilePath(firstLetter.ToString()), settings);
+                    reader.MoveToContent();
                     // The XML index and the form index restart for each matching row. They are
                     // stored below in TabIndex properties.
                     no = 0;
                     i2 = 0;
 
-                    while (reader2.Read())//цикл XML
+                    while (reader.Read())//цикл XML
                     {
-                        if (reader2.NodeType == XmlNodeType.Element && reader2.Name == ia.ic.f())
+                        if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.f())
                         {
                             // GetAttribute(0) reads the first attribute by position, so the letter
                             // must be the first attribute in the file.
-                            if (reader2.GetAttribute(0) == Y2.ToString())
+                            if (reader.GetAttribute(0) == firstLetter.ToString())
                             {
                                 // This inner loop consumes the rest of the reader, so the outer
                                 // loop ends after the matching letter element.
-                                while (reader2.Read())
+                                while (reader.Read())
                                 {
-                                    if (reader2.NodeType == XmlNodeType.Element && reader2.Name == ia.ic.G())
+                                    if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.G())
                                     {
-                                        string name2 = ia.ic.e();
-                                        name2 = name2.Insert(0, reader2.GetAttribute(0));
+                                        string entryWord = ia.ic.e();
+                                        entryWord = entryWord.Insert(0, reader.GetAttribute(0));
 
                        
                                                                     
                                         // The word must equal the entry after both replacements,
                                         // and the replacements must not amount to just dropping
                                         // the word's last character.
-                                        if (name2 == k.Replace(ia.ic.Dx(), ia.ic.av()).Replace(ia.ic.DX(), ia.ic.bA()) && (k.Replace(ia.ic.Dx(), ia.ic.av()).Replace(ia.ic.DX(), ia.ic.bA())!=k.Remove(k.Length-1, 1)))
+                                        if (entryWord == typedWord.Replace(ia.ic.Dx(), ia.ic.av()).Replace(ia.ic.DX(), ia.ic.bA()) && (typedWord.Replace(ia.ic.Dx(), ia.ic.av()).Replace(ia.ic.DX(), ia.ic.bA())!=typedWord.Remove(typedWord.Length-1, 1)))
                                         {
                                             // The TabIndex properties of oo and oq are used to
                                             // carry the two indices, not for tab order.
                                             oo.TabIndex = no; // № индекса слова в XML
                                             oq.TabIndex = i2; // № индекса слова на форме
-                                            while (reader2.Read())
+                                            while (reader.Read())
                                             {
-                                                if (reader2.NodeType == XmlNodeType.Element && reader2.Name == ia.ic.F())
+                                                if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.F())
                                                 {
-                                                    string code2 = ia.ic.e();
-                                                    code2 = code2.Insert(0, reader2.ReadElementString());
-                                                    string kl = WordHelper.NormalizeWord(code2);
-                                                    char[] b2 = code2.ToArray();
+                                                    string pointedForm = ia.ic.e();
+                                                    pointedForm = pointedForm.Insert(0, reader.ReadElementString());
+                                                    string normalizedForm = WordHelper.NormalizeWord(pointedForm);
+                                                    char[] formChars = pointedForm.ToArray();
                                                     // Codes shorter than three characters get two copies
                                                     // of g()'s first character appended. A one-character
                                                     // code becomes three characters and a two-character
                                                     // code becomes four.
-                                                    if (b2.Count() < 3) 
+                                                    if (formChars.Count() < 3) 
                                                     { 
-                                                        List<char> chars = b2.ToList();
+                                                        List<char> chars = formChars.ToList();
                                                         chars.Add(ia.ic.g().First());
                                                         chars.Add(ia.ic.g().First());
-                                                        b2 = chars.ToArray(); 
+                                                        formChars = chars.ToArray(); 
                                                     }
                                                     // For a word whose first aO() began two characters
                                                     // from the end, only variants that differ from the
                                                     // entry are offered. Otherwise only equal ones are
                                                     // offered.
-                                                    if (flag) // конец слова ==
+                                                    if (separatorBeforeLastCharacter) // конец слова ==
                                                     {
-                                                        if (name2 != kl)
+                                                        if (entryWord != normalizedForm)
                                                         {
-                                                            AddPrefixedForms(nn[ax,0], b2, code2, nn[ax,1], 1, flag2, pv);
+                                                            AddPrefixedForms(nn[row,0], formChars, pointedForm, nn[row,1], 1, separated, pv);
                                                         }
                                                     }
-                                                    else if (!flag)
+                                                    else if (!separatorBeforeLastCharacter)
                                                     {
-                                                        if (name2 == kl)
+                                                        if (entryWord == normalizedForm)
                                                         {
-                                                            AddPrefixedForms(nn[ax,0], b2,code2, nn[ax,1], 1, flag2, pv);
+                                                            AddPrefixedForms(nn[row,0], formChars,pointedForm, nn[row,1], 1, separated, pv);
                                                         }
 
                                                     }
@@ -173,7 +173,7 @@ namespace evvotra
                                                 // Reader.Name is also G() on the end tag, so reading
                                                 // stops at the close of the current entry or at the
                                                 // next entry.
-                                                if (reader2.Name == ia.ic.G())
+                                                if (reader.Name == ia.ic.G())
                                                 {
                                                     break;
                                                 }
@@ -191,7 +191,7 @@ namespace evvotra
                             no++;
                         }
                     }
-                    reader2.Close();
+                    reader.Close();
                 }
                 
             }
@@ -205,12 +205,12 @@ namespace evvotra
             XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Parse };
             XmlReader reader = XmlReader.Create(nr, settings);
             reader.MoveToContent();
-            int i1=0;
-            int i2=0;
-            int i3=0;
-            int i4=0;
-            int i5=0;
-            int i6=0;
+            int glyph1468Mode=0;
+            int tailGlyphMode=0;
+            int autoJoinMode=0;
+            int glyph1460Mode=0;
+            int glyph1467Mode=0;
+            int glyph1465Mode=0;
             while (reader.Read())
             {
                 // Each setting is three-state: ac() gives 0, H() gives 1, and any other value
@@ -220,15 +220,15 @@ namespace evvotra
                 {
                     if (reader.GetAttribute(0) == ia.ic.ac())
                     {
-                        i1 = 0;
+                        glyph1468Mode = 0;
                     }
                     else if (reader.GetAttribute(0) == ia.ic.H())
                     {
-                        i1 = 1;
+                        glyph1468Mode = 1;
                     }
                     else
                     {
-                        i1 = 2;
+                        glyph1468Mode = 2;
                     }
 
                 }
@@ -236,15 +236,15 @@ namespace evvotra
                 {
                     if (reader.GetAttribute(0) == ia.ic.ac())
                     {
-                        i2 = 0;
+                        tailGlyphMode = 0;
                     }
                     else if (reader.GetAttribute(0) == ia.ic.H())
                     {
-                        i2 = 1;
+                        tailGlyphMode = 1;
                     }
                     else
                     {
-                        i2 = 2;
+                        tailGlyphMode = 2;
                     }
 
                 }
@@ -252,15 +252,15 @@ namespace evvotra
                 {
                     if (reader.GetAttribute(0) == ia.ic.ac())
                     {
-                        i3 = 0;
+                        autoJoinMode = 0;
                     }
                     else if (reader.GetAttribute(0) == ia.ic.H())
                     {
-                        i3 = 1;
+                        autoJoinMode = 1;
                     }
                     else
                     {
-                        i3 = 2;
+                        autoJoinMode = 2;
                     }
 
                 }
@@ -268,15 +268,15 @@ namespace evvotra
                 {
                     if (reader.GetAttribute(0) == ia.ic.ac())
                     {
-                        i4 = 0;
+                        glyph1460Mode = 0;
                     }
                     else if (reader.GetAttribute(0) == ia.ic.H())
                     {
-                        i4 = 1;
+                        glyph1460Mode = 1;
                     }
                     else
                     {
-                        i4 = 2;
+                        glyph1460Mode = 2;
                     }
 
                 }
@@ -284,15 +284,15 @@ namespace evvotra
                 {
                     if (reader.GetAttribute(0) == ia.ic.ac())
                     {
-                        i5 = 0;
+                        glyph1467Mode = 0;
                     }
                     else if (reader.GetAttribute(0) == ia.ic.H())
                     {
-                        i5 = 1;
+                        glyph1467Mode = 1;
                     }
                     else
                     {
-                        i5 = 2;
+                        glyph1467Mode = 2;
                     }
 
                 }
@@ -300,15 +300,15 @@ namespace evvotra
                 {
                     if (reader.GetAttribute(0) == ia.ic.ac())
                     {
-                        i6 = 0;
+                        glyph1465Mode = 0;
                     }
                     else if (reader.GetAttribute(0) == ia.ic.H())
                     {
-                        i6 = 1;
+                        glyph1465Mode = 1;
                     }
                     else
                     {
-                        i6 = 2;
+                        glyph1465Mode = 2;
                     }
 
                 }
@@ -330,22 +330,22 @@ namespace evvotra
             }
             else if(oe == Selection.Text.LastIndexOf(Selection.Text.Last()) -1)
            {
-                // i3 is the az() setting and chooses how the second-to-last position is handled.
-                if (i3 == 0)// без автовязки
+                // autoJoinMode is the az() setting and chooses how the second-to-last position is handled.
+                if (autoJoinMode == 0)// без автовязки
                 {
-                    InsertGlyph(Code, i1, i2, i4, i5, i6);
+                    InsertGlyph(Code, glyph1468Mode, tailGlyphMode, glyph1460Mode, glyph1467Mode, glyph1465Mode);
                     WordHelper.SelectNextWord(false,0,true);
                     oe = 0;
                     CostForm.FnAddWCost();
                 }
-                else if (i3 == 1) // с автовязкой
+                else if (autoJoinMode == 1) // с автовязкой
                 { 
 
                     // With the setting at 1, the joining logic runs only when the final character
                     // is one of these four. Otherwise the glyph is simply inserted right after oe.
                     if ((Selection.Text.Last().ToString() == ia.ic.aw()) || (Selection.Text.Last().ToString() == ia.ic.ax()) || (Selection.Text.Last().ToString() == ia.ic.aW()) || (Selection.Text.Last().ToString() == ia.ic.bf()))
                     {
-                        InsertGlyph(Code, i1, i2, i4, i5, i6);
+                        InsertGlyph(Code, glyph1468Mode, tailGlyphMode, glyph1460Mode, glyph1467Mode, glyph1465Mode);
                         WordHelper.SelectNextWord(false, 0, true);
                         oe = 0;
                         CostForm.FnAddWCost();
@@ -364,14 +364,14 @@ namespace evvotra
                     // With the setting at 2, oe is not reset and neither SelectNextWord nor FnAddWCost is
                     // called, unless a skip has taken oe past the last character: then the word
                     // is done, as at the end.
-                    InsertGlyph(Code, i1, i2,i4, i5, i6);
+                    InsertGlyph(Code, glyph1468Mode, tailGlyphMode,glyph1460Mode, glyph1467Mode, glyph1465Mode);
                     if (oe == Selection.Text.Length) { WordHelper.SelectNextWord(false, 0, true); oe = 0; CostForm.FnAddWCost(); }
                 }
                
           }
             else
             {
-                InsertGlyph(Code, i1, i2, i4, i5, i6);
+                InsertGlyph(Code, glyph1468Mode, tailGlyphMode, glyph1460Mode, glyph1467Mode, glyph1465Mode);
             }
             // Checked before indexing. After the reset above, oe is 0, so the indicator shows the
             // first character.
@@ -390,102 +390,102 @@ namespace evvotra
         /// leaves it on the glyph, so the next glyph follows immediately. With box, the glyph goes
         /// into that box instead of the Word selection.
         /// </summary>
-        private void InsertGlyph(int k, int kl, int kr,  int ll,int lll,int t42, TextBox box = null)
+        private void InsertGlyph(int glyphCode, int glyph1468Mode, int tailGlyphMode,  int glyph1460Mode,int glyph1467Mode,int glyph1465Mode, TextBox box = null)
         {
-            PointedText Selection = new PointedText(box);
-            // k already includes the 1264 offset. Parameters map to settings: kl is ay(), kr is
-            // aZ(), ll is BA(), lll is Ba() and t42 is BB().
-            if (k == 1468)//истребитель
+            PointedText pointedText = new PointedText(box);
+            // glyphCode already includes the 1264 offset. Parameters map to settings: glyph1468Mode is ay(), tailGlyphMode is
+            // aZ(), glyph1460Mode is BA(), glyph1467Mode is Ba() and glyph1465Mode is BB().
+            if (glyphCode == 1468)//истребитель
             {
-                if (kl == 0)
+                if (glyph1468Mode == 0)
                 {
                     oe++;
-                    Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(k));
+                    pointedText.Text = pointedText.Text.Insert(oe, char.ConvertFromUtf32(glyphCode));
                     oe++;
                 }
-                else if (kl == 1)
+                else if (glyph1468Mode == 1)
                 {
                     // Tests the current character at oe before the glyph is inserted after it.
-                    if (Selection.Text.ToArray()[oe].ToString() == ia.ic.av())
+                    if (pointedText.Text.ToArray()[oe].ToString() == ia.ic.av())
                     {
                         oe++;
-                        Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(k));
+                        pointedText.Text = pointedText.Text.Insert(oe, char.ConvertFromUtf32(glyphCode));
                         oe++;
                     }
                     else
                     {
                         oe++;
-                        Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(k));
+                        pointedText.Text = pointedText.Text.Insert(oe, char.ConvertFromUtf32(glyphCode));
                     }
                 }
                 else
                 {
                     oe++;
-                    Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(k));
+                    pointedText.Text = pointedText.Text.Insert(oe, char.ConvertFromUtf32(glyphCode));
                 }
             }
-            else if (k == 1473 || k == 1474)//хвост
+            else if (glyphCode == 1473 || glyphCode == 1474)//хвост
             {
-                if (kr == 0)
+                if (tailGlyphMode == 0)
                 {
                     oe++;
-                    Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(k));
+                    pointedText.Text = pointedText.Text.Insert(oe, char.ConvertFromUtf32(glyphCode));
                     oe++;
                 }
                 else
                 {
                     oe++;
-                    Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(k));
+                    pointedText.Text = pointedText.Text.Insert(oe, char.ConvertFromUtf32(glyphCode));
                 }
             }
-            else if (k == 1460)//как48
+            else if (glyphCode == 1460)//как48
             {
                 // Looks at the character after the current one before inserting. When it matches,
                 // oe advances by 3 in total, which steps over that character as well.
-                if (ll == 0 && Selection.Text.ToArray()[oe + 1].ToString() == ia.ic.bA())
+                if (glyph1460Mode == 0 && pointedText.Text.ToArray()[oe + 1].ToString() == ia.ic.bA())
                 {
                     oe++;
-                    Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(k));
+                    pointedText.Text = pointedText.Text.Insert(oe, char.ConvertFromUtf32(glyphCode));
                     oe = oe + 2;
                 }
                 else
                 {
                     oe++;
-                    Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(k));
+                    pointedText.Text = pointedText.Text.Insert(oe, char.ConvertFromUtf32(glyphCode));
                     oe++;
                 }
             }
-            else if (k == 1467)// п из к47
+            else if (glyphCode == 1467)// п из к47
             {
                 // As above, oe ends three places on, past the following character, when it equals
                 // av().
-                if (lll == 0 && Selection.Text.ToArray()[oe + 1].ToString() == ia.ic.av())
+                if (glyph1467Mode == 0 && pointedText.Text.ToArray()[oe + 1].ToString() == ia.ic.av())
                 {
                     oe++;
-                    Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(k));
+                    pointedText.Text = pointedText.Text.Insert(oe, char.ConvertFromUtf32(glyphCode));
                     oe = oe + 2;
 
                 }
                 else
                 {
                     oe++;
-                    Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(k));
+                    pointedText.Text = pointedText.Text.Insert(oe, char.ConvertFromUtf32(glyphCode));
                     oe++;
                 }
             }
-            else if(k == 1465)//цу
+            else if(glyphCode == 1465)//цу
             {
            
-                if (t42 == 0 && Selection.Text.ToArray()[oe + 1].ToString() == ia.ic.av())
+                if (glyph1465Mode == 0 && pointedText.Text.ToArray()[oe + 1].ToString() == ia.ic.av())
                 {
                     oe++;
-                    Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(k));
+                    pointedText.Text = pointedText.Text.Insert(oe, char.ConvertFromUtf32(glyphCode));
                     oe = oe + 2;
                 }
                 else
                 {
                     oe++;
-                    Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(k));
+                    pointedText.Text = pointedText.Text.Insert(oe, char.ConvertFromUtf32(glyphCode));
                     oe++;
                 }
             }
@@ -494,7 +494,7 @@ namespace evvotra
                 // The default path: insert after the current character and advance onto the next
                 // source character.
                 oe++;
-                Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(k));
+                pointedText.Text = pointedText.Text.Insert(oe, char.ConvertFromUtf32(glyphCode));
                 oe++;
             }
     
@@ -521,18 +521,18 @@ namespace evvotra
             Word.Selection Selection = Globals.ThisAddIn.Application.Selection;
             // The typed word is captured before the selection is overwritten, because the lookup
             // below needs the original word and not the chosen spelling.
-            string klr = WordHelper.NormalizeWord(Selection.Text);
-            bool flag = false;
+            string typedWord = WordHelper.NormalizeWord(Selection.Text);
+            bool typedEntrySeen = false;
             // Replaces the selected word in the document with the chosen suggestion.
             Selection.Text = pv.Text;
-            string kl3 = pv.Text;
+            string chosenForm = pv.Text;
             XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Parse };
             // The per-letter file is chosen by the suggestion's first letter, not by the typed
             // word's.
-            char Y = kl3.First(); // первая буква
-            XmlReader reader = XmlReader.Create(LetterFilePath(Y.ToString()), settings);
+            char firstLetter = chosenForm.First(); // первая буква
+            XmlReader reader = XmlReader.Create(LetterFilePath(firstLetter.ToString()), settings);
             string name = ia.ic.e();
-            int i = 0, i2 = 0;
+            int i = 0, formPosition = 0;
             
             reader.MoveToContent();
             while (reader.Read())
@@ -540,24 +540,24 @@ namespace evvotra
                 if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.G())
                 {
                     
-                    // The flag is never cleared, so once the typed word's entry is seen, any later
+                    // typedEntrySeen is never cleared, so once the typed word's entry is seen, any later
                     // F() element with the chosen text also qualifies.
-                    if (reader.GetAttribute(0) == klr) 
+                    if (reader.GetAttribute(0) == typedWord) 
                     {
 
-                        flag = true; 
+                        typedEntrySeen = true; 
                     }
                 }
                 if(reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.F())
                 {
-                    i2++;
+                    formPosition++;
                     // The first attribute of an F() element is its choice count and must be
                     // integer text, or Parse throws.
                     i = Int32.Parse(reader.GetAttribute(0));
                     // ReadElementString moves the reader past the element, so the next Read
                     // continues after it.
                     name = reader.ReadElementString();
-                    if (name == kl3 && flag)
+                    if (name == chosenForm && typedEntrySeen)
                     {
                         break;
                     }
@@ -567,51 +567,51 @@ namespace evvotra
             }
             reader.Close();
             // A chosen form that is not under the typed word's entry has no count to raise.
-            if (name != kl3 || !flag) return;
+            if (name != chosenForm || !typedEntrySeen) return;
             // Converts the running count into a zero-based position among F() elements.
-            i2--;
+            formPosition--;
             XmlDocument xDoc = new XmlDocument();
             // Загружаем XML документ
-            xDoc.Load(LetterFilePath(Y.ToString()));
+            xDoc.Load(LetterFilePath(firstLetter.ToString()));
             // GetElementsByTagName returns elements in document order, the same order the reader
-            // walked, so i2 addresses the same element.
+            // walked, so formPosition addresses the same element.
             XmlNodeList nodes = xDoc.GetElementsByTagName(ia.ic.F());
-            XmlNode node = nodes.Item(i2);
+            XmlNode node = nodes.Item(formPosition);
             // Adds one to the stored choice count.
             node.Attributes[0].Value = ((i) + 1).ToString();
             // The whole dictionary file is rewritten on every pick.
-            xDoc.Save(LetterFilePath(Y.ToString()));
+            xDoc.Save(LetterFilePath(firstLetter.ToString()));
         }
 
-        private void InsertVowel(int k) // вставка шрифта Karamelki
+        private void InsertVowel(int glyphCode) // вставка шрифта Karamelki
         {
             // Same offset as in combinator: 196 becomes 1460, 203 becomes 1467 and 209 becomes 1473.
-            k += 1264; //добавление реальных кодов
+            glyphCode += 1264; //добавление реальных кодов
             Word.Selection Selection = Globals.ThisAddIn.Application.Selection;
             XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Parse };
             XmlReader reader = XmlReader.Create(nr, settings);
             reader.MoveToContent();
-            int i1 = 0;
-            int i2 = 0;
-            int i3 = 0;
-            int i4 = 0;
-            int i5 = 0;
-            int i6 = 0;
+            int glyph1468Mode = 0;
+            int tailGlyphMode = 0;
+            int autoJoinMode = 0;
+            int glyph1460Mode = 0;
+            int glyph1467Mode = 0;
+            int glyph1465Mode = 0;
             while (reader.Read())
             {
                 if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.ay())
                 {
                     if (reader.GetAttribute(0) == ia.ic.ac())
                     {
-                        i1 = 0;
+                        glyph1468Mode = 0;
                     }
                     else if (reader.GetAttribute(0) == ia.ic.H())
                     {
-                        i1 = 1;
+                        glyph1468Mode = 1;
                     }
                     else
                     {
-                        i1 = 2;
+                        glyph1468Mode = 2;
                     }
 
                 }
@@ -619,15 +619,15 @@ namespace evvotra
                 {
                     if (reader.GetAttribute(0) == ia.ic.ac())
                     {
-                        i2 = 0;
+                        tailGlyphMode = 0;
                     }
                     else if (reader.GetAttribute(0) == ia.ic.H())
                     {
-                        i2 = 1;
+                        tailGlyphMode = 1;
                     }
                     else
                     {
-                        i2 = 2;
+                        tailGlyphMode = 2;
                     }
 
                 }
@@ -635,15 +635,15 @@ namespace evvotra
                 {
                     if (reader.GetAttribute(0) == ia.ic.ac())
                     {
-                        i3 = 0;
+                        autoJoinMode = 0;
                     }
                     else if (reader.GetAttribute(0) == ia.ic.H())
                     {
-                        i3 = 1;
+                        autoJoinMode = 1;
                     }
                     else
                     {
-                        i3 = 2;
+                        autoJoinMode = 2;
                     }
 
                 }
@@ -651,15 +651,15 @@ namespace evvotra
                 {
                     if (reader.GetAttribute(0) == ia.ic.ac())
                     {
-                        i4 = 0;
+                        glyph1460Mode = 0;
                     }
                     else if (reader.GetAttribute(0) == ia.ic.H())
                     {
-                        i4 = 1;
+                        glyph1460Mode = 1;
                     }
                     else
                     {
-                        i4 = 2;
+                        glyph1460Mode = 2;
                     }
 
                 }
@@ -667,15 +667,15 @@ namespace evvotra
                 {
                     if (reader.GetAttribute(0) == ia.ic.ac())
                     {
-                        i5 = 0;
+                        glyph1467Mode = 0;
                     }
                     else if (reader.GetAttribute(0) == ia.ic.H())
                     {
-                        i5 = 1;
+                        glyph1467Mode = 1;
                     }
                     else
                     {
-                        i5 = 2;
+                        glyph1467Mode = 2;
                     }
 
                 }
@@ -683,15 +683,15 @@ namespace evvotra
                 {
                     if (reader.GetAttribute(0) == ia.ic.ac())
                     {
-                        i6 = 0;
+                        glyph1465Mode = 0;
                     }
                     else if (reader.GetAttribute(0) == ia.ic.H())
                     {
-                        i6 = 1;
+                        glyph1465Mode = 1;
                     }
                     else
                     {
-                        i6 = 2;
+                        glyph1465Mode = 2;
                     }
 
                 }
@@ -703,7 +703,7 @@ namespace evvotra
             if (oe == Selection.Text.LastIndexOf(Selection.Text.Last())) // Если в конце текста, то выполнить код
             {
                 oe++;
-                Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(k));
+                Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(glyphCode));
                 WordHelper.SelectNextWord(false,0,true);
                 oe = 0;
                 CostForm.FnAddWCost();
@@ -711,19 +711,19 @@ namespace evvotra
             
             else if (oe == Selection.Text.LastIndexOf(Selection.Text.Last().ToString()) - 1)
             {
-                if (i3 == 0)// без автовязки
+                if (autoJoinMode == 0)// без автовязки
                 {
-                    InsertGlyph(k, i1, i2,i4, i5, i6);
+                    InsertGlyph(glyphCode, glyph1468Mode, tailGlyphMode,glyph1460Mode, glyph1467Mode, glyph1465Mode);
                     WordHelper.SelectNextWord(false,0,true);
                     oe = 0;
                     CostForm.FnAddWCost();
                 }
-                else if (i3 == 1) // с автовязкой
+                else if (autoJoinMode == 1) // с автовязкой
                 {
                     
                     if ((Selection.Text.Last().ToString() == ia.ic.aw()) || (Selection.Text.Last().ToString() == ia.ic.ax()) || (Selection.Text.Last().ToString() == ia.ic.aW()) || (Selection.Text.Last().ToString() == ia.ic.bf()))
                     {
-                        InsertGlyph(k, i1, i2,i4, i5, i6);
+                        InsertGlyph(glyphCode, glyph1468Mode, tailGlyphMode,glyph1460Mode, glyph1467Mode, glyph1465Mode);
                         WordHelper.SelectNextWord(false, 0, true);
                         oe = 0;
                         CostForm.FnAddWCost();
@@ -731,7 +731,7 @@ namespace evvotra
                     else
                     {
                         oe++;
-                        Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(k));
+                        Selection.Text = Selection.Text.Insert(oe, char.ConvertFromUtf32(glyphCode));
                         WordHelper.SelectNextWord(false, 0, true);
                         oe = 0;
                         CostForm.FnAddWCost();
@@ -739,14 +739,14 @@ namespace evvotra
                 }
                 else
                 {
-                    InsertGlyph(k, i1, i2,i4, i5, i6);
+                    InsertGlyph(glyphCode, glyph1468Mode, tailGlyphMode,glyph1460Mode, glyph1467Mode, glyph1465Mode);
                     if (oe == Selection.Text.Length) { WordHelper.SelectNextWord(false, 0, true); oe = 0; CostForm.FnAddWCost(); }
                 }
 
             }
             else
             {
-                InsertGlyph(k, i1, i2,i4, i5, i6);
+                InsertGlyph(glyphCode, glyph1468Mode, tailGlyphMode,glyph1460Mode, glyph1467Mode, glyph1465Mode);
             }
             if (Selection.Text != ia.ic.e())//обновление индикатора последней буквы
             {
@@ -758,35 +758,35 @@ namespace evvotra
         }
 
         //вставка шрифта Karamelki в поле ov
-        private void InsertVowelPoint(int k) 
+        private void InsertVowelPoint(int glyphCode) 
         {
             // Writes into ov instead of the document, and never calls FnAddWCost.
-            k += 1264; //добавление реальных кодов
+            glyphCode += 1264; //добавление реальных кодов
 
             XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Parse };
             XmlReader reader = XmlReader.Create(nr, settings);
             reader.MoveToContent();
-            int i1 = 0;
-            int i2 = 0;
-            int i3 = 0;
-            int i4 = 0;
-            int i5 = 0;
-            int i6 = 0;
+            int glyph1468Mode = 0;
+            int tailGlyphMode = 0;
+            int autoJoinMode = 0;
+            int glyph1460Mode = 0;
+            int glyph1467Mode = 0;
+            int glyph1465Mode = 0;
             while (reader.Read())
             {
                 if (reader.NodeType == XmlNodeType.Element && reader.Name == ia.ic.ay())
                 {
                     if (reader.GetAttribute(0) == ia.ic.ac())
                     {
-                        i1 = 0;
+                        glyph1468Mode = 0;
                     }
                     else if (reader.GetAttribute(0) == ia.ic.H())
                     {
-                        i1 = 1;
+                        glyph1468Mode = 1;
                     }
                     else
                     {
-                        i1 = 2;
+                        glyph1468Mode = 2;
                     }
 
                 }
@@ -794,15 +794,15 @@ namespace evvotra
                 {
                     if (reader.GetAttribute(0) == ia.ic.ac())
                     {
-                        i2 = 0;
+                        tailGlyphMode = 0;
                     }
                     else if (reader.GetAttribute(0) == ia.ic.H())
                     {
-                        i2 = 1;
+                        tailGlyphMode = 1;
                     }
                     else
                     {
-                        i2 = 2;
+                        tailGlyphMode = 2;
                     }
 
                 }
@@ -810,15 +810,15 @@ namespace evvotra
                 {
                     if (reader.GetAttribute(0) == ia.ic.ac())
                     {
-                        i3 = 0;
+                        autoJoinMode = 0;
                     }
                     else if (reader.GetAttribute(0) == ia.ic.H())
                     {
-                        i3 = 1;
+                        autoJoinMode = 1;
                     }
                     else
                     {
-                        i3 = 2;
+                        autoJoinMode = 2;
                     }
 
                 }
@@ -826,15 +826,15 @@ namespace evvotra
                 {
                     if (reader.GetAttribute(0) == ia.ic.ac())
                     {
-                        i4 = 0;
+                        glyph1460Mode = 0;
                     }
                     else if (reader.GetAttribute(0) == ia.ic.H())
                     {
-                        i4 = 1;
+                        glyph1460Mode = 1;
                     }
                     else
                     {
-                        i4 = 2;
+                        glyph1460Mode = 2;
                     }
 
                 }
@@ -842,15 +842,15 @@ namespace evvotra
                 {
                     if (reader.GetAttribute(0) == ia.ic.ac())
                     {
-                        i5 = 0;
+                        glyph1467Mode = 0;
                     }
                     else if (reader.GetAttribute(0) == ia.ic.H())
                     {
-                        i5 = 1;
+                        glyph1467Mode = 1;
                     }
                     else
                     {
-                        i5 = 2;
+                        glyph1467Mode = 2;
                     }
 
                 }
@@ -858,15 +858,15 @@ namespace evvotra
                 {
                     if (reader.GetAttribute(0) == ia.ic.ac())
                     {
-                        i6 = 0;
+                        glyph1465Mode = 0;
                     }
                     else if (reader.GetAttribute(0) == ia.ic.H())
                     {
-                        i6 = 1;
+                        glyph1465Mode = 1;
                     }
                     else
                     {
-                        i6 = 2;
+                        glyph1465Mode = 2;
                     }
 
                 }
@@ -878,46 +878,46 @@ namespace evvotra
             if (oe == ov.Text.LastIndexOf(ov.Text.Last())) // Если в конце текста, то выполнить код
             {
                 oe++;
-                ov.Text = ov.Text.Insert(oe, char.ConvertFromUtf32(k));
+                ov.Text = ov.Text.Insert(oe, char.ConvertFromUtf32(glyphCode));
                 WordHelper.SelectNextWord(false,0,false);
                 oe = 0;
             }
             
             else if (oe == ov.Text.LastIndexOf(ov.Text.Last()) - 1)
             {
-                if (i3 == 0)// без автовязки
+                if (autoJoinMode == 0)// без автовязки
                 {
-                    InsertGlyph(k, i1, i2, i4, i5, i6, ov);
+                    InsertGlyph(glyphCode, glyph1468Mode, tailGlyphMode, glyph1460Mode, glyph1467Mode, glyph1465Mode, ov);
                     WordHelper.SelectNextWord(false, 0, false);
                     oe = 0;
                 }
-                else if (i3 == 1) // с автовязкой
+                else if (autoJoinMode == 1) // с автовязкой
                 {
 
                     if ((ov.Text.Last().ToString() == ia.ic.aw()) || (ov.Text.Last().ToString() == ia.ic.ax()) || (ov.Text.Last().ToString() == ia.ic.aW()) || (ov.Text.Last().ToString() == ia.ic.bf()))
                     {
-                        InsertGlyph(k, i1, i2, i4, i5, i6, ov);
+                        InsertGlyph(glyphCode, glyph1468Mode, tailGlyphMode, glyph1460Mode, glyph1467Mode, glyph1465Mode, ov);
                         WordHelper.SelectNextWord(false, 0, false);
                         oe = 0;
                     }
                     else
                     {
                         oe++;
-                        ov.Text = ov.Text.Insert(oe, char.ConvertFromUtf32(k));
+                        ov.Text = ov.Text.Insert(oe, char.ConvertFromUtf32(glyphCode));
                         WordHelper.SelectNextWord(false, 0, false);
                         oe = 0;
                     }
                 }
                 else
                 {
-                    InsertGlyph(k, i1, i2, i4, i5, i6, ov);
+                    InsertGlyph(glyphCode, glyph1468Mode, tailGlyphMode, glyph1460Mode, glyph1467Mode, glyph1465Mode, ov);
                     if (oe == ov.Text.Length) { WordHelper.SelectNextWord(false, 0, false); oe = 0; }
                 }
 
             }
             else
             {
-                InsertGlyph(k, i1, i2, i4, i5, i6, ov);
+                InsertGlyph(glyphCode, glyph1468Mode, tailGlyphMode, glyph1460Mode, glyph1467Mode, glyph1465Mode, ov);
             }
            
 
@@ -944,27 +944,23 @@ namespace evvotra
          
             if (e.TabPageIndex == 1) // транслитератор
             {
-                // Selection2, Selection3 and Selection4 all refer to the same Selection, so the
-                // three moves act in turn on one selection.
-                Word.Selection Selection2 = Selection;
+                // The three moves act in turn on one selection.
                 // In Word, unit 2 is a word and unit 1 a character; extend 0 moves and extend 1
                 // extends.
-                object unit = 2;
+                object unit = Word.WdUnits.wdWord;
                 object count = 1;
-                object extend = 0;
+                object extend = Word.WdMovementType.wdMove;
                 // Collapse to the start of the word, select one word to the right, then shrink by
                 // one character to drop the final character the word move included.
-                Selection2.MoveLeft(ref unit, ref count, ref extend);//перемещение обратно для захвата слова
-                Word.Selection Selection3 = Selection;
-                unit = 2;
+                Selection.MoveLeft(ref unit, ref count, ref extend);//перемещение обратно для захвата слова
+                unit = Word.WdUnits.wdWord;
                 count = 1;
-                extend = 1;
-                Selection3.MoveRight(ref unit, ref count, ref extend);
-                Word.Selection Selection4 = Selection;
-                unit = 1;
+                extend = Word.WdMovementType.wdExtend;
+                Selection.MoveRight(ref unit, ref count, ref extend);
+                unit = Word.WdUnits.wdCharacter;
                 count = 1;
-                extend = 1;
-                Selection4.MoveLeft(ref unit, ref count, ref extend);
+                extend = Word.WdMovementType.wdExtend;
+                Selection.MoveLeft(ref unit, ref count, ref extend);
                 // The selection must already be set to the word before LoadWordList(true, 0) runs.
                 LoadWordList(true, 0);
                 pv.Focus();
@@ -989,21 +985,18 @@ namespace evvotra
             }
             if (e.TabPageIndex == 2)// правилетр
             {
-                Word.Selection Selection2 = Selection;
-                object unit = 2;
+                object unit = Word.WdUnits.wdWord;
                 object count = 1;
-                object extend = 0;
-                Selection2.MoveLeft(ref unit, ref count, ref extend);//перемещение обратно для захвата слова
-                Word.Selection Selection3 = Selection;
-                unit = 2;
+                object extend = Word.WdMovementType.wdMove;
+                Selection.MoveLeft(ref unit, ref count, ref extend);//перемещение обратно для захвата слова
+                unit = Word.WdUnits.wdWord;
                 count = 1;
-                extend = 1;
-                Selection3.MoveRight(ref unit, ref count, ref extend);
-                Word.Selection Selection4 = Selection;
-                unit = 1;
+                extend = Word.WdMovementType.wdExtend;
+                Selection.MoveRight(ref unit, ref count, ref extend);
+                unit = Word.WdUnits.wdCharacter;
                 count = 1;
-                extend = 1;
-                Selection4.MoveLeft(ref unit, ref count, ref extend);
+                extend = Word.WdMovementType.wdExtend;
+                Selection.MoveLeft(ref unit, ref count, ref extend);
                 // The same three moves select the word, which is then copied into oz. oe restarts
                 // at its first character.
                 oz.Text = Selection.Text;
@@ -1132,13 +1125,12 @@ namespace evvotra
         private void ClearAndBackButton_Click(object sender, EventArgs e) // очистка формы
         {
             Word.Selection Selection = Globals.ThisAddIn.Application.Selection;
-            Word.Selection Selection4 = Selection;
-            object unit = 1;
+            object unit = Word.WdUnits.wdCharacter;
             object count = 1;
-            object extend = 0;
+            object extend = Word.WdMovementType.wdMove;
             // Moves one character left without extending, which collapses the selection before the
             // form is cleared.
-            Selection4.MoveLeft(ref unit, ref count, ref extend);
+            Selection.MoveLeft(ref unit, ref count, ref extend);
             FindNextWord(false);
             LookUpSelection(false, true, true);
         }
@@ -1155,8 +1147,7 @@ namespace evvotra
         private void SettingsButton_Click(object sender, EventArgs e) //переход к настройкам
         {
             // A new settings window opens on every click and is not modal.
-            SetingAForm f8 = new SetingAForm();
-            f8.Show();
+            new SetingAForm().Show();
         }
     }
 }
