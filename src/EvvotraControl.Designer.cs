@@ -17,7 +17,7 @@ namespace evvotra
 
         void RemoveSelectedEntry(object sender, System.EventArgs e)
         {
-            int ind = comboBox2.SelectedIndex; if(ind<0)return;
+            int selectedIndex = comboBox2.SelectedIndex; if(selectedIndex<0)return;
             System.Windows.Forms.DialogResult result= System.Windows.Forms.MessageBox.Show(ia.ic.Eh(), ia.ic.EC(),System.Windows.Forms.MessageBoxButtons.OKCancel);
             if(result== System.Windows.Forms.DialogResult.OK)
             {
@@ -26,34 +26,34 @@ namespace evvotra
                 doc.Load(nr);
                 System.Xml.XmlNodeList nodes= 
                     doc.GetElementsByTagName(ia.ic.aj());
-                System.Xml.XmlNode ndata=nodes.Item(0);
-                System.IO.File.Delete(nq + ia.ic.bM() + (ind + 1).ToString() + ia.ic.Z());
-                for(int i= ind+2;i<=int.Parse(ndata.Attributes[0].Value); i++)
+                System.Xml.XmlNode dataNode=nodes.Item(0);
+                System.IO.File.Delete(nq + ia.ic.bM() + (selectedIndex + 1).ToString() + ia.ic.Z());
+                for(int i= selectedIndex+2;i<=int.Parse(dataNode.Attributes[0].Value); i++)
                 {
                     System.IO.File.Move(nq + ia.ic.bM() + i.ToString()+ ia.ic.Z(), nq + ia.ic.bM() + (i-1).ToString() + ia.ic.Z());
                 }
-                ndata.Attributes[0].Value = (int.Parse(ndata.Attributes[0].Value) - 1).ToString();
-                if(ind==0)
-                    ndata.Attributes[1].Value = ndata.Attributes[1].Value.Remove(0, ndata.Attributes[1].Value.IndexOf(ia.ic.aK()) +1);
+                dataNode.Attributes[0].Value = (int.Parse(dataNode.Attributes[0].Value) - 1).ToString();
+                if(selectedIndex==0)
+                    dataNode.Attributes[1].Value = dataNode.Attributes[1].Value.Remove(0, dataNode.Attributes[1].Value.IndexOf(ia.ic.aK()) +1);
                 else
                 {
                     int start=0;
                     int end=0;
-                    string s= ndata.Attributes[1].Value;
-                    for(int i=1; i<ind;i++)
+                    string s= dataNode.Attributes[1].Value;
+                    for(int i=1; i<selectedIndex;i++)
                     {
                         s=s.Remove(s.IndexOf(ia.ic.aK()),1);
                     }
-                    start= s.IndexOf(ia.ic.aK()) + ind-1;
+                    start= s.IndexOf(ia.ic.aK()) + selectedIndex-1;
 
-                    s = ndata.Attributes[1].Value;
-                    for (int i = 0; i < ind; i++)
+                    s = dataNode.Attributes[1].Value;
+                    for (int i = 0; i < selectedIndex; i++)
                     {
                         s = s.Remove(s.IndexOf(ia.ic.aK()), 1);
                     }
-                    end = s.IndexOf(ia.ic.aK()) < 0 ? ndata.Attributes[1].Value.Length : s.IndexOf(ia.ic.aK()) + ind;
+                    end = s.IndexOf(ia.ic.aK()) < 0 ? dataNode.Attributes[1].Value.Length : s.IndexOf(ia.ic.aK()) + selectedIndex;
 
-                    ndata.Attributes[1].Value = ndata.Attributes[1].Value.Remove(start, end-start);
+                    dataNode.Attributes[1].Value = dataNode.Attributes[1].Value.Remove(start, end-start);
                 }
                 doc.Save(nr);
                 WordHelper.FillBookLists(this);
@@ -109,8 +109,8 @@ namespace evvotra
             {
                 Microsoft.Office.Interop.Word.Application wordApp = Globals.ThisAddIn.Application;
                 Microsoft.Office.Interop.Word.Document wordDoc = wordApp.ActiveDocument;
-                object unknow = System.Type.Missing;
-                wordDoc.Undo(ref unknow);
+                object missing = System.Type.Missing;
+                wordDoc.Undo(ref missing);
             }
         }
     }

@@ -208,37 +208,37 @@ namespace evvotra
             // DtdProcessing.Parse lets a file that has a DOCTYPE load instead of throwing
             // XmlException, which is what the default Prohibit setting does. With XmlResolver
             // null, no external DTD or entity is fetched.
-            XmlReaderSettings settings_secXMLPreferencesReader = new XmlReaderSettings()
+            XmlReaderSettings preferencesReaderSettings = new XmlReaderSettings()
             {
                 DtdProcessing = DtdProcessing.Parse,
                 XmlResolver = null
             };
             // The reader is built over nr with the settings above. The settings must exist first
             // because XmlReader.Create copies them when the reader is created.
-            XmlReader xml_prefec = XmlReader.Create(nr, settings_secXMLPreferencesReader);
+            XmlReader preferencesReader = XmlReader.Create(nr, preferencesReaderSettings);
             
             // MoveToContent stops on the root element, and the first Read in the loop moves past
             // it. So the root element's own name is never compared; only its descendants are.
-            xml_prefec.MoveToContent();
-            string pref_dec2 = evvotra.Values.client_ext.defaultValue();
-            // Every matching element overwrites pref_dec2, so the last showTrayElement in document
+            preferencesReader.MoveToContent();
+            string showTrayValue = evvotra.Values.client_ext.defaultValue();
+            // Every matching element overwrites showTrayValue, so the last showTrayElement in document
             // order wins. If none is found, the default value stays.
-            while ((xml_prefec.Read()))
+            while ((preferencesReader.Read()))
             {
                 // GetAttribute(0) reads the first attribute whatever its name. An element with no
                 // attributes throws ArgumentOutOfRangeException.
-                if ((xml_prefec.NodeType == XmlNodeType.Element))
-                    if (xml_prefec.Name == evvotra.Values.client_ext.showTrayElement())
-                        pref_dec2 = xml_prefec.GetAttribute(0);
+                if ((preferencesReader.NodeType == XmlNodeType.Element))
+                    if (preferencesReader.Name == evvotra.Values.client_ext.showTrayElement())
+                        showTrayValue = preferencesReader.GetAttribute(0);
             }
-            xml_prefec.Close();
+            preferencesReader.Close();
 
             #endregion
 
             // The comparison is exact and case-sensitive. Any other string unchecks the box,
             // including the default when it differs from yes(). This runs after
             // InitializeComponent because cb_showtray has no initializer of its own.
-            if (pref_dec2 == evvotra.Values.client_enumerations.yes()) cb_showtray.Checked = true;
+            if (showTrayValue == evvotra.Values.client_enumerations.yes()) cb_showtray.Checked = true;
             else cb_showtray.Checked = false;
         }
     }
