@@ -57,75 +57,75 @@ namespace evvotra
             theSelection = Globals.ThisAddIn.Application.Selection;
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
             int counter=0; //item counter
-            int lenOrigSel;
+            int wordCount;
             // Counts the last word when the selection does not end with the dot separator; the
             // loop below adds one per dot. With the separator written as '.', "ab.cd" gives 1 + 1
             // = 2 words and offsets [2, -1], and "ab.cd." gives 0 + 2 = 2 and [2, 5].
-            if(theSelection.Text.ToArray().Last().ToString() == C.V.dot()){lenOrigSel=0;} else  lenOrigSel=1;
-            string TestString = theSelection.Text;
+            if(theSelection.Text.ToArray().Last().ToString() == C.V.dot()){wordCount=0;} else  wordCount=1;
+            string selectedText = theSelection.Text;
           
             
 
             // A selection with no separator gets one appended, so the first word's IndexOf finds
             // an end.
-            if (TestString == TestString.Replace(C.V.dot(), C.V.emptystring())) { TestString += C.V.dot(); }
+            if (selectedText == selectedText.Replace(C.V.dot(), C.V.emptystring())) { selectedText += C.V.dot(); }
             // Backslash, arrow, newline, carriage return and section mark become word separators;
             // the other marks are replaced with C.V.emptystring().
-            TestString = TestString.Replace(C.V.dblverticallinebelow(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.leftdblangle(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.rightdblangle(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.leftsnglquote(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.rightsnglquote(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.dblprime(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.backslash(), C.V.dot());
-            TestString = TestString.Replace(C.V.prime(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.falsestring(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.gotcha(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.UnderVerticalLine(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.OpenCurlyBracket(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.CloseCurlyBracket(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.LeftHalfCircleBracket(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.RightHalfCircleBracket(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.longdash(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.endash(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.hyphen(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.ArrowUp(), C.V.dot());
-            TestString = TestString.Replace(C.V.newline(), C.V.dot());
-            TestString = TestString.Replace(C.V.minus(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.carriagereturn(), C.V.dot());
-            TestString = TestString.Replace(C.V.multiply(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.division(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.leftsnglquote(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.add(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.CloseSquareBracket(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.OpenSquareBracket(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.still(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.semicolon(), C.V.emptystring());
-            TestString = TestString.Replace(C.V.dot(), C.V.dot());
-            TestString = TestString.Replace(C.V.Section(), C.V.dot());
+            selectedText = selectedText.Replace(C.V.dblverticallinebelow(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.leftdblangle(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.rightdblangle(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.leftsnglquote(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.rightsnglquote(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.dblprime(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.backslash(), C.V.dot());
+            selectedText = selectedText.Replace(C.V.prime(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.falsestring(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.gotcha(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.UnderVerticalLine(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.OpenCurlyBracket(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.CloseCurlyBracket(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.LeftHalfCircleBracket(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.RightHalfCircleBracket(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.longdash(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.endash(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.hyphen(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.ArrowUp(), C.V.dot());
+            selectedText = selectedText.Replace(C.V.newline(), C.V.dot());
+            selectedText = selectedText.Replace(C.V.minus(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.carriagereturn(), C.V.dot());
+            selectedText = selectedText.Replace(C.V.multiply(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.division(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.leftsnglquote(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.add(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.CloseSquareBracket(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.OpenSquareBracket(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.still(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.semicolon(), C.V.emptystring());
+            selectedText = selectedText.Replace(C.V.dot(), C.V.dot());
+            selectedText = selectedText.Replace(C.V.Section(), C.V.dot());
             string NewWord; // nw
-            int[] iarray;
-            int c1; //index counter
-            for (int i = 0; i < TestString.Length; i++)
+            int[] dotOffsets;
+            int searchStart; //index counter
+            for (int i = 0; i < selectedText.Length; i++)
             {
-                if (TestString.ToArray()[i].ToString() == C.V.dot()) lenOrigSel += 1;
+                if (selectedText.ToArray()[i].ToString() == C.V.dot()) wordCount += 1;
             }
-            iarray = new int[lenOrigSel];
+            dotOffsets = new int[wordCount];
 
-            c1 = 0;
-            for (int i = 0; i < lenOrigSel; i++)
+            searchStart = 0;
+            for (int i = 0; i < wordCount; i++)
             {
                 // When the dots run out IndexOf gives -1, and that entry marks a last word without
                 // a closing dot.
-                iarray[i] = TestString.IndexOf(C.V.dot(), c1);
-                c1 = iarray[i];
-                c1 += 1;
+                dotOffsets[i] = selectedText.IndexOf(C.V.dot(), searchStart);
+                searchStart = dotOffsets[i];
+                searchStart += 1;
             }
 
 
 
 
-            for (int i = 0; i < lenOrigSel; i++)
+            for (int i = 0; i < wordCount; i++)
             {
                 
                 NewWord = "";
@@ -134,46 +134,46 @@ namespace evvotra
                    
                     // The search starts at index 1, so a dot at position 0 cannot cut the first
                     // word to length zero.
-                    NewWord = TestString.Substring(0, TestString.IndexOf(C.V.dot(), 1));
+                    NewWord = selectedText.Substring(0, selectedText.IndexOf(C.V.dot(), 1));
                 }
                 else
                 {
-                    if (iarray[i] == -1)
+                    if (dotOffsets[i] == -1)
                     {
                         // A -1 offset means the last word has no closing dot and runs to the end.
                         // For "ab.cd": Substring(3, 5 - 2 - 1) = "cd".
-                        NewWord = TestString.Substring(iarray[i - 1] + 1, TestString.Length - iarray[i - 1] - 1);
+                        NewWord = selectedText.Substring(dotOffsets[i - 1] + 1, selectedText.Length - dotOffsets[i - 1] - 1);
                     }
-                    else { NewWord = TestString.Substring(iarray[i - 1] + 1, iarray[i] - iarray[i - 1]); }
+                    else { NewWord = selectedText.Substring(dotOffsets[i - 1] + 1, dotOffsets[i] - dotOffsets[i - 1]); }
                 }  
                 // Removes code points 1424 to 1454, the cantillation range, so stored forms keep
                 // only vowel points. The bound is exclusive and stops below 1456, the first vowel
                 // point.
-                for (int i3 = 1424; i3 < 1455; i3++) { NewWord = NewWord.Replace(char.ConvertFromUtf32(i3), C.V.emptystring()); }
+                for (int codePoint = 1424; codePoint < 1455; codePoint++) { NewWord = NewWord.Replace(char.ConvertFromUtf32(codePoint), C.V.emptystring()); }
                 NewWord = NewWord.Replace(C.V.dot(), C.V.emptystring());
-                string itos = NewWord;
+                string markedWord = NewWord;
 
                 // Vowel points are marked with C.V.gotcha() and then removed, so nakedWord becomes
                 // the lookup key. This set must match the ones in button8_Click, button7_Click,
                 // move_back_Click and the vowel buttons.
-                itos = itos.Replace('ְ'.ToString(), C.V.gotcha());
-                itos = itos.Replace('ֱ'.ToString(), C.V.gotcha());
-                itos = itos.Replace('ֱ'.ToString(), C.V.gotcha());
-                itos = itos.Replace('ֲ'.ToString(), C.V.gotcha());
-                itos = itos.Replace('ֳ'.ToString(), C.V.gotcha());
-                itos = itos.Replace('ִ'.ToString(), C.V.gotcha());
-                itos = itos.Replace('ֵ'.ToString(), C.V.gotcha());
-                itos = itos.Replace('ֶ'.ToString(), C.V.gotcha());
-                itos = itos.Replace('ַ'.ToString(), C.V.gotcha());
-                itos = itos.Replace('ָ'.ToString(), C.V.gotcha());
-                itos = itos.Replace('ֹ'.ToString(), C.V.gotcha());
-                itos = itos.Replace('ֻ'.ToString(), C.V.gotcha());
-                itos = itos.Replace('ּ'.ToString(), C.V.gotcha());
-                itos = itos.Replace('ׁ'.ToString(), C.V.gotcha());
-                itos = itos.Replace('ׂ'.ToString(), C.V.gotcha());
+                markedWord = markedWord.Replace('ְ'.ToString(), C.V.gotcha());
+                markedWord = markedWord.Replace('ֱ'.ToString(), C.V.gotcha());
+                markedWord = markedWord.Replace('ֱ'.ToString(), C.V.gotcha());
+                markedWord = markedWord.Replace('ֲ'.ToString(), C.V.gotcha());
+                markedWord = markedWord.Replace('ֳ'.ToString(), C.V.gotcha());
+                markedWord = markedWord.Replace('ִ'.ToString(), C.V.gotcha());
+                markedWord = markedWord.Replace('ֵ'.ToString(), C.V.gotcha());
+                markedWord = markedWord.Replace('ֶ'.ToString(), C.V.gotcha());
+                markedWord = markedWord.Replace('ַ'.ToString(), C.V.gotcha());
+                markedWord = markedWord.Replace('ָ'.ToString(), C.V.gotcha());
+                markedWord = markedWord.Replace('ֹ'.ToString(), C.V.gotcha());
+                markedWord = markedWord.Replace('ֻ'.ToString(), C.V.gotcha());
+                markedWord = markedWord.Replace('ּ'.ToString(), C.V.gotcha());
+                markedWord = markedWord.Replace('ׁ'.ToString(), C.V.gotcha());
+                markedWord = markedWord.Replace('ׂ'.ToString(), C.V.gotcha());
 
 
-                string nakedWord = itos.Replace(C.V.gotcha(), C.V.emptystring());
+                string nakedWord = markedWord.Replace(C.V.gotcha(), C.V.emptystring());
                 if (nakedWord.Replace(C.V.rightsinglequotationmark(), C.V.emptystring()).Replace(C.V.rightsinglequotationmarkalt(), C.V.emptystring()).Replace(C.V.rightdblquotationmark(), C.V.emptystring()).Replace(C.V.rightdblquotationmarkalt(), C.V.emptystring()).Replace(C.V.lefttriangularquotationmark(), C.V.emptystring()).Replace(C.V.leftdblquotationmark(), C.V.emptystring()).Replace(C.V.righttriangularquotationmark(), C.V.emptystring()).Replace(C.V.leftsinglequotationmark(), C.V.emptystring()).Replace(C.V.righttriangularquotationmarkbelow(), C.V.emptystring()).Replace(C.V.righttriangularquotationmarkabove(), C.V.emptystring()).Replace(C.V.lefttriangularquotationmarkabove(), C.V.emptystring()).Replace(C.V.lefttriangularquotationmarkbelow(), C.V.emptystring()).Replace(C.V.exclamationmarkabove(), C.V.emptystring()).Replace(C.V.questionmarkabove(), C.V.emptystring()).Replace(C.V.exclamationmarkbelow(), C.V.emptystring()).Replace(C.V.questionmarkbelow(), C.V.emptystring()).Replace(C.V.rightragedquotationmark(), C.V.emptystring()).Replace(C.V.leftdblquotationmarkbelow(), C.V.emptystring()).Replace(C.V.leftsinglequotationmarkbelow(), C.V.emptystring()).Replace(C.V.dblprimemark(), C.V.emptystring()).Replace(C.V.lowleftsinglequotationmark(), C.V.emptystring()).Replace(C.V.lowleftdblquotationmark(), C.V.emptystring()).Replace(C.V.lowlefttriangularquotationmark(), C.V.emptystring()).Replace(C.V.lowrightsingletriangularquotationmark(), C.V.emptystring()).Replace(C.V.lowrightdbltriangularquotationmark(), C.V.emptystring()).Replace(C.V.lowrighttriangularquotationmark(), C.V.emptystring()).Replace(C.V.HebrewMarkMaqaf(), C.V.emptystring()) == C.V.emptystring()) {}
                 
 
@@ -183,9 +183,9 @@ namespace evvotra
                     // Words whose vowel marking changed nothing are skipped. C.V.gotcha() was
                     // already removed from the whole selection, so only a vowel point can account
                     // for a difference.
-                    if (nakedWord.Length == itos.Length) continue; 
-                    var Au = NewWord.First();
-                    var docpath = this.LetterFilePath(Au.ToString());
+                    if (nakedWord.Length == markedWord.Length) continue; 
+                    var firstLetter = NewWord.First();
+                    var docpath = this.LetterFilePath(firstLetter.ToString());
 
 
                     var settings = new XmlReaderSettings();
@@ -201,8 +201,8 @@ namespace evvotra
                     // Stays true until a stored form equal to NewWord is found. Until then, no
                     // counts structure elements before the letter's one, and i2 counts math
                     // elements before the key's one.
-                    bool i2_is_zero = true;
-                    bool found_object = false;
+                    bool isNewForm = true;
+                    bool foundKey = false;
                     while (reader.Read())
                     {
                         if (reader.NodeType == XmlNodeType.Element && reader.Name == C.V.structure())
@@ -210,7 +210,7 @@ namespace evvotra
                             // Attributes are read by position, so the letter must be the first
                             // attribute of each structure element and the key the first attribute
                             // of each math element.
-                            if (reader.GetAttribute(0) == Au.ToString())
+                            if (reader.GetAttribute(0) == firstLetter.ToString())
                             {
                                 while (reader.Read())
                                 {
@@ -218,14 +218,14 @@ namespace evvotra
                                     {
                                         if (reader.GetAttribute(0) == nakedWord)
                                         {
-                                            found_object = true;
+                                            foundKey = true;
                                             while (reader.Read())
                                             {
                                                 if (reader.NodeType == XmlNodeType.Element &&
                                                     reader.Name == C.V.szAtt())
                                                     if (NewWord == reader.ReadElementString())
                                                     {
-                                                        i2_is_zero = false; //not a new item
+                                                        isNewForm = false; //not a new item
                                                         no = 0;
                                                         i2 = 0;
                                                         break;
@@ -240,13 +240,13 @@ namespace evvotra
                                             }
                                             break;
                                         }
-                                       else { if (i2_is_zero) i2 += 1; }
+                                       else { if (isNewForm) i2 += 1; }
                                         
                                     }
                                 }
                                 break;
                             }
-                            else { if (i2_is_zero) no += 1; }
+                            else { if (isNewForm) no += 1; }
                             
                         }
                     }
@@ -254,43 +254,43 @@ namespace evvotra
                     reader.Close();
                     // Only forms not already stored are written and counted; a duplicate leaves
                     // the file untouched.
-                    if (i2_is_zero)
+                    if (isNewForm)
                     {
                         counter += 1;
 
                         System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
                         doc.XmlResolver = null;
                         doc.Load(docpath);
-                        System.Xml.XmlElement objelem = doc.CreateElement(C.V.math());
-                        System.Xml.XmlElement sAatt = doc.CreateElement(C.V.szAtt());
+                        System.Xml.XmlElement newKeyElement = doc.CreateElement(C.V.math());
+                        System.Xml.XmlElement formElement = doc.CreateElement(C.V.szAtt());
                         // The key is the new element's only attribute, so GetAttribute(0) reads it
                         // back on later scans.
-                        objelem.SetAttribute(C.V.ipd(), nakedWord);
-                        sAatt.SetAttribute(C.V.down(), C.V.falsestring());
-                        sAatt.InnerText = NewWord;
+                        newKeyElement.SetAttribute(C.V.ipd(), nakedWord);
+                        formElement.SetAttribute(C.V.down(), C.V.falsestring());
+                        formElement.InnerText = NewWord;
                         XmlNodeList structurelist; 
                         structurelist = doc.GetElementsByTagName(C.V.structure());
                         XmlNode structureparent; 
                         structureparent = structurelist.Item(0);
-                        if (found_object)
+                        if (foundKey)
                         {
-                            XmlNodeList objectslist; 
-                            objectslist = structureparent.ChildNodes;
-                            XmlNode theobject; 
+                            XmlNodeList keyElements; 
+                            keyElements = structureparent.ChildNodes;
+                            XmlNode keyElement; 
                             // Item(i2) assumes the first structure element in the file is this
                             // letter's one and holds only math children in file order, so the
                             // count of math elements passed before the match equals the child
                             // index.
-                            theobject = objectslist.Item(i2);
+                            keyElement = keyElements.Item(i2);
                             // A new form goes in front of the forms already stored for the key.
-                            theobject.PrependChild(sAatt);
+                            keyElement.PrependChild(formElement);
                         }
                         else
                         {
-                            objelem.AppendChild(sAatt);
+                            newKeyElement.AppendChild(formElement);
                             // A key seen for the first time gets a new math element at the front
                             // of the structure, holding its one form.
-                            structureparent.PrependChild(objelem);
+                            structureparent.PrependChild(newKeyElement);
                         }
 
                         // The file is saved for each new form and reopened for the next word, so a
@@ -316,25 +316,25 @@ namespace evvotra
             if (this.pv.Items.Count != 0 && this.pv.SelectedIndex >= 0)
             {
                 // The dialog comes before any file access, and Cancel leaves the file untouched.
-                DialogResult Mb1 = System.Windows.Forms.MessageBox.Show(C.V.confirmdelete(), C.V.warning(), MessageBoxButtons.OKCancel);
-                string s1; 
-                s1 = this.py.Text;
+                DialogResult answer = System.Windows.Forms.MessageBox.Show(C.V.confirmdelete(), C.V.warning(), MessageBoxButtons.OKCancel);
+                string key; 
+                key = this.py.Text;
                 // First() throws when py is empty; the character picks the file, as in
                 // ButtonTestWholeMac_Click.
-                var Au = s1.First();
+                var firstLetter = key.First();
 
-                if (Mb1 == DialogResult.OK)
+                if (answer == DialogResult.OK)
                 {
 
                     int i;
                     i = -1;
-                    var docpath = this.LetterFilePath(Au.ToString());
+                    var docpath = this.LetterFilePath(firstLetter.ToString());
                     var settings = new XmlReaderSettings();
                     settings.DtdProcessing = DtdProcessing.Parse;
                     settings.XmlResolver = null;
                     XmlReader reader = XmlReader.Create(docpath, settings);
                     reader.MoveToContent();
-                    while (reader.Read()) { if (reader.NodeType == XmlNodeType.Element && reader.Name == C.V.math()) { i += 1; if (reader.GetAttribute(0) == s1) break; } }
+                    while (reader.Read()) { if (reader.NodeType == XmlNodeType.Element && reader.Name == C.V.math()) { i += 1; if (reader.GetAttribute(0) == key) break; } }
 
                     reader.Close();
 
@@ -345,17 +345,17 @@ namespace evvotra
                     structurelist = doc.GetElementsByTagName(C.V.structure());
                     XmlNode structureparent; 
                     structureparent = structurelist.Item(0);
-                    XmlNodeList objectslist; 
-                    objectslist = structureparent.ChildNodes;
-                    XmlNode theobject; 
-                    // The first node matching the path built from s1 by WordHelper.NormalizeWord is the key element
+                    XmlNodeList keyElements; 
+                    keyElements = structureparent.ChildNodes;
+                    XmlNode keyElement; 
+                    // The first node matching the path built from key by WordHelper.NormalizeWord is the key element
                     // whose forms pv lists.
-                    theobject = doc.SelectNodes(C.V.badpath()+WordHelper.NormalizeWord(s1) + C.V.subject())[0];
-                    XmlNodeList szAttslist; 
-                    szAttslist = theobject.ChildNodes;
+                    keyElement = doc.SelectNodes(C.V.badpath()+WordHelper.NormalizeWord(key) + C.V.subject())[0];
+                    XmlNodeList formElements; 
+                    formElements = keyElement.ChildNodes;
                     // When pv shows a single form, the whole key element is removed instead of
                     // being left without forms.
-                    foreach (XmlNode node in szAttslist){if (node.InnerText == this.pv.Items[this.pv.SelectedIndex].ToString()){if ( this.pv.Items.Count == 1){structureparent.RemoveChild(theobject);} else {theobject.RemoveChild(node);}}}
+                    foreach (XmlNode node in formElements){if (node.InnerText == this.pv.Items[this.pv.SelectedIndex].ToString()){if ( this.pv.Items.Count == 1){structureparent.RemoveChild(keyElement);} else {keyElement.RemoveChild(node);}}}
                     doc.Save(docpath);
                     this.op.Items.Clear();
                     this.ol.Items.Clear();
@@ -369,19 +369,19 @@ namespace evvotra
         /// </summary>
         private void Button6_Click(object sender, EventArgs e) //Makesel,ael (Up button)
         {
-            string s2;
-            s2 = this.pv.Text;
-            string s1;
-            s1 = this.py.Text;
-            int index2;
-            index2=this.pv.SelectedIndex;
+            string selectedForm;
+            selectedForm = this.pv.Text;
+            string key;
+            key = this.py.Text;
+            int selectedIndex;
+            selectedIndex=this.pv.SelectedIndex;
             // With no form chosen there is nothing to move.
-            if (index2 < 0) return;
-            var Au = this.py.Text.First();
+            if (selectedIndex < 0) return;
+            var firstLetter = this.py.Text.First();
             
             int i; // object's index
             i = -1;
-            var docpath = this.LetterFilePath(Au.ToString());
+            var docpath = this.LetterFilePath(firstLetter.ToString());
             
             
             var settings = new XmlReaderSettings();
@@ -392,7 +392,7 @@ namespace evvotra
             // i ends as the key's position among math elements. It is used below as a child index
             // of the first structure element, under the same layout rule as
             // ButtonTestWholeMac_Click.
-            while (reader.Read()) { if (reader.NodeType == XmlNodeType.Element && reader.Name == C.V.math()) { i += 1; if (reader.GetAttribute(0) == s1) break; } }
+            while (reader.Read()) { if (reader.NodeType == XmlNodeType.Element && reader.Name == C.V.math()) { i += 1; if (reader.GetAttribute(0) == key) break; } }
 
             // Closed before the same file is loaded and saved.
             reader.Close();
@@ -404,18 +404,18 @@ namespace evvotra
             structurelist = doc.GetElementsByTagName(C.V.structure());
             XmlNode structureparent; 
             structureparent = structurelist.Item(0);
-            XmlNodeList objectslist; 
-            objectslist = structureparent.ChildNodes;
-            XmlNode theobject;
-            theobject = objectslist.Item(i);
-            XmlNodeList szAttslist;
-            szAttslist = theobject.ChildNodes;
-            XmlNode theszAtt;
+            XmlNodeList keyElements; 
+            keyElements = structureparent.ChildNodes;
+            XmlNode keyElement;
+            keyElement = keyElements.Item(i);
+            XmlNodeList formElements;
+            formElements = keyElement.ChildNodes;
+            XmlNode selectedFormElement;
             // pv must list forms in the same order as the key's children and have a selection. The
             // chosen form moves to the front, and the others keep their order.
-            theszAtt = szAttslist.Item(this.pv.SelectedIndex);
-            theobject.RemoveChild(theszAtt);
-            theobject.PrependChild(theszAtt);
+            selectedFormElement = formElements.Item(this.pv.SelectedIndex);
+            keyElement.RemoveChild(selectedFormElement);
+            keyElement.PrependChild(selectedFormElement);
             doc.Save(docpath);
             this.op.Items.Clear();
             this.ol.Items.Clear();
@@ -427,9 +427,9 @@ namespace evvotra
 
         private void Button7_Click(object sender, EventArgs e)
         {
-            HerfDotSettings HerfDotSettings1;
-            HerfDotSettings1 = new HerfDotSettings();
-            HerfDotSettings1.Show();
+            HerfDotSettings settingsForm;
+            settingsForm = new HerfDotSettings();
+            settingsForm.Show();
         }
 
         private void Button5_Click(object sender, EventArgs e) //The replacement button
@@ -462,7 +462,7 @@ namespace evvotra
             // Find settings persist on the Selection's Find object, so MatchWildcards stays true
             // for later searches that do not reset it, such as Button5_Click.
             theSelection.Find.MatchWildcards = true;
-            theSelection.Find.Execute(Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, 2, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+            theSelection.Find.Execute(Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, WdReplace.wdReplaceAll, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
 
         }
@@ -479,14 +479,14 @@ namespace evvotra
             theSelection.Find.Forward = true;
             theSelection.Find.Wrap = Microsoft.Office.Interop.Word.WdFindWrap.wdFindStop;
             theSelection.Find.MatchWildcards = true;
-            theSelection.Find.Execute(Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, 2, Type.Missing, Type.Missing, Type.Missing, Type.Missing); //Hebrew trops
+            theSelection.Find.Execute(Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, WdReplace.wdReplaceAll, Type.Missing, Type.Missing, Type.Missing, Type.Missing); //Hebrew trops
             theSelection.Find.ClearFormatting();
             theSelection.Find.Text = C.V.reverseddot();
             theSelection.Find.Replacement.Text = C.V.emptystring();
             theSelection.Find.Forward = true;
             theSelection.Find.Wrap = Microsoft.Office.Interop.Word.WdFindWrap.wdFindStop;
             theSelection.Find.MatchWildcards = true;
-            theSelection.Find.Execute(Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, 2, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+            theSelection.Find.Execute(Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, WdReplace.wdReplaceAll, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
             pv.Focus();
         }
@@ -503,14 +503,14 @@ namespace evvotra
             theSelection.Find.Forward = true;
             theSelection.Find.Wrap = Microsoft.Office.Interop.Word.WdFindWrap.wdFindStop;
             theSelection.Find.MatchWildcards = true;
-            theSelection.Find.Execute(Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, 2, Type.Missing, Type.Missing, Type.Missing, Type.Missing);//Hebrew vowels
+            theSelection.Find.Execute(Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, WdReplace.wdReplaceAll, Type.Missing, Type.Missing, Type.Missing, Type.Missing);//Hebrew vowels
             theSelection.Find.ClearFormatting();
             theSelection.Find.Text = C.V.aleph();
             theSelection.Find.Replacement.Text = C.V.dot();
             theSelection.Find.Forward = true;
             theSelection.Find.Wrap = Microsoft.Office.Interop.Word.WdFindWrap.wdFindStop;
             theSelection.Find.MatchWildcards = true;
-            theSelection.Find.Execute(Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, 2, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+            theSelection.Find.Execute(Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, WdReplace.wdReplaceAll, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
             pv.Focus();
 
@@ -519,8 +519,8 @@ namespace evvotra
         private void button9_Click(object sender, EventArgs e)
         {
 
-            AcrSkip AcrSkip1;
-            AcrSkip1 = new AcrSkip();
+            AcrSkip acronymSkipper;
+            acronymSkipper = new AcrSkip();
 
         }
 
