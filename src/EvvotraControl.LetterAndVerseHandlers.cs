@@ -408,7 +408,7 @@ namespace evvotra
            
             Word.Selection selection = Globals.ThisAddIn.Application.Selection;
             // Moves one character left without extending (wdCharacter, wdMove).
-            selection.MoveLeft(1,1,0);
+            selection.MoveLeft(Word.WdUnits.wdCharacter,1,Word.WdMovementType.wdMove);
             // Inserts rx.Text at each word and stops only when EvvotraText returns false. The
             // second argument is false when type equals H().
             while (true)
@@ -457,15 +457,15 @@ namespace evvotra
                     prayerName = reader.GetAttribute(0);
             }
             reader.Close();
-            XmlReader readerX = XmlReader.Create(ny, settings);
+            XmlReader prayerReader = XmlReader.Create(ny, settings);
             // text must be non-empty, because Last() throws InvalidOperationException on an empty
             // string.
             String text = WordHelper.NormalizeWord(selection.Text);
 
-            String innerTest = ia.ic.e();
-            // A trailing ak() is kept in innerTest so it can be appended to the inserted phrase.
+            String trailingSeparator = ia.ic.e();
+            // A trailing ak() is kept in trailingSeparator so it can be appended to the inserted phrase.
             // TrimEnd also drops trailing white space from text.
-            if (text.Last().ToString() == ia.ic.ak()) { innerTest = ia.ic.ak(); text = text.TrimEnd(); }
+            if (text.Last().ToString() == ia.ic.ak()) { trailingSeparator = ia.ic.ak(); text = text.TrimEnd(); }
 
             String prayer = ia.ic.e();
             String title = ia.ic.e();
@@ -473,18 +473,18 @@ namespace evvotra
             String cline = ia.ic.e();
 
             // The selection's Word word count sets how many separators the matched phrase spans.
-            int phrases = selection.Range.ComputeStatistics(Word.WdStatistic.wdStatisticWords);
+            int wordCount = selection.Range.ComputeStatistics(Word.WdStatistic.wdStatisticWords);
 
-            while (readerX.Read())
+            while (prayerReader.Read())
             {
-                if (readerX.NodeType == XmlNodeType.Element && readerX.Name == ia.ic.G())
+                if (prayerReader.NodeType == XmlNodeType.Element && prayerReader.Name == ia.ic.G())
                 {
                     // Attributes are read by position (0 prayer, 1 title, 2 titleAlt). They must
                     // be read before ReadElementString, which moves the reader past the element.
-                    prayer = ia.ic.e().Insert(0, readerX.GetAttribute(0));
-                    title = ia.ic.e().Insert(0, readerX.GetAttribute(1));
-                    titleAlt = ia.ic.e().Insert(0, readerX.GetAttribute(2));
-                    cline = ia.ic.e().Insert(0, readerX.ReadElementString()).Replace(ia.ic.DF(), nameChoice);
+                    prayer = ia.ic.e().Insert(0, prayerReader.GetAttribute(0));
+                    title = ia.ic.e().Insert(0, prayerReader.GetAttribute(1));
+                    titleAlt = ia.ic.e().Insert(0, prayerReader.GetAttribute(2));
+                    cline = ia.ic.e().Insert(0, prayerReader.ReadElementString()).Replace(ia.ic.DF(), nameChoice);
 
                     if (secondName == ia.ic.ac())
                     {
@@ -507,15 +507,15 @@ namespace evvotra
                         title = divineAlt + title + divineAltEnd;
                         rv.Text = title;
                        
-                        // text1i is where the selection starts in prayer, found in the form the
+                        // textIndex is where the selection starts in prayer, found in the form the
                         // match test above used. counter is the number of ak() characters in
                         // prayer up to and including that index.
-                        int text1i = prayer.IndexOf(text.Replace(divine, ia.ic.cz()));
-                        char[] prayer1a = prayer.ToArray();
+                        int textIndex = prayer.IndexOf(text.Replace(divine, ia.ic.cz()));
+                        char[] prayerChars = prayer.ToArray();
                         int counter =0;
 
-                        for (int c1 = 0; c1 <= text1i; c1++)
-                            if (prayer1a[c1].ToString()==ia.ic.ak()) counter++;
+                        for (int index = 0; index <= textIndex; index++)
+                            if (prayerChars[index].ToString()==ia.ic.ak()) counter++;
                         int prev, prevAlt;
                         if (counter == 0)
                         { prev = 0; prevAlt = 0; }
@@ -525,17 +525,17 @@ namespace evvotra
                             // prev ends at the counter-th ak() in cline, and prevAlt at the same
                             // one in titleAlt. The search starts at index 1, so an ak() at index 0
                             // is never counted.
-                            for (int c2 = 1; c2 <=counter; c2++){
+                            for (int separatorNumber = 1; separatorNumber <=counter; separatorNumber++){
                                 prev = cline.IndexOf(ia.ic.ak(), prev +1);
                                 prevAlt = titleAlt.IndexOf(ia.ic.ak(), prevAlt +1);}}
                             
                         int next = prev + 1;
                         int nextAlt = prevAlt + 1;
                         // From prev, next skips ahead one ak() per word in the selection. Example:
-                        // with ak() at 3, 7 and 12 in cline, counter 2 and phrases 1 give prev 7
+                        // with ak() at 3, 7 and 12 in cline, counter 2 and wordCount 1 give prev 7
                         // and next 12, so rx gets cline.Substring(8, 4). A -1 stays once a line
                         // has run out.
-                        for (int c3 = 1; c3 <= phrases; c3++){
+                        for (int wordNumber = 1; wordNumber <= wordCount; wordNumber++){
                             if (next >= 0) next = cline.IndexOf(ia.ic.ak(), next + 1);
                             if (nextAlt >= 0) nextAlt = titleAlt.IndexOf(ia.ic.ak(), nextAlt + 1); }
                         // A prev of 0 means no separator comes before the phrase. Setting it to -1
@@ -545,19 +545,19 @@ namespace evvotra
                         if (prev == 0){ prev = -1; prevAlt = -1; }
                         // A next (or, for titleAlt, nextAlt) of -1 means no separator follows, so
                         // the phrase runs to the end of the line. The trailing ak() taken off the
-                        // selection is appended back through innerTest. Any prayerName other than
+                        // selection is appended back through trailingSeparator. Any prayerName other than
                         // H() or ac() leaves rx unchanged.
                         if (prayerName == ia.ic.H())
-                            if (next == -1) rx.Text = cline.Substring(prev + 1, cline.Length - prev - 1) +  innerTest;
-                            else rx.Text = cline.Substring(prev + 1, next - prev - 1) + innerTest;
+                            if (next == -1) rx.Text = cline.Substring(prev + 1, cline.Length - prev - 1) +  trailingSeparator;
+                            else rx.Text = cline.Substring(prev + 1, next - prev - 1) + trailingSeparator;
                         if (prayerName == ia.ic.ac())
-                            if(nextAlt==-1)    rx.Text = titleAlt.Substring(prevAlt + 1, titleAlt.Length - prevAlt - 1) + innerTest;
-                            else rx.Text = titleAlt.Substring(prevAlt + 1, nextAlt-prevAlt-1)+ innerTest;
+                            if(nextAlt==-1)    rx.Text = titleAlt.Substring(prevAlt + 1, titleAlt.Length - prevAlt - 1) + trailingSeparator;
+                            else rx.Text = titleAlt.Substring(prevAlt + 1, nextAlt-prevAlt-1)+ trailingSeparator;
                         
                          break;}
                 }
             }
-            readerX.Close();
+            prayerReader.Close();
         }
 
 
@@ -581,7 +581,7 @@ namespace evvotra
             Word.Selection selection = Globals.ThisAddIn.Application.Selection;
             // After inserting, moves one character right without extending, then selects the next
             // word.
-            selection.MoveRight(1, 1, 0);
+            selection.MoveRight(Word.WdUnits.wdCharacter, 1, Word.WdMovementType.wdMove);
             EvvotraText(true, false);
         }
 
@@ -589,7 +589,7 @@ namespace evvotra
         {
             WriteTranslation(rx.Text);
             Word.Selection selection = Globals.ThisAddIn.Application.Selection;
-            selection.MoveRight(1, 1, 0);
+            selection.MoveRight(Word.WdUnits.wdCharacter, 1, Word.WdMovementType.wdMove);
             EvvotraText(true, false);
         }
 
@@ -605,7 +605,7 @@ namespace evvotra
 
         private void PreviousWord_Click(object sender, EventArgs e)
         {
-            Globals.ThisAddIn.Application.Selection.MoveLeft(1, 1, 0);
+            Globals.ThisAddIn.Application.Selection.MoveLeft(Word.WdUnits.wdCharacter, 1, Word.WdMovementType.wdMove);
             FindNextWord(false);
         }
 
@@ -617,14 +617,14 @@ namespace evvotra
         /// </summary>
         private void AlternateTranslation_CheckedChanged(object sender, EventArgs e)
         {
-            XmlDocument xdoc = new XmlDocument();
-            xdoc.XmlResolver = null;
-            xdoc.Load(nr);
-             XmlNodeList xlst = xdoc.GetElementsByTagName(ia.ic.cV());
-             XmlNode xnode = xlst.Item(0);
-                        if (te.Checked == true)xnode.Attributes[ia.ic.aY()].Value = ia.ic.ac();
-                        else xnode.Attributes[ia.ic.aY()].Value = ia.ic.H(); 
-            xdoc.Save(nr);
+            XmlDocument settings = new XmlDocument();
+            settings.XmlResolver = null;
+            settings.Load(nr);
+             XmlNodeList prayerNameElements = settings.GetElementsByTagName(ia.ic.cV());
+             XmlNode prayerNameElement = prayerNameElements.Item(0);
+                        if (te.Checked == true)prayerNameElement.Attributes[ia.ic.aY()].Value = ia.ic.ac();
+                        else prayerNameElement.Attributes[ia.ic.aY()].Value = ia.ic.H(); 
+            settings.Save(nr);
             // When checked, rs takes column 2 of row nm in VerseTable.Rows, otherwise column 3, matching
             // the ac() or H() value just saved. nm values of -1 and 23199 leave rs as it is.
             if (nm != -1 && nm != 23199)
@@ -636,7 +636,7 @@ namespace evvotra
 
         private void ImportBook_Click(object sender, EventArgs e)
         {
-            ImportBook settings = new ImportBook(this);
+            ImportBook importBookForm = new ImportBook(this);
         }
 
         private void SkipBackward_Click(object sender, EventArgs e)
