@@ -111,10 +111,9 @@ namespace evvotra
             // the selection.
             if (op.Items.Count > 0)
             {
-                Word.Find find = selection.Find;
                 object missing = Type.Missing;
                 object replace = Word.WdReplace.wdReplaceAll;
-                find.Execute(ref missing, ref missing, ref missing, ref missing, ref missing,
+                selection.Find.Execute(ref missing, ref missing, ref missing, ref missing, ref missing,
                     ref missing, ref missing, ref missing, ref missing, ref missing,
                     ref replace, ref missing, ref missing, ref missing, ref missing);
             }
@@ -436,7 +435,6 @@ namespace evvotra
         private void WordList_KeyDown(object sender, KeyEventArgs e)
         {
             Word.Selection selection = Globals.ThisAddIn.Application.Selection;
-            Word.Application application = Globals.ThisAddIn.Application;
 
             // Return applies the item only when pv has items.
             if (e.KeyCode == Keys.Return && pv.Items.Count > 0)
@@ -463,7 +461,7 @@ namespace evvotra
             }
             if (e.KeyCode == Keys.Z && Control.ModifierKeys == Keys.Control)
             {
-                Word.Document document = application.ActiveDocument;
+                Word.Document document = Globals.ThisAddIn.Application.ActiveDocument;
                 object missing = Type.Missing;
                 ((Word._Document)document).Undo(ref missing);
                 LoadWordList(true, 0);
