@@ -123,18 +123,19 @@ namespace evvotra
                 var prefixLetters = prefix.ToArray();
                 bool firstLetterMatches = false;
                 bool twoLetterPrefixMatches = false;
-                // & evaluates both sides. A one-character prefix matches on the first letter
-                // alone; longer prefixes need sk ticked. twoLetterPrefixMatches covers an exact two-character prefix
-                // match.
+                // & evaluates both sides. A one-character prefix matches on the first letter alone;
+                // longer prefixes need sk ticked. twoLetterPrefixMatches covers an exact
+                // two-character prefix match.
                 if (word.First() == prefix.First() & (prefix.Count() == 1 || sk.Checked)) firstLetterMatches = true;
                 if (prefix.Count() > 1)
                     if (prefixLetters[0] == letters[0] && prefixLetters[1] == letters[1] && prefix.Count() == 2) twoLetterPrefixMatches = true;
                 if (firstLetterMatches | twoLetterPrefixMatches)
                 {
                     word = ia.ic.e();
-                    // Drops the first WordHelper.NormalizeWord(prefix).Count() characters. For example, with letterCount = 5
-                    // and a prefix of length 2 it keeps letters[2]..letters[4], three characters. A prefix
-                    // at least as long as the text leaves word empty.
+                    // Drops the first WordHelper.NormalizeWord(prefix).Count() characters. For
+                    // example, with letterCount = 5 and a prefix of length 2 it keeps
+                    // letters[2]..letters[4], three characters. A prefix at least as long as the
+                    // text leaves word empty.
                     for (int index = 0; index < letterCount - WordHelper.NormalizeWord(prefix).Count(); index++) word += letters[index + WordHelper.NormalizeWord(prefix).Count()];
                     var readerSettings = new XmlReaderSettings
                     {

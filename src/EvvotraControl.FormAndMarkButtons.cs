@@ -348,8 +348,8 @@ namespace evvotra
                     XmlNodeList keyElements; 
                     keyElements = structureparent.ChildNodes;
                     XmlNode keyElement; 
-                    // The first node matching the path built from key by WordHelper.NormalizeWord is the key element
-                    // whose forms pv lists.
+                    // The first node matching the path built from key by WordHelper.NormalizeWord
+                    // is the key element whose forms pv lists.
                     keyElement = doc.SelectNodes(C.V.badpath()+WordHelper.NormalizeWord(key) + C.V.subject())[0];
                     XmlNodeList formElements; 
                     formElements = keyElement.ChildNodes;
@@ -454,7 +454,7 @@ namespace evvotra
             theSelection = Globals.ThisAddIn.Application.Selection;
             theSelection.Find.ClearFormatting();
             // Inside square brackets with MatchWildcards on, Word matches any one listed
-            // character. The 2 passed to Execute is WdReplace.wdReplaceAll.
+            // character.
             theSelection.Find.Text = C.V.OpenSquareBracket() + 'ְ'.ToString() + 'ֱ'.ToString() + 'ֱ'.ToString() + 'ֲ'.ToString() + 'ֳ'.ToString() + 'ִ'.ToString() + 'ֵ'.ToString() + 'ֶ'.ToString() + 'ַ'.ToString() + 'ָ'.ToString() + 'ֹ'.ToString() + 'ֻ'.ToString() + 'ּ'.ToString() + 'ׁ'.ToString() + 'ׂ'.ToString() + C.V.CloseSquareBracket();
             theSelection.Find.Replacement.Text = C.V.emptystring();
             theSelection.Find.Forward = true;

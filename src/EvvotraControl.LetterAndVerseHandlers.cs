@@ -90,7 +90,7 @@ namespace evvotra
             }
             else
             {
-                // At index 0 the word goes to WordHelper.a instead, and oe restarts at 0.
+                // At index 0 the word goes to WordHelper.SelectPreviousWord instead, and oe restarts at 0.
                 selection.Text = selection.Text;
                 WordHelper.SelectPreviousWord(false, 0, false);
                 selection.Text = selection.Text;
@@ -291,8 +291,8 @@ namespace evvotra
 
                     else if (e.KeyCode == (Keys.Left))
                     {
-                        // Same end test as NextLetter_Click, but here WordHelper.SelectNextWord gets false as its
-                        // last argument.
+                        // Same end test as NextLetter_Click, but here WordHelper.SelectNextWord
+                        // gets false as its last argument.
                         if (oe == selection.Text.LastIndexOf(selection.Text.Last()))
                         {
                             selection.Text = selection.Text;
@@ -362,8 +362,9 @@ namespace evvotra
                     }
                     else if (e.KeyCode == (Keys.Down)||e.KeyCode==(Keys.Space))
                     {
-                        // Down and Space go to WordHelper.SelectNextWord, and Up to WordHelper.SelectPreviousWord, without the checks above.
-                        // oe restarts at 0 in each case.
+                        // Down and Space go to WordHelper.SelectNextWord, and Up to
+                        // WordHelper.SelectPreviousWord, without the checks above. oe restarts at 0
+                        // in each case.
                         WordHelper.SelectNextWord(false, 0, false);
                         oe = 0;
                     }
@@ -407,7 +408,7 @@ namespace evvotra
             reader.Close();
            
             Word.Selection selection = Globals.ThisAddIn.Application.Selection;
-            // Moves one character left without extending (wdCharacter, wdMove).
+            // Moves one character left without extending.
             selection.MoveLeft(Word.WdUnits.wdCharacter,1,Word.WdMovementType.wdMove);
             // Inserts rx.Text at each word and stops only when EvvotraText returns false. The
             // second argument is false when type equals H().

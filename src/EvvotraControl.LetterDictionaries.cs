@@ -53,8 +53,8 @@ namespace evvotra
                         if (word.ToArray()[position].ToString() == aksents.jaat.av()) firstKind = true;
                         else firstKind = false;
                         word = word.Remove(position, 1);
-                        // As in AddPrefixedCandidatesWithoutMarks(), a one-character word is empty without its mark, and First()
-                        // below would throw on it.
+                        // As in AddPrefixedCandidatesWithoutMarks(), a one-character word is empty
+                        // without its mark, and First() below would throw on it.
                         if (word == aksents.jaat.e()) continue;
                         // The first character left after the removal picks both the file and the
                         // f() element to search. A mark at index 0 means the next character
@@ -273,9 +273,9 @@ namespace evvotra
         }
 
         /// <summary>
-        /// Does what AddCandidatesWithoutMarks() does, once for each row of nn whose first column is a prefix of the
-        /// selection. The prefix is cut off before the lookup and passed, with the second column,
-        /// to AddPrefixedForms.
+        /// Does what AddCandidatesWithoutMarks() does, once for each row of nn whose first column
+        /// is a prefix of the selection. The prefix is cut off before the lookup and passed, with
+        /// the second column, to AddPrefixedForms.
         /// </summary>
         private void AddPrefixedCandidatesWithoutMarks()
         {
@@ -559,8 +559,8 @@ namespace evvotra
         }
 
         /// <summary>
-        /// Builds the dictionary file path for one character. The lookups and the save in StoreSelectedForm() all
-        /// use it, so a given character always reaches the same file.
+        /// Builds the dictionary file path for one character. The lookups and the save in
+        /// StoreSelectedForm() all use it, so a given character always reaches the same file.
         /// </summary>
         public string LetterFilePath(string letter)
         {

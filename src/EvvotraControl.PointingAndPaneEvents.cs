@@ -39,9 +39,9 @@ namespace evvotra
                     bool separatorBeforeLastCharacter = false;
                     bool separated = false;
                     
-                    // separatorBeforeLastCharacter is set only when the first occurrence of aO() begins two characters
-                    // from the end. Any other position sets separated, and with no occurrence both
-                    // stay false.
+                    // separatorBeforeLastCharacter is set only when the first occurrence of aO()
+                    // begins two characters from the end. Any other position sets separated, and
+                    // with no occurrence both stay false.
                     if (typedWord != typedWord.Replace(ia.ic.aO(),ia.ic.e()))
                     {
                         if(typedWord.IndexOf(ia.ic.aO()) == (typedWord.Length - 2))
@@ -62,9 +62,10 @@ namespace evvotra
                     char[] prefixChars = nn[row, 0].ToArray();
                     bool oneCharacterPrefixMatches = false;
                     bool twoCharacterPrefixMatches = false;
-                    // Only one- or two-character prefixes can match: oneCharacterPrefixMatches needs a one-character
-                    // row, twoCharacterPrefixMatches a two-character row. Rows with longer prefixes never fire.
-                    // An empty typedWord, a word of points alone, matches no row.
+                    // Only one- or two-character prefixes can match: oneCharacterPrefixMatches
+                    // needs a one-character row, twoCharacterPrefixMatches a two-character row.
+                    // Rows with longer prefixes never fire. An empty typedWord, a word of points
+                    // alone, matches no row.
                     if (typedWord.FirstOrDefault() == nn[row, 0].First() && nn[row, 0].Count() == 1) { oneCharacterPrefixMatches = true; }
                     if (nn[row, 0].Count() > 1 && typedWord.Length > 1)
                     {
@@ -393,8 +394,9 @@ namespace evvotra
         private void InsertGlyph(int glyphCode, int glyph1468Mode, int tailGlyphMode,  int glyph1460Mode,int glyph1467Mode,int glyph1465Mode, TextBox box = null)
         {
             PointedText pointedText = new PointedText(box);
-            // glyphCode already includes the 1264 offset. Parameters map to settings: glyph1468Mode is ay(), tailGlyphMode is
-            // aZ(), glyph1460Mode is BA(), glyph1467Mode is Ba() and glyph1465Mode is BB().
+            // glyphCode already includes the 1264 offset. Parameters map to settings: glyph1468Mode
+            // is ay(), tailGlyphMode is aZ(), glyph1460Mode is BA(), glyph1467Mode is Ba() and
+            // glyph1465Mode is BB().
             if (glyphCode == 1468)//истребитель
             {
                 if (glyph1468Mode == 0)
@@ -945,8 +947,6 @@ namespace evvotra
             if (e.TabPageIndex == 1) // транслитератор
             {
                 // The three moves act in turn on one selection.
-                // In Word, unit 2 is a word and unit 1 a character; extend 0 moves and extend 1
-                // extends.
                 object unit = Word.WdUnits.wdWord;
                 object count = 1;
                 object extend = Word.WdMovementType.wdMove;

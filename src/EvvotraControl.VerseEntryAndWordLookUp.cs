@@ -61,7 +61,7 @@ namespace evvotra
             var range = selection.Range;
             object nextUnit = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
             object nextCount = 1;
-            // Next(1, 1) is the character after the selection, since unit 1 is wdCharacter. When
+            // Next(wdCharacter, 1) is the character after the selection. When
             // that character is ia.ic.an() and the selection ends with the marker's last
             // character, the selection is extended over it so the insert below replaces it too.
             // Last() throws on an empty string, so both the selection text and the marker after
@@ -276,8 +276,8 @@ namespace evvotra
                     object collapseUnit = Microsoft.Office.Interop.Word.WdUnits.wdCharacter;
                     object collapseCount = 1;
                     object collapseExtend = Microsoft.Office.Interop.Word.WdMovementType.wdMove;
-                    // Unit 1 is wdCharacter and 2 is wdWord; extend 0 moves and 1 extends. These
-                    // steps leave the selection, step back oh words, then select oh words forward.
+                    // These steps leave the selection, step back oh words, then select oh words
+                    // forward.
                     selection.MoveRight(ref collapseUnit, ref collapseCount, ref collapseExtend);
                     object leftUnit = Microsoft.Office.Interop.Word.WdUnits.wdWord;
                     object leftCount = oh;

@@ -201,8 +201,9 @@ namespace evvotra
             // searches on from there until Find fails.
             while (selection.Find.Execute())
             {
-                // Next(wdCharacter, 1) is the next character after the match and Next(wdCharacter, -1) the one before
-                // it, so a only counts double spaces with the same character on both sides.
+                // Next(wdCharacter, 1) is the next character after the match and
+                // Next(wdCharacter, -1) the one before it, so a only counts double spaces with the
+                // same character on both sides.
                 if (selection.Range.Next(Microsoft.Office.Interop.Word.WdUnits.wdCharacter, 1)?.Text == selection.Range.Next(Microsoft.Office.Interop.Word.WdUnits.wdCharacter, -1)?.Text)
                 {
                     a++;
